@@ -4,9 +4,6 @@ using ADOX;
 using System.Windows.Forms;
 using System.Data;
 
-using Nevron.Chart;
-using Nevron.Chart.WinForm;
-using Nevron.GraphicsCore;
 
 namespace DradaRel.DBCtrl
 {

@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing.Printing;
 using System.Resources;
 using System.Windows.Forms;
-using Microsoft.Office.Interop;
 using DradaRel.DBCtrl;
 
 

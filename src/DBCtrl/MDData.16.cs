@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace DradaRel.DBCtrl
 {

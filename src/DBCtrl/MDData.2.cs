@@ -10,7 +10,7 @@ namespace DradaRel.DBCtrl
     /// <summary>
     /// 病院データベースのアクセスクラス
     /// </summary>
-    public class MDData
+    public partial class MDData
     {
 
         public String HospitalCode;
@@ -18,11 +18,6 @@ namespace DradaRel.DBCtrl
         /// OLE DB connection string used for every query, CREATE, INSERT and DROP in StartDB.
         /// </summary>
         public String strMDBConnection;
-        /// <summary>
-        /// File name only, without a directory. StartDB looks for it in the Data folder under the
-        /// application startup path when making the backup.
-        /// </summary>
-        public String DBFileName;
         
 		/// <summary>
 		///   起動時のDBデータチェック

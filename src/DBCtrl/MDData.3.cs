@@ -4,7 +4,6 @@ using System.Data.OleDb;
 using System.Linq;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using DradaRel.MainForm;
 
 namespace DradaRel.DBCtrl
 {

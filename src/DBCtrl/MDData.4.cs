@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Nevron.Chart;
 using System.Data;
 using System.Windows.Forms;
 

@@ -5,16 +5,10 @@ using System.Data;
 
 namespace DradaRel.DBCtrl
 {
-	public class MDData
+	public partial class MDData
 	{
-		/// <summary>
-		/// Every method below overwrites RowFilter and Sort on this table's DefaultView and leaves
-		/// them set on return.
-		/// </summary>
-		public DataTable tb_SAMData;
-		public ClassField fieldDB;
-		// 전달용 평가표 적용 경우 전달 비교에서 제외할것인지..
-		public bool m_이전환자평가표적용경우전달비교에서제외할것인지;
+		// Every method below overwrites RowFilter and Sort on tb_SAMData's DefaultView and leaves
+		// them set on return.
 		
 		#region 타당성 검토 리스트 훑기
 		#region keepADL 및 impADL 정보에서 현재 달의 의료 최고도 100점만 불러옴.

@@ -8,7 +8,6 @@ using System.Data.Odbc;
 using System.Data.SqlClient;
 using System.Data.Common;
 
-using DradaRel.Calculator;
 
 namespace DradaRel.DBCtrl
 {

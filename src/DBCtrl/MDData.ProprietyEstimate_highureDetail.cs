@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Data;
-using DradaRel_0.CLS;
 using System.Collections.Generic;
 
 namespace DradaRel.DBCtrl

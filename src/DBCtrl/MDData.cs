@@ -11,9 +11,8 @@ namespace DradaRel.DBCtrl
 	/// <summary>
 	/// 병원 DB를 관리하는 클래스
 	/// </summary>
-	public class MDData
+	public partial class MDData
 	{
-		public string HospitalCode;
 		public string HospitalName;
 		public OleDbDataAdapter				ad_MDData;
 		public OleDbCommandBuilder			db_MDData;
@@ -26,7 +25,6 @@ namespace DradaRel.DBCtrl
 		public OleDbDataAdapter				ad_ST;
 		public OleDbCommandBuilder			db_ST;
 		
-		public string strMDBConnection;
 		public string strStartYearMonth;
 		public bool IsUploadSAMFile_fmPatScore;					//3.2.3 ;
 		public bool ISUploadSAMFile_fmPatClassDec;				//4.3.1 ;
@@ -38,30 +36,6 @@ namespace DradaRel.DBCtrl
 		public bool IsUploadSAMFile_fmST;						//12;
 		public bool ISUploadSAMFile_fmAR;						//AR관리표;
 
-		
-		public string DBFilePath;
-		public string DBFileName;
-		public string strTableName_SAM_DB = "SAM_DB";
-		public DataTable tb_SAMData;
-		public string strTableName_PatientScoreCal = "Pat_Score_Cal";
-		public DataTable tb_PatientScoreCal;
-		public string strTableName_ST = "st";
-		public DataTable tb_ST;
-
-		public ClassField fieldDB;
-		utilCSV csv;
-		private bool IsLoadedSAMDB;
-
-		/// <summary>
-		/// 이전 환자 평가표로 적용된 경우에 전달 획득/상실 비교에서 제외할 것인지를 결정.
-		/// </summary>
-		public bool m_이전환자평가표적용경우전달비교에서제외할것인지;
-
-		/// <summary>
-		/// AR을 SAM CL에 추가 됐기 때문에 첫번째 SAM의 AR관련 세개의 필드를 제외하기 위한 AR 추가 갯수	
-		/// 
-		/// </summary>
-		public int m_AR관련추가갯수;
 
 		/// <summary>
 		/// DB의 필드를 생성
