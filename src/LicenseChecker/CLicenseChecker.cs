@@ -171,7 +171,6 @@ namespace DradaRel.LicenseChecker
             //Get physical media object.
             ObjectQuery oQuery = new System.Management.ObjectQuery("SELECT * FROM Win32_PhysicalMedia");
 
-            ManagementObjectSearcher oSearcher = new ManagementObjectSearcher(oMs, oQuery);
             FileLog.write("test.log", "0-2");
             string s = "";
             string id ="";
@@ -220,6 +219,7 @@ namespace DradaRel.LicenseChecker
             //-0031-1 추가 끝
 
 
+            ManagementObjectSearcher oSearcher = new ManagementObjectSearcher(oMs, oQuery);  // after the M*.XML ids: it throws under Mono
             foreach (ManagementObject oReturn in oSearcher.Get())
             {
                 FileLog.write("test.log", "0-3");
