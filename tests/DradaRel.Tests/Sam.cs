@@ -77,10 +77,11 @@ namespace DradaRel.Tests
 
         public static string WriteNamed(string dir, string fileName, params Dictionary<string, string>[] residents)
         {
-            List<string> lines = new List<string>();
+            StringBuilder lines = new StringBuilder();
             foreach (Dictionary<string, string> r in residents)
-                lines.Add("090" + Record(r));
-            File.WriteAllLines(Path.Combine(dir, fileName), lines, Encoding.Default);
+                lines.Append("090").Append(Record(r)).Append("\r\n");
+            // Without the byte-order mark File.WriteAllLines would put first.
+            File.WriteAllBytes(Path.Combine(dir, fileName), Encoding.Default.GetBytes(lines.ToString()));
             return dir + "\\" + fileName;
         }
     }
