@@ -2248,13 +2248,11 @@ namespace DradaRel.DBCtrl
                     arrDiabetes[arrPatProp0]++;
 
                     // HbA1c counts when marked done, with a score from 4 up to but not including 8
-                    // after Convert.ToInt32, and an eight-digit date before the write date. There
-                    // is no 365-day window here, unlike the dementia test. If the column arrives
-                    // as a double, Convert.ToInt32 rounds half to even: 7.5 becomes 8 and fails,
-                    // while 3.5 becomes 4 and passes. A string such as "6.5" throws.
+                    // (the stored decimal itself), and an eight-digit date before the write date. There
+                    // is no 365-day window here, unlike the dementia test.
                     if (dbJukJung[(int)patscorecardIndex.psidx_pat_hba_sure].ToString() == "1" &&
-                        Convert.ToInt32(dbJukJung[(int)patscorecardIndex.psidx_pat_hba_score]) < 8 &&
-                        Convert.ToInt32(dbJukJung[(int)patscorecardIndex.psidx_pat_hba_score]) >= 4 &&
+                        Convert.ToDouble(dbJukJung[(int)patscorecardIndex.psidx_pat_hba_score]) < 8 &&
+                        Convert.ToDouble(dbJukJung[(int)patscorecardIndex.psidx_pat_hba_score]) >= 4 &&
                         dbJukJung[(int)patscorecardIndex.psidx_pat_hba_date].ToString().Length == 8 &&
                         val(patscorecardIndex.psidx_pat_hba_date) < val(patscorecardIndex.psidx_pat_write_date))
                     {

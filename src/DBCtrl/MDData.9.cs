@@ -353,12 +353,12 @@ namespace DradaRel.DBCtrl
                                 _listDiabe.Add(oSAM[1].ToString().Trim());
                                 intDia++;
 
-                                // The test counts only if column 89 is "1", the integer in column
-                                // 90 is 4 to 7, and column 91 is an eight-digit yyyymmdd before
+                                // The test counts only if column 89 is "1", the value in column
+                                // 90 is at least 4 and below 8, and column 91 is an eight-digit yyyymmdd before
                                 // the evaluation date. Unlike the dementia check, there is no
                                 // 365-day window. Once column 89 is "1", column 90 is converted
-                                // first, so a blank or non-integer value there throws.
-                                if (oSAM[89].ToString() == "1" && Convert.ToInt32(oSAM[90]) < 8 && Convert.ToInt32(oSAM[90]) >= 4 && oSAM[91].ToString().Length == 8 && Convert.ToInt32(oSAM[91])< Convert.ToInt32(oSAM[6])) 
+                                // first, so a blank or non-numeric value there throws.
+                                if (oSAM[89].ToString() == "1" && Convert.ToDouble(oSAM[90]) < 8 && Convert.ToDouble(oSAM[90]) >= 4 && oSAM[91].ToString().Length == 8 && Convert.ToInt32(oSAM[91])< Convert.ToInt32(oSAM[6])) 
                                 {
                                     _listDiabeHba.Add(oSAM[1].ToString().Trim());
                                     intDiaHba++;
