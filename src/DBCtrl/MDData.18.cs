@@ -105,7 +105,7 @@ namespace DradaRel.DBCtrl
                                         {
                                             // The ratio is (comparison - current) / comparison,
                                             // rounded to 4 places. Example: 60 and 57 give 0.05,
-                                            // which is under 0.1, so the record is listed as
+                                            // which is under 0.1, so a record flagged 148 is listed as
                                             // "10%". A weight gain gives a negative ratio and also
                                             // passes. double.Parse throws on an empty or
                                             // non-numeric weight. A comparison weight of 0 does
@@ -113,7 +113,7 @@ namespace DradaRel.DBCtrl
                                             // NaN.
                                             if (Math.Round((double.Parse(comp_tb.Rows[i][146].ToString()) - double.Parse(distinct_tb.Rows[j][146].ToString())) / double.Parse(comp_tb.Rows[i][146].ToString()), 4) < 0.1)
                                             {
-                                                if (distinct_tb.Rows[j][145].ToString() == "1")
+                                                if (distinct_tb.Rows[j][148].ToString() == "1")
                                                 {
                                                     reduce = true;
                                                     pCent = "10%";
@@ -132,7 +132,7 @@ namespace DradaRel.DBCtrl
                                             // listed under this rule.
                                             if (Math.Round((double.Parse(comp_tb.Rows[i][146].ToString()) - double.Parse(distinct_tb.Rows[j][146].ToString())) / double.Parse(comp_tb.Rows[i][146].ToString()), 4) < 0.05)
                                             {
-                                                if (distinct_tb.Rows[j][145].ToString() == "1")
+                                                if (distinct_tb.Rows[j][148].ToString() == "1")
                                                 {
                                                     reduce5 = true;
                                                     pCent = "5%";
@@ -146,7 +146,7 @@ namespace DradaRel.DBCtrl
                                     {
                                         System.Data.DataRow r = NotWeightReduce_tb.NewRow();
                                         r["이름"] = distinct_tb.Rows[j][1].ToString();
-                                        if (distinct_tb.Rows[j][145].ToString() == "1") r["당월체중감소체크"] = "○";
+                                        if (distinct_tb.Rows[j][148].ToString() == "1") r["당월체중감소체크"] = "○";
                                         else r["당월체중감소체크"] = "X";
                                         r["당월체크날짜"] = dtCurMonther.ToShortDateString();
                                         r["당월몸무게"] = distinct_tb.Rows[j][146].ToString();

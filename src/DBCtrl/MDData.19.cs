@@ -679,13 +679,14 @@ namespace DradaRel.DBCtrl
             tb_SAMData.DefaultView.RowFilter = null;
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " DESC";
             // ToTable keeps the view order, so the list follows the descending sort. Distinct
-            // applies to the whole pat_file_name value, not to the six-character slice.
+            // applies to the whole pat_file_name value, so the loop skips a repeated month.
             DataTable dtTemp = tb_SAMData.DefaultView.ToTable(true, "pat_file_name");
 
             // A name shorter than 15 characters makes Substring throw. Each entry has the
             // year+month form the month filters compare against, e.g. "201003".
             for (int i = 0; i < dtTemp.Rows.Count; i++)
-                years.Add(dtTemp.Rows[i][0].ToString().Substring(9, 6));
+                if (!years.Contains(dtTemp.Rows[i][0].ToString().Substring(9, 6)))
+                    years.Add(dtTemp.Rows[i][0].ToString().Substring(9, 6));
 
             return years;
         }

@@ -657,7 +657,7 @@ namespace DradaRel.DBCtrl
                                 #endregion
 
                                 #region 102. 배뇨관련 루 관리 항목 체크
-                                if (tmpCurTable.Rows[i][146].ToString() == "0" && tmpBForTable.Rows[ii][146].ToString() == "1")
+                                if (tmpCurTable.Rows[i][188].ToString() == "0" && tmpBForTable.Rows[ii][188].ToString() == "1")
                                 {
                                     DataRow _dr = md_IsInCur.NewRow();
                                     _dr["이름"] = tmpCurTable.Rows[i][1].ToString();
@@ -670,7 +670,7 @@ namespace DradaRel.DBCtrl
                                 #endregion
 
                                 #region 116. 배변관련 루 관리 항목 체크
-                                if (tmpCurTable.Rows[i][188].ToString() == "0" && tmpBForTable.Rows[ii][188].ToString() == "1")
+                                if (tmpCurTable.Rows[i][189].ToString() == "0" && tmpBForTable.Rows[ii][189].ToString() == "1")
                                 {
                                     DataRow _dr = md_IsInCur.NewRow();
                                     _dr["이름"] = tmpCurTable.Rows[i][1].ToString();
@@ -845,8 +845,8 @@ namespace DradaRel.DBCtrl
                     {
                         for (int ii = 0; ii < tmpBeforeTable.Rows.Count; ++ii)
                         {
-                            // The earlier record must also carry the weight-loss flag to be used
-                            // for comparison.
+                            // The earlier record must also be weighed (145) to be used for
+                            // comparison; the weight-loss flag is 148.
                             if (tmpBeforeTable.Rows[ii][145].ToString() == "1")
                             {
                                 // 환자 아이디가 같으면 조사 진행
@@ -886,13 +886,13 @@ namespace DradaRel.DBCtrl
                                             // or NaN ratio, which never passes the test.
                                             if (Math.Round(((double.Parse(tmpBeforeTable.Rows[ii][146].ToString()) - double.Parse(tmpCurTable.Rows[i][146].ToString())) / double.Parse(tmpBeforeTable.Rows[ii][146].ToString())), 4) >= 0.10) //비교몸무게로 나누기
                                             {
-                                                if (tmpCurTable.Rows[i][145].ToString() != "1")
+                                                if (tmpCurTable.Rows[i][148].ToString() != "1")
                                                 {
                                                     DataRow _dr = md_IsWeightReduce.NewRow();
                                                     _dr["이름"] = tmpCurTable.Rows[i][1].ToString();
 
 
-                                                    if (tmpCurTable.Rows[i][145].ToString() == "1") _dr["당월체중감소체크"] = "○";
+                                                    if (tmpCurTable.Rows[i][148].ToString() == "1") _dr["당월체중감소체크"] = "○";
                                                     else _dr["당월체중감소체크"] = "X";
 
                                                     _dr["당월체크날짜"] = checkDate.ToShortDateString();
@@ -931,12 +931,12 @@ namespace DradaRel.DBCtrl
                                             // lets a ratio of 0.049995 count.
                                             if (Math.Round(((double.Parse(tmpBeforeTable.Rows[ii][146].ToString()) - double.Parse(tmpCurTable.Rows[i][146].ToString())) / double.Parse(tmpBeforeTable.Rows[ii][146].ToString())), 4) >= 0.05) //비교몸무게로 나누기
                                             {
-                                                if (tmpCurTable.Rows[i][145].ToString() != "1")
+                                                if (tmpCurTable.Rows[i][148].ToString() != "1")
                                                 {
                                                     DataRow _dr = md_IsWeightReduce.NewRow();
                                                     _dr["이름"] = tmpCurTable.Rows[i][1].ToString();
 
-                                                    if (tmpCurTable.Rows[i][145].ToString() == "1") _dr["당월체중감소체크"] = "○";
+                                                    if (tmpCurTable.Rows[i][148].ToString() == "1") _dr["당월체중감소체크"] = "○";
                                                     else _dr["당월체중감소체크"] = "X";
 
                                                     _dr["당월체크날짜"] = checkDate.ToShortDateString();
