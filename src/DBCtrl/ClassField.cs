@@ -1529,8 +1529,8 @@ namespace DradaRel.DBCtrl
                             _arrMonthTotal[i]++;
 
                             // j 0–2 (columns 11–13) is group 0. j 3–19 (columns 14–30) is group 1.
-                            // j 20–35 (columns 31–46) is group 2. Only j 38 (column 49) is group
-                            // 3. j 36 and 37 raise the totals alone.
+                            // j 20–35 (columns 31–46) is group 2. j 36–38
+                            // (columns 47–49) is group 3.
                             if (j <= 2)
                             {
                                 _arrScoreTotal[0]++;
@@ -1546,7 +1546,7 @@ namespace DradaRel.DBCtrl
                                 _arrScoreTotal[2]++;
                                 _arrScoreMonthTotal[2, i]++;
                             }
-                            else if (j == 38)
+                            else
                             {
                                 _arrScoreTotal[3]++;
                                 _arrScoreMonthTotal[3, i]++;

@@ -53,6 +53,7 @@ namespace DradaRel.DBCtrl
         public DataTable SetADLAvg(string _year, string _month)
         {
             int count_rows = 0;
+            int code;
             int eat = 0;
             int wash = 0;
             int brush = 0;
@@ -93,65 +94,65 @@ namespace DradaRel.DBCtrl
             {
                 // Scores are read by column position 62 to 71. An empty or non-numeric cell throws
                 // a FormatException and aborts the whole table.
-                eat = eat + Convert.ToInt32(this.tb_SAMData.DefaultView[i][62].ToString());
-                if (eat == 8)
-                    eat =5;
+                code = Convert.ToInt32(this.tb_SAMData.DefaultView[i][62].ToString());
+                if (code == 8)
+                    eat = eat + 5;
                 else
-                    eat = eat + 1;
+                    eat = eat + code + 1;
 
-                wash = wash + Convert.ToInt32(this.tb_SAMData.DefaultView[i][63].ToString());
-                if (wash == 8)
-                    wash = 5;
+                code = Convert.ToInt32(this.tb_SAMData.DefaultView[i][63].ToString());
+                if (code == 8)
+                    wash = wash + 5;
                 else
-                    wash = wash + 1;
+                    wash = wash + code + 1;
                 
-                brush = brush + Convert.ToInt32(this.tb_SAMData.DefaultView[i][64].ToString());
-                if (brush == 8)
-                    brush = 5;
+                code = Convert.ToInt32(this.tb_SAMData.DefaultView[i][64].ToString());
+                if (code == 8)
+                    brush = brush + 5;
                 else
-                    brush = brush + 1;
+                    brush = brush + code + 1;
 
-                bath = bath + Convert.ToInt32(this.tb_SAMData.DefaultView[i][65].ToString());
-                if (bath == 8)
-                    bath = 5;
+                code = Convert.ToInt32(this.tb_SAMData.DefaultView[i][65].ToString());
+                if (code == 8)
+                    bath = bath + 5;
                 else
-                    bath = bath + 1;
+                    bath = bath + code + 1;
 
-                food = food + Convert.ToInt32(this.tb_SAMData.DefaultView[i][66].ToString());
-                if (food == 8)
-                    food = 5;
+                code = Convert.ToInt32(this.tb_SAMData.DefaultView[i][66].ToString());
+                if (code == 8)
+                    food = food + 5;
                 else
-                    food = food + 1;
+                    food = food + code + 1;
 
-                onBed = onBed + Convert.ToInt32(this.tb_SAMData.DefaultView[i][67].ToString());
-                if (onBed == 8)
-                    onBed = 5;
+                code = Convert.ToInt32(this.tb_SAMData.DefaultView[i][67].ToString());
+                if (code == 8)
+                    onBed = onBed + 5;
                 else
-                    onBed = onBed + 1;
+                    onBed = onBed + code + 1;
 
-                setUp = setUp + Convert.ToInt32(this.tb_SAMData.DefaultView[i][68].ToString());
-                if (setUp == 8)
-                    setUp = 5;
+                code = Convert.ToInt32(this.tb_SAMData.DefaultView[i][68].ToString());
+                if (code == 8)
+                    setUp = setUp + 5;
                 else
-                    setUp = setUp + 1;
+                    setUp = setUp + code + 1;
 
-                sitDown = sitDown + Convert.ToInt32(this.tb_SAMData.DefaultView[i][69].ToString());
-                if (sitDown == 8)
-                    sitDown = 5;
+                code = Convert.ToInt32(this.tb_SAMData.DefaultView[i][69].ToString());
+                if (code == 8)
+                    sitDown = sitDown + 5;
                 else
-                    sitDown = sitDown + 1;
+                    sitDown = sitDown + code + 1;
 
-                bedsore = bedsore + Convert.ToInt32(this.tb_SAMData.DefaultView[i][70].ToString());
-                if (bedsore == 8)
-                    bedsore = 5;
+                code = Convert.ToInt32(this.tb_SAMData.DefaultView[i][70].ToString());
+                if (code == 8)
+                    bedsore = bedsore + 5;
                 else
-                    bedsore = bedsore + 1;
+                    bedsore = bedsore + code + 1;
 
-                roomOut = roomOut + Convert.ToInt32(this.tb_SAMData.DefaultView[i][71].ToString());
-                if (roomOut == 8)
-                    roomOut = 5;
+                code = Convert.ToInt32(this.tb_SAMData.DefaultView[i][71].ToString());
+                if (code == 8)
+                    roomOut = roomOut + 5;
                 else
-                    roomOut = roomOut + 1;
+                    roomOut = roomOut + code + 1;
 
                 count_rows = count_rows + 1;
             }

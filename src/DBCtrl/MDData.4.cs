@@ -563,17 +563,15 @@ namespace DradaRel.DBCtrl
 
                     DataRow dr = this.tb_PatientScoreCal.DefaultView[i].Row;
 
-                    // Skipped rows still use up their index, so i == 0 below means the first view
-                    // row, not the first kept row.
                     if (nNoUsedData[i] == 1)
                     {
                         continue;
                     }
 
-                    // Only the first view row creates an output row. Every later row edits the
+                    // Only the first kept row creates an output row. Every later row edits the
                     // last row added, so all kept records of this resident merge into one row
                     // whose month cells are filled or extended in turn.
-                    if (i == 0)
+                    if (vReturn.Rows.Count == 0)
                     {
                         // 첫 명세서의 행 추가       
                         DataRow vNerRow = vReturn.NewRow();

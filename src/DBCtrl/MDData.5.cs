@@ -97,7 +97,7 @@ namespace DradaRel.DBCtrl
 
             double Avg = 0;                             //주/부별 계
             double monthAvg = 0;                        //주/부별 계
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < 4; i++)
             {
                 DataRow Row = attach.NewRow();
                 Avg = Math.Round((((double)aClaNum[i] / (double)aSum) * 100), 3);
