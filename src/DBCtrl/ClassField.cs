@@ -1746,11 +1746,11 @@ namespace DradaRel.DBCtrl
             //#체질량지수
             listBmi[idxRow] = 0;
             // BMI is flagged only when height and weight are both marked measured ("1") and both
-            // non-zero, which also keeps the divisor from being zero. Height is squared as stored:
-            // weight 70 and height 1.6 give 70 / 2.56 ≈ 27.3, at or above 25, so the flag is 1.
+            // non-zero, which also keeps the divisor from being zero. Height is stored in cm and
+            // squared in metres: weight 70 and height 160 give 70 / 2.56 ≈ 27.3, so the flag is 1.
             if (dbJukJung[(int)patscorecardIndex.psidx_pat_height_sure].ToString() == "1" && dbJukJung[(int)patscorecardIndex.psidx_pat_weight_sure].ToString() == "1" && Convert.ToDecimal(dbJukJung[(int)patscorecardIndex.psidx_pat_height].ToString()) != 0 && Convert.ToDecimal(dbJukJung[(int)patscorecardIndex.psidx_pat_weight].ToString()) != 0)
             {
-                if (Convert.ToDecimal(dbJukJung[(int)patscorecardIndex.psidx_pat_weight].ToString()) / (Convert.ToDecimal(dbJukJung[(int)patscorecardIndex.psidx_pat_height].ToString()) * Convert.ToDecimal(dbJukJung[(int)patscorecardIndex.psidx_pat_height].ToString())) >= 25)
+                if (Convert.ToDecimal(dbJukJung[(int)patscorecardIndex.psidx_pat_weight].ToString()) / (Convert.ToDecimal(dbJukJung[(int)patscorecardIndex.psidx_pat_height].ToString()) * Convert.ToDecimal(dbJukJung[(int)patscorecardIndex.psidx_pat_height].ToString())) * 10000 >= 25)
                 {
                     listBmi[idxRow] = 1;
                 }

@@ -517,15 +517,15 @@ namespace DradaRel.DBCtrl
                                     }
 
                                     int All_Sum_hase = 0;
-                                    // The level is 3 if etc[30] >= 7, etc[31] >= 7 or etc[32] >=
+                                    // The level is 3 if etc[33] >= 7, etc[34] >= 7 or etc[35] >=
                                     // 4; it is 2 if these are >= 4, >= 4 or >= 3; otherwise it is
                                     // 1. Only pairs whose previous month is at level 2 or higher
                                     // enter the count.
-                                    if (etc[30][i - 1][k0] >= 7 || etc[31][i - 1][k0] >= 7 || etc[32][i - 1][k0] >= 4)
+                                    if (etc[33][i - 1][k0] >= 7 || etc[34][i - 1][k0] >= 7 || etc[35][i - 1][k0] >= 4)
                                     {
                                         All_Sum_hase = 3;
                                     }
-                                    else if (etc[30][i - 1][k0] >= 4 || etc[31][i - 1][k0] >= 4 || etc[32][i - 1][k0] >= 3)
+                                    else if (etc[33][i - 1][k0] >= 4 || etc[34][i - 1][k0] >= 4 || etc[35][i - 1][k0] >= 3)
                                     {
                                         All_Sum_hase = 2;
                                     }
@@ -534,11 +534,11 @@ namespace DradaRel.DBCtrl
                                         All_Sum_hase = 1;
                                     }
                                     int All_Sum_hase2 = 0;
-                                    if (etc[30][i][j] >= 7 || etc[31][i][j] >= 7 || etc[32][i][j] >= 4)
+                                    if (etc[33][i][j] >= 7 || etc[34][i][j] >= 7 || etc[35][i][j] >= 4)
                                     {
                                         All_Sum_hase2 = 3;
                                     }
-                                    else if (etc[30][i][j] >= 4 || etc[31][i][j] >= 4 || etc[32][i][j] >= 3)
+                                    else if (etc[33][i][j] >= 4 || etc[34][i][j] >= 4 || etc[35][i][j] >= 3)
                                     {
                                         All_Sum_hase2 = 2;
                                     }
@@ -561,18 +561,18 @@ namespace DradaRel.DBCtrl
                                         {
                                             Two_a = true;
                                         }
-                                        if (etc[29][i - 1][k0] > etc[29][i][j])
+                                        if (etc[32][i - 1][k0] > etc[32][i][j])
                                         {
                                             Three_a = true;
                                         }
-                                        else if (etc[29][i - 1][k0] < etc[29][i][j])
+                                        else if (etc[32][i - 1][k0] < etc[32][i][j])
                                         {
                                             Four_a = true;
                                         }
-                                        // A pair improves when the level or etc[29] drops, but not
+                                        // A pair improves when the level or etc[32] drops, but not
                                         // when one drops while the other rises. For example, a
-                                        // level going from 3 to 2 with etc[29] unchanged improves,
-                                        // while the same drop with a higher etc[29] does not.
+                                        // level going from 3 to 2 with etc[32] unchanged improves,
+                                        // while the same drop with a higher etc[32] does not.
                                         if (One_a == true || Three_a == true)
                                         {
                                             if (!(One_a == true && Four_a == true) && !(Three_a == true && Two_a == true))

@@ -112,15 +112,15 @@ namespace DradaRel.DBCtrl
 
                                         #region "비만환자 : "
                                         // The two zero checks guard the division below. The ratio
-                                        // is column 146 over column 150 squared. For example, 80
-                                        // and 1.7 give about 27.68, which is 25 or more, so the
-                                        // patient is listed as obese. Only this month's values are
-                                        // used.
+                                        // is column 146 over the square of column 150 (cm) in metres.
+                                        // For example, 80 and 170 give about 27.68, which is 25 or
+                                        // more, so the patient is listed as obese. Only this month's
+                                        // values are used.
                                         if (objArr[149].ToString() == "1" &&
                                             Convert.ToDecimal(objArr[150].ToString()) != 0 &&
                                             Convert.ToDecimal(objArr[146].ToString()) != 0)
                                         {
-                                            decimal RealData2 = Convert.ToDecimal(objArr[146].ToString()) / (Convert.ToDecimal(objArr[150].ToString()) * Convert.ToDecimal(objArr[150].ToString()));
+                                            decimal RealData2 = Convert.ToDecimal(objArr[146].ToString()) / (Convert.ToDecimal(objArr[150].ToString()) * Convert.ToDecimal(objArr[150].ToString())) * 10000;
                                             if (RealData2 >= 25)
                                             {
                                                 _list비만환자.Add(objArr[1].ToString().Trim());
@@ -378,14 +378,14 @@ namespace DradaRel.DBCtrl
                                 iChk >= 11 && iChk <= 17) { iCnt++; }
 
                             // Columns 172 to 175 are summed as in the higher tier, but the drug
-                            // test reads columns 157 and 161 for equality with 1, not columns 158,
+                            // test reads columns 157 and 161 for at least 1, not columns 158,
                             // 159, 162 and 163.
                             if ((Convert.ToInt32(objArr[172].ToString()) + //1     단순배뇨관삽입술
                                 Convert.ToInt32(objArr[173].ToString()) + //2     도뇨관삽입술(근수성 신경인성 질환으로 도뇨가 필요한자)
                                 Convert.ToInt32(objArr[174].ToString()) + //3     도뇨관삽입술(그외 질환에 의한 소변으로 도뇨가 필요한 자)
                                 Convert.ToInt32(objArr[175].ToString())) >= 2 &&  // 항목수 기준//4     지속적도뇨 + 방광세척
-                                (Convert.ToInt32(objArr[157].ToString()) == 1 || // 이뇨제 투여중인 자 - 경구
-                                Convert.ToInt32(objArr[161].ToString()) == 1   // 이뇨제 투여중인 자 - 외용
+                                (Convert.ToInt32(objArr[157].ToString()) >= 1 || // 이뇨제 투여중인 자 - 경구
+                                Convert.ToInt32(objArr[161].ToString()) >= 1   // 이뇨제 투여중인 자 - 외용
                                 )) { iCnt++; }
 
                             if (Convert.ToInt32(objArr[85]) == 1 &&//질병진단 기준 - 점수를 만족

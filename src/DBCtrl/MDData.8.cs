@@ -219,7 +219,7 @@ namespace DradaRel.DBCtrl
                         if (Convert.ToInt32(objParam[104]) == 1 && iCntADL >= 11 && iCntADL <= 17) iIdxUsed7 = 1; else iIdxUsed7 = 0;
 
                         // 1-6. 우선순위 평가 - 폐렴
-                        if (Convert.ToInt32(objParam[172]) + Convert.ToInt32(objParam[173]) + Convert.ToInt32(objParam[174]) + Convert.ToInt32(objParam[175]) >= 2 && (Convert.ToInt32(objParam[157]) == 1 || Convert.ToInt32(objParam[161]) == 1)) iIdxUsed8 = 1; else iIdxUsed8 = 0;
+                        if (Convert.ToInt32(objParam[172]) + Convert.ToInt32(objParam[173]) + Convert.ToInt32(objParam[174]) + Convert.ToInt32(objParam[175]) >= 2 && (Convert.ToInt32(objParam[157]) >= 1 || Convert.ToInt32(objParam[161]) >= 1)) iIdxUsed8 = 1; else iIdxUsed8 = 0;
 
                         // 1-10. 우선순위 평가 - 치매치료관리비
                         if (Convert.ToInt32(objParam[85]) == 1 && Convert.ToInt32(objParam[86]) == 1 && Convert.ToInt32(objParam[183]) == 2) iIdxUsed12 = 1; else iIdxUsed12 = 0;
@@ -261,12 +261,14 @@ namespace DradaRel.DBCtrl
                     {
                         // Only rows outside all three medical groups with item 209 = 1 are listed.
                         // Those with item 210 = 0 also go to _listComRet, so that list is always a
-                        // subset of _listComRetPat.
+                        // subset of _listComRetPat; those readmitted (210 = 1) go to _listReAdm.
                         _listComRetPat.Add(objParam[1].ToString().Trim());
                         if (Convert.ToInt32(objParam[210].ToString()) == 0)
                         {
                             _listComRet.Add(objParam[1].ToString().Trim());
                         }
+                        else if (Convert.ToInt32(objParam[210].ToString()) == 1)
+                            _listReAdm.Add(objParam[1].ToString().Trim());
                     }
                 }
             }
