@@ -35,7 +35,7 @@ namespace System.Data.OleDb
         }
     }
 
-    public class OleDbConnection : IDisposable
+    public class OleDbConnection
     {
         static OleDbConnection()
         {
@@ -78,11 +78,6 @@ namespace System.Data.OleDb
             if (Sqlite == null) return;
             Sqlite.Close();
             Sqlite = null;
-        }
-
-        public void Dispose()
-        {
-            Close();
         }
 
         public OleDbCommand CreateCommand()
