@@ -32,11 +32,6 @@ namespace DradaRel.Tests
             Assert.Empty(Boxes.Close(() => db.Import(f)));
         }
 
-        private static List<string>[] Lists(int n)
-        {
-            return Enumerable.Range(0, n).Select(i => new List<string>()).ToArray();
-        }
-
         private static string[] Col(DataTable t, string column)
         {
             return t.Rows.Cast<DataRow>().Select(r => r[column].ToString()).ToArray();
@@ -49,7 +44,7 @@ namespace DradaRel.Tests
             {
                 Load(db, "202003", R("Ann", Cath), R("Bob"), R("Cal", Cath, "pat_score_div=1"));
                 MDData md = db.Open();
-                List<string>[] l = Lists(3);
+                List<string>[] l = Sam.Lists(3);
                 md.GetProprietyEstimate_UreIn("2020", "3", ref l[0], ref l[1], ref l[2]);
                 Assert.Equal(new[] { "Ann" }, l[0]);
                 Assert.Equal(new[] { "Ann", "Bob" }, l[1]);
@@ -69,7 +64,7 @@ namespace DradaRel.Tests
                     R("Cal", Coma.Concat(new[] { Cath }).ToArray()), R("Dan", Cath, "pat_spine_damaged=1"),
                     R("Eve", "pat_stool_ctrl=3"), R("Fay", Cath, "pat_stool_ctrl=3", "pat_score_div=1"), R("Gil", Cath));
                 MDData md = db.Open();
-                List<string>[] l = Lists(6);
+                List<string>[] l = Sam.Lists(6);
                 md.GetProprietyEstimate_highure("2020", "3", ref l[0], ref l[1], ref l[2], ref l[3], ref l[4], ref l[5]);
                 Assert.Equal(new[] { "Ann", "Eve" }, l[1]);
                 Assert.Equal(new[] { "Bob" }, l[2]);
@@ -91,7 +86,7 @@ namespace DradaRel.Tests
                 Load(db, "202003", R("Ann", Cath), R("Bob"), R("Cal", Cath, "pat_score_div=1"), R("Dan", Cath, "pat_stool_ctrl=3"),
                     R("Eve", Cath, "pat_diplegia=1"), R("Fay", Coma.Concat(new[] { Cath }).ToArray()));
                 MDData md = db.Open();
-                List<string>[] l = Lists(3);
+                List<string>[] l = Sam.Lists(3);
                 md.GetProprietyEstimate_lowure("2020", "3", ref l[0], ref l[1], ref l[2]);
                 Assert.Equal(new[] { "Ann" }, l[0]);
                 Assert.Equal(new[] { "Ann", "Bob" }, l[1]);
@@ -109,7 +104,7 @@ namespace DradaRel.Tests
                     R("Dan", "pat_urine_ctrl=3", "pat_body_position=4", "pat_move_sit=4", "pat_move_out=4"),
                     R("Eve", "pat_urine_ctrl=3", "pat_under_tech=3", "pat_short_memory=1"));
                 MDData md = db.Open();
-                List<string>[] l = Lists(3);
+                List<string>[] l = Sam.Lists(3);
                 md.GetProprietyEstimate_lowurine("2020", "3", ref l[0], ref l[1], ref l[2]);
                 Assert.Equal(new[] { "Ann" }, l[0]);
                 Assert.Equal(new[] { "Ann", "Bob" }, l[1]);
@@ -129,7 +124,7 @@ namespace DradaRel.Tests
                 Load(db, "202001", R("Ann", "pat_body_position=3", "pat_first_bedsore=1"), R("Bob", "pat_move_sit=3"),
                     R("Cal", "pat_first_bedsore=1"), R("Dan", "pat_body_position=3", "pat_first_bedsore=1"));
                 MDData md = db.Open();
-                List<string>[] l = Lists(2);
+                List<string>[] l = Sam.Lists(2);
                 md.GetProprietyEstimate_newhigh("2020", "1", ref l[0], ref l[1]);
                 Assert.Equal(new[] { "Ann" }, l[0]);
                 Assert.Equal(new[] { "Ann", "Bob" }, l[1]);
@@ -148,7 +143,7 @@ namespace DradaRel.Tests
                 Load(db, "202002", R("Ann"), R("Bob"), R("Cal"));
                 Load(db, "202003", R("Ann", "pat_second_bedsore=1"), R("Bob"), R("Cal", "pat_body_position=3", "pat_second_bedsore=1"));
                 MDData md = db.Open();
-                List<string>[] l = Lists(2);
+                List<string>[] l = Sam.Lists(2);
                 md.GetProprietyEstimate_newlow("2020", "3", ref l[0], ref l[1]);
                 Assert.Equal(new[] { "Ann" }, l[0]);
                 Assert.Equal(new[] { "Ann", "Bob" }, l[1]);
@@ -170,7 +165,7 @@ namespace DradaRel.Tests
                 Load(db, "202001", R("Ann", Hi, "pat_first_bedsore=1"), R("Bob", Hi, "pat_first_bedsore=2"),
                     R("Cal", Hi, "pat_first_bedsore=1"), R("Dan", Hi, "pat_first_bedsore=1"), R("Eve", Hi, "pat_second_bedsore=1"));
                 MDData md = db.Open();
-                List<string>[] l = Lists(4);
+                List<string>[] l = Sam.Lists(4);
                 md.GetProprietyEstimate_better("2020", "1", ref l[0], ref l[1]);
                 md.GetProprietyEstimate_worsehigh("2020", "1", ref l[2], ref l[3]);
                 Assert.Equal(new[] { "Ann", "Bob", "Cal" }, l[0]);
@@ -198,7 +193,7 @@ namespace DradaRel.Tests
                     R("Eve", "pat_score_div=1"), R("Fay", "pat_score_div=1", "pat_patient_resident=6001011000000"),
                     R("Gil", "pat_score_div=1", "pat_implement_sure=1"));
                 MDData md = db.Open();
-                List<string>[] l = Lists(3);
+                List<string>[] l = Sam.Lists(3);
                 md.GetProprietyEstimate_dem_MMSE("2020", "3", ref l[0], ref l[1], ref l[2]);
                 Assert.Equal(new[] { "Ann", "Bob", "Cal" }, l[0]);
                 Assert.Equal(new[] { "Ann" }, l[1]);
@@ -217,7 +212,7 @@ namespace DradaRel.Tests
                 Load(db, "202003", Diab("Ann", "6.5", "20200301"), R("Bob", "pat_diabetes=1"), Diab("Cal", "6.5", "20200320"),
                     R("Dan", "pat_diabetes=1", "pat_score_div=1"), R("Eve"));
                 MDData md = db.Open();
-                List<string>[] l = Lists(3);
+                List<string>[] l = Sam.Lists(3);
                 md.GetProprietyEstimate_diabetes("2020", "3", ref l[0], ref l[1], ref l[2]);
                 Assert.Equal(new[] { "Ann" }, l[0]);
                 Assert.Equal(new[] { "Ann", "Bob", "Cal" }, l[1]);
@@ -236,7 +231,7 @@ namespace DradaRel.Tests
             {
                 Load(db, "202003", Diab("Eve", "7.5", "20200301"), Diab("Fay", "3.5", "20200301"), Diab("Gil", "7.9", "20200301"));
                 MDData md = db.Open();
-                List<string>[] l = Lists(3);
+                List<string>[] l = Sam.Lists(3);
                 md.GetProprietyEstimate_diabetes("2020", "3", ref l[0], ref l[1], ref l[2]);
                 Assert.Equal(new[] { "Eve", "Gil" }, l[0]);
                 int empty = 0;
@@ -251,7 +246,7 @@ namespace DradaRel.Tests
             {
                 Load(db, "202003", R("Ann", "pat_coma=1"), R("Bob", "pat_bed_state=1"), R("Cal", "pat_weight_sure=1"), R("Dan"));
                 MDData md = db.Open();
-                List<string>[] l = Lists(5);
+                List<string>[] l = Sam.Lists(5);
                 md.GetProprietyEstimate_weight("2020", "3", ref l[0], ref l[1], ref l[2], ref l[3], ref l[4]);
                 Assert.Equal(new[] { "Ann" }, l[0]);
                 Assert.Equal(new[] { "Bob" }, l[1]);

@@ -34,11 +34,6 @@ namespace DradaRel.Tests
             return db;
         }
 
-        private static List<string>[] Lists(int n)
-        {
-            return Enumerable.Range(0, n).Select(i => new List<string>()).ToArray();
-        }
-
         // Fields 206 to 210 are not in the SAM file and nothing in the program writes 209 and 210,
         // so they are set on the loaded rows, where the indicators read them.
         private static void Mark(Db db, string field, params string[] names)
@@ -92,7 +87,7 @@ namespace DradaRel.Tests
                 "BEST | " + Best + " | " + Best,
                 "NEW  | x | pat_bath=1"))
             {
-                List<string>[] k = Lists(4), m = Lists(4);
+                List<string>[] k = Sam.Lists(4), m = Sam.Lists(4);
                 db.Md.GetProprietyEstimate_KeepAdL("2020", "1", ref k[0], ref k[1], ref k[2], ref k[3]);
                 db.Md.GetProprietyEstimate_ImpAdL("2020", "01", ref m[0], ref m[1], ref m[2], ref m[3]);
                 Assert.Equal(new[] { "GOOD" }, k[0]);
@@ -122,7 +117,7 @@ namespace DradaRel.Tests
         {
             using (Db db = Load(Pain))
             {
-                List<string>[] l = Lists(3);
+                List<string>[] l = Sam.Lists(3);
                 db.Md.GetProprietyEstimate_Ache("2020", "1", ref l[0], ref l[1], ref l[2]);
                 Assert.Equal(new[] { "BETTER", "RARER" }, l[0]);
                 Assert.Equal(new[] { "BETTER", "RARER", "SAME", "WORSE" }, l[1]);
@@ -146,7 +141,7 @@ namespace DradaRel.Tests
                 "WORSE | pat_first_bedsore=1 | pat_first_bedsore=2",
                 "MIXED | pat_second_bedsore=2 | pat_first_bedsore=3"))
             {
-                List<string>[] l = Lists(5);
+                List<string>[] l = Sam.Lists(5);
                 db.Md.GetProprietyEstimate_ImpBed("2020", "1", ref l[0], ref l[1], ref l[2], ref l[3], ref l[4]);
                 Assert.Equal(new[] { "NONE" }, l[0]);
                 Assert.Equal(new[] { "MIXED" }, l[1]);
@@ -164,7 +159,7 @@ namespace DradaRel.Tests
                 "OLD   | pat_first_bedsore=1 | pat_first_bedsore=1",
                 "ADMIT | x | pat_first_bedsore=1"))
             {
-                List<string>[] l = Lists(2);
+                List<string>[] l = Sam.Lists(2);
                 db.Md.GetProprietyEstimate_BedsoreNew("2020", "1", ref l[0], ref l[1]);
                 Assert.Equal(new[] { "NEW" }, l[0]);
                 Assert.Equal(new[] { "NEW", "OLD" }, l[1]);
@@ -180,7 +175,7 @@ namespace DradaRel.Tests
                 "END  | pat_weight_sure=1 pat_weight=60 | pat_weight_sure=1 pat_weight=50 pat_end_illness=1",
                 "NONE | pat_weight=60 | pat_weight_sure=1 pat_weight=50"))
             {
-                List<string>[] l = Lists(4);
+                List<string>[] l = Sam.Lists(4);
                 db.Md.GetProprietyEstimate_WeightReduce("2020", "1", ref l[0], ref l[1], ref l[2], ref l[3]);
                 Assert.Empty(l[0]);
                 Assert.Equal(new[] { "END" }, l[1]);
@@ -197,7 +192,7 @@ namespace DradaRel.Tests
                 "FAT  | pat_weight_sure=1 pat_weight=70 | pat_weight_sure=1 pat_weight=70 pat_height_sure=1 pat_height=160",
                 "SLIM | pat_weight_sure=1 pat_weight=64 | pat_weight_sure=1 pat_weight=60 pat_height_sure=1 pat_height=160"))
             {
-                List<string>[] l = Lists(4);
+                List<string>[] l = Sam.Lists(4);
                 db.Md.GetProprietyEstimate_WeightReduce("2020", "1", ref l[0], ref l[1], ref l[2], ref l[3]);
                 Assert.Equal(new[] { "FAT" }, l[0]);
                 Assert.Equal(new[] { "SLIM" }, l[3]);
@@ -218,7 +213,7 @@ namespace DradaRel.Tests
                 "LONG  | x | pat_behos_date=20190101 pat_first_date=20190701",
                 "SHORT | x | pat_behos_date=20190101 pat_first_date=20190630"))
             {
-                List<string>[] l = Lists(5);
+                List<string>[] l = Sam.Lists(5);
                 db.Md.GetProprietyEstimate_LongAdm("2020", "1", ref l[0], ref l[1], ref l[2], ref l[3], ref l[4]);
                 Assert.Equal(new[] { "BEST" }, l[0]);
                 Assert.Equal(new[] { "HIGH" }, l[1]);
@@ -240,7 +235,7 @@ namespace DradaRel.Tests
             {
                 Mark(db, "pat_real_discharge", "BEST", "HIGH", "HOME", "BACK");
                 Mark(db, "pat_real_readm", "BACK");
-                List<string>[] l = Lists(6);
+                List<string>[] l = Sam.Lists(6);
                 db.Md.GetProprietyEstimate_ComRet("2020", "1", ref l[0], ref l[1], ref l[2], ref l[3], ref l[4], ref l[5]);
                 Assert.Equal(new[] { "BEST" }, l[0]);
                 Assert.Equal(new[] { "HIGH" }, l[1]);
@@ -261,7 +256,7 @@ namespace DradaRel.Tests
                 "CARE  | x | " + care))
             {
                 Mark(db, "pat_real_discharge", "SORE", "ULCER", "CARE");
-                List<string>[] a = Lists(5), c = Lists(6);
+                List<string>[] a = Sam.Lists(5), c = Sam.Lists(6);
                 db.Md.GetProprietyEstimate_LongAdm("2020", "1", ref a[0], ref a[1], ref a[2], ref a[3], ref a[4]);
                 db.Md.GetProprietyEstimate_ComRet("2020", "1", ref c[0], ref c[1], ref c[2], ref c[3], ref c[4], ref c[5]);
                 Assert.Equal(new[] { "SORE", "ULCER" }, a[2]);
@@ -281,7 +276,7 @@ namespace DradaRel.Tests
                 "NONE  | x | pat_urine_ctrl=3",
                 "DRY   | x | pat_urine_ctrl=1 pat_bladder_train=1"))
             {
-                List<string>[] l = Lists(3);
+                List<string>[] l = Sam.Lists(3);
                 db.Md.GetProprietyEstimate_UrineTrain("2020", "1", ref l[0], ref l[1], ref l[2]);
                 Assert.Equal(new[] { "SCHED", "TRAIN" }, l[0]);
                 Assert.Equal(new[] { "NONE", "SCHED", "TRAIN" }, l[1]);

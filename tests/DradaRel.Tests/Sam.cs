@@ -23,6 +23,15 @@ namespace DradaRel.Tests
             return f;
         }
 
+        /// <summary>n empty lists, for the ref list arguments of the indicator methods.</summary>
+        public static List<string>[] Lists(int n)
+        {
+            List<string>[] lists = new List<string>[n];
+            for (int i = 0; i < n; i++)
+                lists[i] = new List<string>();
+            return lists;
+        }
+
         /// <summary>One resident: ordinary values, then the given "field=value" pairs.</summary>
         public static Dictionary<string, string> Resident(string name, string resident, params string[] fields)
         {
