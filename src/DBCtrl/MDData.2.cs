@@ -41,10 +41,10 @@ namespace DradaRel.DBCtrl
             // The whole score card table is loaded here, but only its column count is used. If the
             // table itself is missing, the exception leaves this method before the backup is made.
             da.Fill(dTable);
-            // A score card table with fewer than 212 columns is treated as the outdated layout and
-            // starts the rebuild. With 212 or more the method returns false and changes nothing in
-            // the database.
-            if (dTable.Columns.Count < 212 )
+            // A score card table with fewer than the 162 columns that the rebuild below creates is
+            // treated as the outdated layout and starts the rebuild. With 162 or more the method
+            // returns false and changes nothing in the database.
+            if (dTable.Columns.Count < 162 )
             {
 				// BAKフォルダないときには、新規作成
                 string strBAKPath = System.Windows.Forms.Application.StartupPath + "\\Data\\BAK\\";
@@ -472,8 +472,7 @@ namespace DradaRel.DBCtrl
 
                 // Unlike the score card copy, the pat_real_* values are read from the old cal
                 // table here. That table must therefore already carry them, because only a missing
-                // table is handled by the catch above. pat_score_div is in neither list, so it is
-                // left unset in every copied row.
+                // table is handled by the catch above.
                 strAdoCommandText1 = "INSERT INTO [pat_score_cal_tmp] ( " +
                     " pat_md_institution," +
                     " pat_patient_name," +
@@ -483,6 +482,7 @@ namespace DradaRel.DBCtrl
                     " pat_real_insert," +
                     " pat_file_name," +
                     " pat_first_date," +
+                    " pat_score_div," +
                     " pat_eat," +
                     " pat_body_position," +
                     " pat_move_sit," +
@@ -539,6 +539,7 @@ namespace DradaRel.DBCtrl
                     " pat_real_insert," +
                     " pat_file_name," +
                     " pat_first_date," +
+                    " pat_score_div," +
                     " pat_eat," +
                     " pat_body_position," +
                     " pat_move_sit," +
@@ -741,10 +742,12 @@ namespace DradaRel.DBCtrl
 		/// </summary>
         public bool CheckSamFile(string _fileName,ref string _pat_fileName,ref string _hospitalcode,ref string _yearmonth,ref int _Version)
         {
-            // Returns true only for a 19-character name with 'L' or 'l' at index 16. The ref
-            // arguments are written only in that case and keep their previous values otherwise.
+            // Returns true only for a 19-character name with 'L' or 'l' at index 16 and a number
+            // at 17-18. The ref arguments are written only in that case and keep their previous
+            // values otherwise.
             bool isRet = false;
             string strFileName;
+            int version;
 
             // ファイル名の存在
             strFileName = _fileName.Substring(_fileName.LastIndexOf("\\") + 1, _fileName.Length - _fileName.LastIndexOf("\\")-1);
@@ -758,16 +761,14 @@ namespace DradaRel.DBCtrl
                 // 'L', 17-18 version. Indexes 8 and 15 are not checked at all. For
                 // "AAAAAAAA_BBBBBB_L07" the code is "AAAAAAAA", the year-month is "BBBBBB" and the
                 // version is 7.
-                if (strFileName.Substring(16, 1).ToUpper() == "L")
+                if (strFileName.Substring(16, 1).ToUpper() == "L" && int.TryParse(strFileName.Substring(17, 2), out version))
                 {
 					_hospitalcode = strFileName.Substring(0, 8);
 					// The year and month are not validated, so any six characters pass.
 					_yearmonth = strFileName.Substring(9, 6);
-					// Convert.ToInt32 throws FormatException when these two characters are not a
-					// number, so a bad version raises an exception rather than returning false. A
-					// leading sign or surrounding white space is accepted, so "-1" gives -1 and "
-					// 7" gives 7.
-					_Version = Convert.ToInt32(strFileName.Substring(17, 2));
+					// A version that is not a number returns false above. A leading sign or
+					// surrounding white space is accepted, so "-1" gives -1 and " 7" gives 7.
+					_Version = version;
 					// This is the name without its directory, exactly as found, with its original
 					// case.
 					_pat_fileName = strFileName;

@@ -45,6 +45,7 @@ namespace DradaRel.DBCtrl
                 return;
             }
 
+            OleDbConnection cnn_MDB = new OleDbConnection(strMDBConnection);
             try
             {
                 if (int.Parse(pat_handover_date) < 201911)
@@ -60,8 +61,6 @@ namespace DradaRel.DBCtrl
                 string strDBName = strTableName_SAM_DB + "_" + PatManager.HospitalCode;
                 string strPatScoreCalName = strTableName_PatientScoreCal + "_" + PatManager.HospitalCode;
                 string strSTName = strTableName_ST + "_" + PatManager.HospitalCode;
-
-                OleDbConnection cnn_MDB = new OleDbConnection(strMDBConnection);
 
                 string strFilter = "SELECT * FROM [" + strPatScoreCalName + "] WHERE MID("
                                 + fieldDB.listInfoField_PatScoreCal[3][1] + ", 10, 6) = ?";
@@ -268,8 +267,6 @@ namespace DradaRel.DBCtrl
 
                             iDBPatScoreCalCheckDelete.ExecuteNonQuery();
                             iDBDeleteCmd.ExecuteNonQuery();
-
-                            bHopeDate = true;
                         }
                         iReader.Close();
 
@@ -303,6 +300,10 @@ namespace DradaRel.DBCtrl
             {
                 MessageBox.Show(OleDbEx.Message, "Insert Values");
             }
+            finally
+            {
+                cnn_MDB.Close();
+            }
         }
 
         public List<string> GetSAMFileList(string _hospitalCode)
@@ -313,7 +314,7 @@ namespace DradaRel.DBCtrl
             DBConn.Open();
             ad_SAMFileList = new OleDbDataAdapter(command, strMDBConnection);
             ad_SAMFileList.SelectCommand.Parameters.AddWithValue("@institution", _hospitalCode ?? string.Empty);
-            db_SAMFileList = new OleDbCommandBuilder(ad_PatientScoreCal);
+            db_SAMFileList = new OleDbCommandBuilder(ad_SAMFileList);
             ad_SAMFileList.Fill(DistinctFileList);
             DBConn.Close();
 

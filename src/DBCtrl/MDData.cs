@@ -70,17 +70,24 @@ namespace DradaRel.DBCtrl
 
 			string query = "DELETE FROM [" + "st_" + _hospitalCode + "]" +
 							" WHERE MID(st_year_month, 1, 4) = ?";
-			cmd.CommandText = query;
-			cmd.Parameters.AddWithValue("@curYear", curYear ?? "");
-			cmd.ExecuteNonQuery();
-			cmd.Parameters.Clear();
-
-			for (int i = 0; i < InsertValue.Length; i++)
+			try
 			{
-				query = "INSERT INTO [" + "st_" + _hospitalCode + "]" +
-						 " VALUES (" + InsertValue[i] + ")";
 				cmd.CommandText = query;
+				cmd.Parameters.AddWithValue("@curYear", curYear ?? "");
 				cmd.ExecuteNonQuery();
+				cmd.Parameters.Clear();
+
+				for (int i = 0; i < InsertValue.Length; i++)
+				{
+					query = "INSERT INTO [" + "st_" + _hospitalCode + "]" +
+							 " VALUES (" + InsertValue[i] + ")";
+					cmd.CommandText = query;
+					cmd.ExecuteNonQuery();
+				}
+			}
+			finally
+			{
+				cn.Close();
 			}
 
 			query = "SELECT * FROM [" + "st_" + _hospitalCode + "]";
@@ -134,6 +141,7 @@ namespace DradaRel.DBCtrl
 			}
 			catch (Exception e)
 			{
+				cn.Close();
 				MessageBox.Show(e.Message, "MDB Error");
 			}
 		}
@@ -205,6 +213,7 @@ namespace DradaRel.DBCtrl
 			}
 			catch (Exception e)
 			{
+				conn.Close();
 				MessageBox.Show(e.Message, "MDB Error");
 			}
 		}
@@ -277,8 +286,12 @@ namespace DradaRel.DBCtrl
 				{
 					//테이블이 없음. 테이블 생성
 					SaveToDBFile(strFileName);
-					LoadSAMDBFile(strFileName);//새로생성한 파일을 다시 로드한다
-					return;
+					IsExistTableSAMAndPatScoreCal(PatManager.HospitalCode, ref isExistTableSAM, ref isExistTablePatScoreCal);
+					if (isExistTableSAM)
+					{
+						LoadSAMDBFile(strFileName);//새로생성한 파일을 다시 로드한다
+						return;
+					}
 				}
 			}
 
@@ -517,10 +530,9 @@ namespace DradaRel.DBCtrl
 			string Table_pscoreCal = strTableName_PatientScoreCal + "_" + _code;
 			string Table_st = strTableName_ST + "_" + _code;
 
+			OleDbConnection myConnection = new OleDbConnection(strMDBConnection);
 			try
 			{
-				OleDbConnection myConnection = new OleDbConnection(strMDBConnection);
-
 				myConnection.Open();
 				DataTable userTables = myConnection.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Tables, new Object[] { null, null, null, "TABLE" });
 				foreach (DataRow myRow in userTables.Rows)
@@ -546,6 +558,7 @@ namespace DradaRel.DBCtrl
 			}
 			catch (OleDbException e)
 			{
+				myConnection.Close();
 				MessageBox.Show(e.Message, "Exist Table");
 			}
 			return isExistTable;

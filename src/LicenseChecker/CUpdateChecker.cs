@@ -32,9 +32,11 @@ namespace DradaRel.LicenseChecker
                 {
                     StreamReader myStr = new StreamReader(streamObj);
 
-                    Version remoteVer = new Version(myStr.ReadLine());
+                    string remoteLine = myStr.ReadLine();
 
                     myStr.Close();
+
+                    Version remoteVer = new Version(remoteLine);
 
                     if (remoteVer.CompareTo(currentVer) == 0)
                         return false;

@@ -196,7 +196,11 @@ namespace System.Data.OleDb
 
         public OleDbDataReader ExecuteReader()
         {
-            return OleDbConnection.Translate(() => new OleDbDataReader(Prepare().ExecuteReader()));
+            return OleDbConnection.Translate(() =>
+            {
+                SqliteCommand cmd = Prepare();
+                return new OleDbDataReader(cmd, cmd.ExecuteReader());
+            });
         }
 
         public void Dispose()
@@ -206,11 +210,13 @@ namespace System.Data.OleDb
 
     public class OleDbDataReader
     {
+        private readonly SqliteCommand command;
         private readonly SqliteDataReader reader;
         private readonly Type[] types;
 
-        internal OleDbDataReader(SqliteDataReader reader)
+        internal OleDbDataReader(SqliteCommand command, SqliteDataReader reader)
         {
+            this.command = command;
             this.reader = reader;
             types = new Type[reader.FieldCount];
             for (int i = 0; i < types.Length; i++)
@@ -256,9 +262,11 @@ namespace System.Data.OleDb
             }
         }
 
+        /// <summary>Closes the reader and frees its statement, so that closing the connection releases the file.</summary>
         public void Close()
         {
             reader.Close();
+            command.Dispose();
         }
     }
 
