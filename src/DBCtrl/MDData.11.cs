@@ -247,55 +247,55 @@ namespace DradaRel.DBCtrl
                                         // list.
                                         switch (Convert.ToInt32(o[5]))
                                         {
-                                            case 1: strWDst.Add("입원평가"); break; case 2: strWDst.Add("계속입원평가"); break; case 3: strWDst.Add("이전환자평가표적용"); break;
+                                            case 1: strWDst.Add("입원평가"); break; case 2: strWDst.Add("계속입원평가"); break; case 3: strWDst.Add("이전환자평가표적용"); break; default: strWDst.Add(o[5].ToString()); break;
                                         }
                                         switch (Convert.ToInt32(o[33]))
                                         {
-                                            case 0: str혼수.Add("아님"); break; case 1: str혼수.Add("혼수"); break;
+                                            case 0: str혼수.Add("아님"); break; case 1: str혼수.Add("혼수"); break; default: str혼수.Add(o[33].ToString()); break;
                                         }
                                         switch (Convert.ToInt32(o[62]))
                                         {
-                                            case 0: str옷벗고입기.Add("완전 자립"); break; case 1: str옷벗고입기.Add("감독 필요"); break; case 2: str옷벗고입기.Add("약간의 도움"); break; case 3: str옷벗고입기.Add("상당한 도움"); break; case 4: str옷벗고입기.Add("전적인 도움"); break; case 8: str옷벗고입기.Add("행위 발생안함"); break;
+                                            case 0: str옷벗고입기.Add("완전 자립"); break; case 1: str옷벗고입기.Add("감독 필요"); break; case 2: str옷벗고입기.Add("약간의 도움"); break; case 3: str옷벗고입기.Add("상당한 도움"); break; case 4: str옷벗고입기.Add("전적인 도움"); break; case 8: str옷벗고입기.Add("행위 발생안함"); break; default: str옷벗고입기.Add(o[62].ToString()); break;
                                         }
                                         switch (Convert.ToInt32(o[63]))
                                         {
-                                            case 0: str세수하기.Add("완전 자립"); break; case 1: str세수하기.Add("감독 필요"); break; case 2: str세수하기.Add("약간의 도움"); break; case 3: str세수하기.Add("상당한 도움"); break; case 4: str세수하기.Add("전적인 도움"); break; case 8: str세수하기.Add("행위 발생안함"); break;
+                                            case 0: str세수하기.Add("완전 자립"); break; case 1: str세수하기.Add("감독 필요"); break; case 2: str세수하기.Add("약간의 도움"); break; case 3: str세수하기.Add("상당한 도움"); break; case 4: str세수하기.Add("전적인 도움"); break; case 8: str세수하기.Add("행위 발생안함"); break; default: str세수하기.Add(o[63].ToString()); break;
                                         }
                                         switch (Convert.ToInt32(o[64]))
                                         {
-                                            case 0: str양치질하기.Add("완전 자립"); break; case 1: str양치질하기.Add("감독 필요"); break; case 2: str양치질하기.Add("약간의 도움"); break; case 3: str양치질하기.Add("상당한 도움"); break; case 4: str양치질하기.Add("전적인 도움"); break; case 8: str양치질하기.Add("행위 발생안함"); break;
+                                            case 0: str양치질하기.Add("완전 자립"); break; case 1: str양치질하기.Add("감독 필요"); break; case 2: str양치질하기.Add("약간의 도움"); break; case 3: str양치질하기.Add("상당한 도움"); break; case 4: str양치질하기.Add("전적인 도움"); break; case 8: str양치질하기.Add("행위 발생안함"); break; default: str양치질하기.Add(o[64].ToString()); break;
                                         }
                                         switch (Convert.ToInt32(o[65]))
                                         {
-                                            case 0: str목욕하기.Add("완전 자립"); break; case 1: str목욕하기.Add("감독 필요"); break; case 2: str목욕하기.Add("약간의 도움"); break; case 3: str목욕하기.Add("상당한 도움"); break; case 4: str목욕하기.Add("전적인 도움"); break; case 8: str목욕하기.Add("행위 발생안함"); break;
+                                            case 0: str목욕하기.Add("완전 자립"); break; case 1: str목욕하기.Add("감독 필요"); break; case 2: str목욕하기.Add("약간의 도움"); break; case 3: str목욕하기.Add("상당한 도움"); break; case 4: str목욕하기.Add("전적인 도움"); break; case 8: str목욕하기.Add("행위 발생안함"); break; default: str목욕하기.Add(o[65].ToString()); break;
                                         }
                                         switch (Convert.ToInt32(o[66]))
                                         {
-                                            case 0: str식사하기.Add("완전 자립"); break; case 1: str식사하기.Add("감독 필요"); break; case 2: str식사하기.Add("약간의 도움"); break; case 3: str식사하기.Add("상당한 도움"); break; case 4: str식사하기.Add("전적인 도움"); break; case 8: str식사하기.Add("행위 발생안함"); break;
+                                            case 0: str식사하기.Add("완전 자립"); break; case 1: str식사하기.Add("감독 필요"); break; case 2: str식사하기.Add("약간의 도움"); break; case 3: str식사하기.Add("상당한 도움"); break; case 4: str식사하기.Add("전적인 도움"); break; case 8: str식사하기.Add("행위 발생안함"); break; default: str식사하기.Add(o[66].ToString()); break;
                                         }
                                         switch (Convert.ToInt32(o[67]))
                                         {
-                                            case 0: str체위변경하기.Add("완전 자립"); break; case 1: str체위변경하기.Add("감독 필요"); break; case 2: str체위변경하기.Add("약간의 도움"); break; case 3: str체위변경하기.Add("상당한 도움"); break; case 4: str체위변경하기.Add("전적인 도움"); break; case 8: str체위변경하기.Add("행위 발생안함"); break;
+                                            case 0: str체위변경하기.Add("완전 자립"); break; case 1: str체위변경하기.Add("감독 필요"); break; case 2: str체위변경하기.Add("약간의 도움"); break; case 3: str체위변경하기.Add("상당한 도움"); break; case 4: str체위변경하기.Add("전적인 도움"); break; case 8: str체위변경하기.Add("행위 발생안함"); break; default: str체위변경하기.Add(o[67].ToString()); break;
                                         }
                                         switch (Convert.ToInt32(o[68]))
                                         {
-                                            case 0: str일어나앉기.Add("완전 자립"); break; case 1: str일어나앉기.Add("감독 필요"); break; case 2: str일어나앉기.Add("약간의 도움"); break; case 3: str일어나앉기.Add("상당한 도움"); break; case 4: str일어나앉기.Add("전적인 도움"); break; case 8: str일어나앉기.Add("행위 발생안함"); break;
+                                            case 0: str일어나앉기.Add("완전 자립"); break; case 1: str일어나앉기.Add("감독 필요"); break; case 2: str일어나앉기.Add("약간의 도움"); break; case 3: str일어나앉기.Add("상당한 도움"); break; case 4: str일어나앉기.Add("전적인 도움"); break; case 8: str일어나앉기.Add("행위 발생안함"); break; default: str일어나앉기.Add(o[68].ToString()); break;
                                         }
                                         switch (Convert.ToInt32(o[69]))
                                         {
-                                            case 0: str옮겨앉기.Add("완전 자립"); break; case 1: str옮겨앉기.Add("감독 필요"); break; case 2: str옮겨앉기.Add("약간의 도움"); break; case 3: str옮겨앉기.Add("상당한 도움"); break; case 4: str옮겨앉기.Add("전적인 도움"); break; case 8: str옮겨앉기.Add("행위 발생안함"); break;
+                                            case 0: str옮겨앉기.Add("완전 자립"); break; case 1: str옮겨앉기.Add("감독 필요"); break; case 2: str옮겨앉기.Add("약간의 도움"); break; case 3: str옮겨앉기.Add("상당한 도움"); break; case 4: str옮겨앉기.Add("전적인 도움"); break; case 8: str옮겨앉기.Add("행위 발생안함"); break; default: str옮겨앉기.Add(o[69].ToString()); break;
                                         }
                                         switch (Convert.ToInt32(o[70]))
                                         {
-                                            case 0: str방밖으로나오기.Add("완전 자립"); break; case 1: str방밖으로나오기.Add("감독 필요"); break; case 2: str방밖으로나오기.Add("약간의 도움"); break; case 3: str방밖으로나오기.Add("상당한 도움"); break; case 4: str방밖으로나오기.Add("전적인 도움"); break; case 8: str방밖으로나오기.Add("행위 발생안함"); break;
+                                            case 0: str방밖으로나오기.Add("완전 자립"); break; case 1: str방밖으로나오기.Add("감독 필요"); break; case 2: str방밖으로나오기.Add("약간의 도움"); break; case 3: str방밖으로나오기.Add("상당한 도움"); break; case 4: str방밖으로나오기.Add("전적인 도움"); break; case 8: str방밖으로나오기.Add("행위 발생안함"); break; default: str방밖으로나오기.Add(o[70].ToString()); break;
                                         }
                                         switch (Convert.ToInt32(o[71]))
                                         {
-                                            case 0: str화장실사용하기.Add("완전 자립"); break; case 1: str화장실사용하기.Add("감독 필요"); break; case 2: str화장실사용하기.Add("약간의 도움"); break; case 3: str화장실사용하기.Add("상당한 도움"); break; case 4: str화장실사용하기.Add("전적인 도움"); break; case 8: str화장실사용하기.Add("행위 발생안함"); break;
+                                            case 0: str화장실사용하기.Add("완전 자립"); break; case 1: str화장실사용하기.Add("감독 필요"); break; case 2: str화장실사용하기.Add("약간의 도움"); break; case 3: str화장실사용하기.Add("상당한 도움"); break; case 4: str화장실사용하기.Add("전적인 도움"); break; case 8: str화장실사용하기.Add("행위 발생안함"); break; default: str화장실사용하기.Add(o[71].ToString()); break;
                                         }
                                         switch (Convert.ToInt32(o[73]))
                                         {
-                                            case 0: str대변조절.Add("조절할 수 있음"); break; case 1: str대변조절.Add("가끔 실금함"); break; case 2: str대변조절.Add("자주 실금함"); break; case 3: str대변조절.Add("조절 못함"); break;
+                                            case 0: str대변조절.Add("조절할 수 있음"); break; case 1: str대변조절.Add("가끔 실금함"); break; case 2: str대변조절.Add("자주 실금함"); break; case 3: str대변조절.Add("조절 못함"); break; default: str대변조절.Add(o[73].ToString()); break;
                                         }
                                         switch (Convert.ToInt32(o[81]))
                                         {
@@ -303,15 +303,15 @@ namespace DradaRel.DBCtrl
                                         }
                                         switch (Convert.ToInt32(o[96]))
                                         {
-                                            case 0: str사지마비.Add("아님"); break; case 1: str사지마비.Add("사지마비"); break;
+                                            case 0: str사지마비.Add("아님"); break; case 1: str사지마비.Add("사지마비"); break; default: str사지마비.Add(o[96].ToString()); break;
                                         }
                                         switch (Convert.ToInt32(o[95]))
                                         {
-                                            case 0: str하지마비.Add("아님"); break; case 1: str하지마비.Add("하지마비"); break;
+                                            case 0: str하지마비.Add("아님"); break; case 1: str하지마비.Add("하지마비"); break; default: str하지마비.Add(o[95].ToString()); break;
                                         }
                                         switch (Convert.ToInt32(o[101]))
                                         {
-                                            case 0: str척수손상.Add("아님"); break; case 1: str척수손상.Add("척수손상"); break;
+                                            case 0: str척수손상.Add("아님"); break; case 1: str척수손상.Add("척수손상"); break; default: str척수손상.Add(o[101].ToString()); break;
                                         }
                                         // The value goes through ToString before conversion, so a
                                         // blank value throws FormatException.

@@ -96,6 +96,17 @@ namespace DradaRel.Tests
         }
 
         [Fact]
+        public void LowureDetail_UnlistedAssessmentTypeShowsItsOwnCode()
+        {
+            using (Db db = new Db())
+            {
+                Load(db, "202003", R("Ann", Cath), R("Bob", Cath, "pat_score_div=4"));
+                DataTable t = db.Open().ProprietyEstimate_lowureDetail("2020", "3");
+                Assert.Equal(new[] { "계속입원평가", "4" }, Col(t, "평가구분"));
+            }
+        }
+
+        [Fact]
         public void Lowurine_IncontinentAmongMobileResidentsWithoutCatheter()
         {
             using (Db db = new Db())
