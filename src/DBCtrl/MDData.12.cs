@@ -171,7 +171,7 @@ namespace DradaRel.DBCtrl
 
                     // Each switch is expected to add exactly one entry for the row built below,
                     // which reads only the last entry of each list. A code outside the listed
-                    // cases adds nothing, so it must be one of them.
+                    // cases adds its raw value.
                     switch (Convert.ToInt32(ta[5]))//평가서종류
                     {
                         case 1://입원
@@ -183,6 +183,9 @@ namespace DradaRel.DBCtrl
                         case 3://이전환자평가표적용
                             listType.Add("이전환자평가표적용");
                             break;
+                        default:
+                            listType.Add(ta[5].ToString());
+                            break;
                     }
                     switch (Convert.ToInt32(ta[33]))//혼수
                     {
@@ -191,6 +194,9 @@ namespace DradaRel.DBCtrl
                             break;
                         case 1://혼수
                             listLowConsciousnessCode.Add("혼수");
+                            break;
+                        default:
+                            listLowConsciousnessCode.Add(ta[33].ToString());
                             break;
                     }
                     switch (Convert.ToInt32(ta[35])) //단기기억
@@ -203,6 +209,9 @@ namespace DradaRel.DBCtrl
                             break;
                         case 2:
                             listMemoryCode.Add("확인 불가");
+                            break;
+                        default:
+                            listMemoryCode.Add(ta[35].ToString());
                             break;
                     }
                     switch (Convert.ToInt32(ta[36])) //인식기술
@@ -218,6 +227,9 @@ namespace DradaRel.DBCtrl
                             break;
                         case 3:
                             listCognitiveCode.Add("심하게손상");
+                            break;
+                        default:
+                            listCognitiveCode.Add(ta[36].ToString());
                             break;
                     }
                     switch (Convert.ToInt32(ta[62])) //옷 벗고 입기
@@ -240,6 +252,9 @@ namespace DradaRel.DBCtrl
                         case 8:
                             listClothingCode.Add("행위 발생안함");
                             break;
+                        default:
+                            listClothingCode.Add(ta[62].ToString());
+                            break;
                     }
                     switch (Convert.ToInt32(ta[63])) //세수하기
                     {
@@ -260,6 +275,9 @@ namespace DradaRel.DBCtrl
                             break;
                         case 8:
                             listFaceWashingCode.Add("행위 발생안함");
+                            break;
+                        default:
+                            listFaceWashingCode.Add(ta[63].ToString());
                             break;
                     }
                     switch (Convert.ToInt32(ta[64])) //양치질하기
@@ -282,6 +300,9 @@ namespace DradaRel.DBCtrl
                         case 8:
                             listBrushingCode.Add("행위 발생안함");
                             break;
+                        default:
+                            listBrushingCode.Add(ta[64].ToString());
+                            break;
                     }
                     switch (Convert.ToInt32(ta[65])) //목욕하기
                     {
@@ -302,6 +323,9 @@ namespace DradaRel.DBCtrl
                             break;
                         case 8:
                             listBathingCode.Add("행위 발생안함");
+                            break;
+                        default:
+                            listBathingCode.Add(ta[65].ToString());
                             break;
                     }
                     switch (Convert.ToInt32(ta[66])) // 식사하기
@@ -324,6 +348,9 @@ namespace DradaRel.DBCtrl
                         case 8:
                             listEatingCode.Add("행위 발생안함");
                             break;
+                        default:
+                            listEatingCode.Add(ta[66].ToString());
+                            break;
                     }
                     switch (Convert.ToInt32(ta[67])) //체위 변경하기
                     {
@@ -344,6 +371,9 @@ namespace DradaRel.DBCtrl
                             break;
                         case 8:
                             listGetUpCode.Add("행위 발생안함");
+                            break;
+                        default:
+                            listGetUpCode.Add(ta[67].ToString());
                             break;
                     }
                     switch (Convert.ToInt32(ta[68])) //일어나 앉기
@@ -366,6 +396,9 @@ namespace DradaRel.DBCtrl
                         case 8:
                             listGetUpSitCode.Add("행위 발생안함");
                             break;
+                        default:
+                            listGetUpSitCode.Add(ta[68].ToString());
+                            break;
                     }
                     switch (Convert.ToInt32(ta[69])) // 옮겨앉기
                     {
@@ -386,6 +419,9 @@ namespace DradaRel.DBCtrl
                             break;
                         case 8:
                             listMoveSitCode.Add("행위 발생안함");
+                            break;
+                        default:
+                            listMoveSitCode.Add(ta[69].ToString());
                             break;
                     }
                     switch (Convert.ToInt32(ta[70])) //방밖으로 나오기
@@ -408,6 +444,9 @@ namespace DradaRel.DBCtrl
                         case 8:
                             listRoomOutCode.Add("행위 발생안함");
                             break;
+                        default:
+                            listRoomOutCode.Add(ta[70].ToString());
+                            break;
                     }
                     switch (Convert.ToInt32(ta[71])) // 화장실 사용하기
                     {
@@ -428,6 +467,9 @@ namespace DradaRel.DBCtrl
                             break;
                         case 8:
                             listToiletUseCode.Add("행위 발생안함");
+                            break;
+                        default:
+                            listToiletUseCode.Add(ta[71].ToString());
                             break;
                     }
 
@@ -454,6 +496,9 @@ namespace DradaRel.DBCtrl
                         case 1:
                             listToiletOrCatheterInsertCode.Add("삽입");
                             break;
+                        default:
+                            listToiletOrCatheterInsertCode.Add(ta[81].ToString());
+                            break;
                     }
                     switch (Convert.ToInt32(ta[188])) //배뇨관련 루 관리
                     {
@@ -462,6 +507,9 @@ namespace DradaRel.DBCtrl
                             break;
                         case 1:
                             listBladderOrCatheterManageCode.Add("관리");
+                            break;
+                        default:
+                            listBladderOrCatheterManageCode.Add(ta[188].ToString());
                             break;
                     }
                     // iYes ends equal to tb.Rows.Count.
@@ -895,6 +943,9 @@ namespace DradaRel.DBCtrl
                                         case 8:
                                             listpreInHospitalizationYear_temp.Add("행위 발생안함");
                                             break;
+                                        default:
+                                            listpreInHospitalizationYear_temp.Add(ta[67].ToString());
+                                            break;
                                     }
                                     switch (Convert.ToInt32(ta[68]))
                                     {
@@ -915,6 +966,9 @@ namespace DradaRel.DBCtrl
                                             break;
                                         case 8:
                                             listpreInHospitalizationYear_temp.Add("행위 발생안함");
+                                            break;
+                                        default:
+                                            listpreInHospitalizationYear_temp.Add(ta[68].ToString());
                                             break;
                                     }
                                     switch (Convert.ToInt32(ta[69]))
@@ -937,6 +991,9 @@ namespace DradaRel.DBCtrl
                                         case 8:
                                             listpreInHospitalizationYear_temp.Add("행위 발생안함");
                                             break;
+                                        default:
+                                            listpreInHospitalizationYear_temp.Add(ta[69].ToString());
+                                            break;
                                     }
                                     switch (Convert.ToInt32(ta[70]))
                                     {
@@ -957,6 +1014,9 @@ namespace DradaRel.DBCtrl
                                             break;
                                         case 8:
                                             listpreInHospitalizationYear_temp.Add("행위 발생안함");
+                                            break;
+                                        default:
+                                            listpreInHospitalizationYear_temp.Add(ta[70].ToString());
                                             break;
                                     }
 
@@ -980,6 +1040,9 @@ namespace DradaRel.DBCtrl
                                         case 8:
                                             listpreMonth_temp.Add("행위 발생안함");
                                             break;
+                                        default:
+                                            listpreMonth_temp.Add(listTransferBedridden_pre[idx].ToString());
+                                            break;
                                     }
                                     switch (Convert.ToInt32(listTransferWine_pre[idx]))
                                     {
@@ -1000,6 +1063,9 @@ namespace DradaRel.DBCtrl
                                             break;
                                         case 8:
                                             listpreMonth_temp.Add("행위 발생안함");
+                                            break;
+                                        default:
+                                            listpreMonth_temp.Add(listTransferWine_pre[idx].ToString());
                                             break;
                                     }
                                     switch (Convert.ToInt32(listTranslationImabitation_pre[idx]))
@@ -1022,6 +1088,9 @@ namespace DradaRel.DBCtrl
                                         case 8:
                                             listpreMonth_temp.Add("행위 발생안함");
                                             break;
+                                        default:
+                                            listpreMonth_temp.Add(listTranslationImabitation_pre[idx].ToString());
+                                            break;
                                     }
                                     switch (Convert.ToInt32(listFailure_pre[idx]))
                                     {
@@ -1043,6 +1112,9 @@ namespace DradaRel.DBCtrl
                                         case 8:
                                             listpreMonth_temp.Add("행위 발생안함");
                                             break;
+                                        default:
+                                            listpreMonth_temp.Add(listFailure_pre[idx].ToString());
+                                            break;
                                     }
 
                                     // Stage values are copied as their text, unlike the activity
@@ -1062,8 +1134,8 @@ namespace DradaRel.DBCtrl
                                     dr_insert["생년월일"] = preBirthDay;
                                     // The nine values fill columns 2 to 10, from 달 to 압박궤양4단계. A
                                     // switch that adds nothing would move every later value one
-                                    // column to the left and leave 압박궤양4단계 empty, so each code
-                                    // must be one of the listed cases.
+                                    // column to the left and leave 압박궤양4단계 empty, so a code
+                                    // outside the listed cases adds its raw value.
                                     for (int iIndex = 0; iIndex < listpreMonth_temp.Count; iIndex++)
                                     {
                                         // The offset of 2 skips the 이름 and 생년월일 columns, which

@@ -478,11 +478,13 @@ namespace DradaRel.DBCtrl
                             case 1: listEvalType.Add("입원평가"); break;
                             case 2: listEvalType.Add("계속입원평가"); break;
                             case 3: listEvalType.Add("이전환자평가표적용"); break;
+                            default: listEvalType.Add(objParam[5].ToString()); break;
                         }
                         switch (Convert.ToInt32(objParam[33]))
                         {
                             case 0: listDoNOTHERE.Add("아님"); break;
                             case 1: listDoNOTHERE.Add("혼수"); break;
+                            default: listDoNOTHERE.Add(objParam[33].ToString()); break;
                         }
                         switch (Convert.ToInt32(objParam[62]))
                         {
@@ -492,6 +494,7 @@ namespace DradaRel.DBCtrl
                             case 3: listDoTAKEOFF.Add("상당한 도움"); break;
                             case 4: listDoTAKEOFF.Add("전적인 도움"); break;
                             case 8: listDoTAKEOFF.Add("행위 발생안함"); break;
+                            default: listDoTAKEOFF.Add(objParam[62].ToString()); break;
                         }
                         switch (Convert.ToInt32(objParam[63]))
                         {
@@ -501,6 +504,7 @@ namespace DradaRel.DBCtrl
                             case 3: listDoDOWASH.Add("상당한 도움"); break;
                             case 4: listDoDOWASH.Add("전적인 도움"); break;
                             case 8: listDoDOWASH.Add("행위 발생안함"); break;
+                            default: listDoDOWASH.Add(objParam[63].ToString()); break;
                         }
                         switch (Convert.ToInt32(objParam[64]))
                         {
@@ -510,6 +514,7 @@ namespace DradaRel.DBCtrl
                             case 3: listDoBRUSH.Add("상당한 도움"); break;
                             case 4: listDoBRUSH.Add("전적인 도움"); break;
                             case 8: listDoBRUSH.Add("행위 발생안함"); break;
+                            default: listDoBRUSH.Add(objParam[64].ToString()); break;
                         }
                         switch (Convert.ToInt32(objParam[65]))
                         {
@@ -519,6 +524,7 @@ namespace DradaRel.DBCtrl
                             case 3: listDoBATH.Add("상당한 도움"); break;
                             case 4: listDoBATH.Add("전적인 도움"); break;
                             case 8: listDoBATH.Add("행위 발생안함"); break;
+                            default: listDoBATH.Add(objParam[65].ToString()); break;
                         }
                         switch (Convert.ToInt32(objParam[66]))
                         {
@@ -528,6 +534,7 @@ namespace DradaRel.DBCtrl
                             case 3: listDoEAT.Add("상당한 도움"); break;
                             case 4: listDoEAT.Add("전적인 도움"); break;
                             case 8: listDoEAT.Add("행위 발생안함"); break;
+                            default: listDoEAT.Add(objParam[66].ToString()); break;
                         }
                         switch (Convert.ToInt32(objParam[67]))
                         {
@@ -537,6 +544,7 @@ namespace DradaRel.DBCtrl
                             case 3: listDoMOTION.Add("상당한 도움"); break;
                             case 4: listDoMOTION.Add("전적인 도움"); break;
                             case 8: listDoMOTION.Add("행위 발생안함"); break;
+                            default: listDoMOTION.Add(objParam[67].ToString()); break;
                         }
                         switch (Convert.ToInt32(objParam[68]))
                         {
@@ -546,6 +554,7 @@ namespace DradaRel.DBCtrl
                             case 3: listDoUPRIGHT.Add("상당한 도움"); break;
                             case 4: listDoUPRIGHT.Add("전적인 도움"); break;
                             case 8: listDoUPRIGHT.Add("행위 발생안함"); break;
+                            default: listDoUPRIGHT.Add(objParam[68].ToString()); break;
                         }
                         switch (Convert.ToInt32(objParam[69]))
                         {
@@ -555,6 +564,7 @@ namespace DradaRel.DBCtrl
                             case 3: listDoMOVE.Add("상당한 도움"); break;
                             case 4: listDoMOVE.Add("전적인 도움"); break;
                             case 8: listDoMOVE.Add("행위 발생안함"); break;
+                            default: listDoMOVE.Add(objParam[69].ToString()); break;
                         }
                         switch (Convert.ToInt32(objParam[70]))
                         {
@@ -564,6 +574,7 @@ namespace DradaRel.DBCtrl
                             case 3: listDoOUT.Add("상당한 도움"); break;
                             case 4: listDoOUT.Add("전적인 도움"); break;
                             case 8: listDoOUT.Add("행위 발생안함"); break;
+                            default: listDoOUT.Add(objParam[70].ToString()); break;
                         }
                         switch (Convert.ToInt32(objParam[71]))
                         {
@@ -573,6 +584,7 @@ namespace DradaRel.DBCtrl
                             case 3: listDoTOILET.Add("상당한 도움"); break;
                             case 4: listDoTOILET.Add("전적인 도움"); break;
                             case 8: listDoTOILET.Add("행위 발생안함"); break;
+                            default: listDoTOILET.Add(objParam[71].ToString()); break;
                         }
                         switch (Convert.ToInt32(objParam[73]))
                         {
@@ -580,6 +592,7 @@ namespace DradaRel.DBCtrl
                             case 1: listitem23.Add("가끔 실금함"); break;
                             case 2: listitem23.Add("자주 실금함"); break;
                             case 3: listitem23.Add("조절 못함"); break;
+                            default: listitem23.Add(objParam[73].ToString()); break;
                         }
                         switch (Convert.ToInt32(objParam[81]))
                         {
@@ -590,16 +603,19 @@ namespace DradaRel.DBCtrl
                         {
                             case 0: listitem95.Add("아님"); break;
                             case 1: listitem95.Add("사지마비"); break;
+                            default: listitem95.Add(objParam[96].ToString()); break;
                         }
                         switch (Convert.ToInt32(objParam[95]))
                         {
                             case 0: listitem96.Add("아님"); break;
                             case 1: listitem96.Add("하지마비"); break;
+                            default: listitem96.Add(objParam[95].ToString()); break;
                         }
                         switch (Convert.ToInt32(objParam[101]))
                         {
                             case 0: listitem101.Add("아님"); break;
                             case 1: listitem101.Add("척수손상"); break;
+                            default: listitem101.Add(objParam[101].ToString()); break;
                         }
 
                         // These two values go into the table as integers, not labels, so a blank
@@ -614,8 +630,8 @@ namespace DradaRel.DBCtrl
                         myRow = dtReturn.NewRow();
 
                         // Each column takes the last entry of its list, which assumes every switch
-                        // above added one entry for this patient. Each coded field therefore has
-                        // to hold one of the values its switch lists.
+                        // above added one entry for this patient. A code that none of its cases
+                        // lists adds its raw value.
                         myRow["이름"] = listHolgildong[listHolgildong.Count - 1];
                         myRow["생년"] = listBirth[listBirth.Count - 1];
                         myRow["평가구분"] = listEvalType[listEvalType.Count - 1];

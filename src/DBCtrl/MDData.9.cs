@@ -457,6 +457,9 @@ namespace DradaRel.DBCtrl
                                     case 3:
                                         strEvalDivision.Add("이전환자평가표적용");
                                         break;
+                                    default:
+                                        strEvalDivision.Add(oSAM[5].ToString());
+                                        break;
                                 }
 
                                 // Column 85 may be "0" here when column 206 alone marked the row
@@ -468,6 +471,9 @@ namespace DradaRel.DBCtrl
                                         break;
                                     case 1:
                                         strDiabe.Add("당뇨");
+                                        break;
+                                    default:
+                                        strDiabe.Add(oSAM[85].ToString());
                                         break;
                                 }
 
@@ -484,6 +490,9 @@ namespace DradaRel.DBCtrl
                                         break;
                                     case 1:
                                         strDiabeCheck.Add("실시");
+                                        break;
+                                    default:
+                                        strDiabeCheck.Add(SeirStr);
                                         break;
                                 }
 
@@ -583,6 +592,9 @@ namespace DradaRel.DBCtrl
                                     case 3:
                                         strEvalDivision.Add("이전환자평가표적용");
                                         break;
+                                    default:
+                                        strEvalDivision.Add(oSAM[5].ToString());
+                                        break;
                                 }
 
                                 switch (Convert.ToInt32(oSAM[85]))
@@ -592,6 +604,9 @@ namespace DradaRel.DBCtrl
                                         break;
                                     case 1:
                                         strDiabe.Add("당뇨");
+                                        break;
+                                    default:
+                                        strDiabe.Add(oSAM[85].ToString());
                                         break;
                                 }
 
@@ -605,6 +620,9 @@ namespace DradaRel.DBCtrl
                                         break;
                                     case 1:
                                         strDiabeCheck.Add("실시");
+                                        break;
+                                    default:
+                                        strDiabeCheck.Add(SeirStr);
                                         break;
                                 }
 

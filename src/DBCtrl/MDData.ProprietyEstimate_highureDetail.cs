@@ -132,6 +132,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_2.Add("이전환자평가표적용");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_2.Add(_arry[5].ToString());
+                                            break;
+                                        }
                                 }
                                 // 혼수
                                 switch (Convert.ToInt32(_arry[33]))
@@ -144,6 +149,11 @@ namespace DradaRel.DBCtrl
                                     case 1:
                                         {
                                             listInfo_3.Add("혼수");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_3.Add(_arry[33].ToString());
                                             break;
                                         }
                                 }
@@ -180,6 +190,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_4.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_4.Add(_arry[62].ToString());
+                                            break;
+                                        }
                                 }
                                 // 세수
                                 switch (Convert.ToInt32(_arry[63]))
@@ -212,6 +227,11 @@ namespace DradaRel.DBCtrl
                                     case 8:
                                         {
                                             listInfo_5.Add("행위 발생안함");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_5.Add(_arry[63].ToString());
                                             break;
                                         }
                                 }
@@ -248,6 +268,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_6.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_6.Add(_arry[64].ToString());
+                                            break;
+                                        }
                                 }
                                 // 목욕
                                 switch (Convert.ToInt32(_arry[65]))
@@ -280,6 +305,11 @@ namespace DradaRel.DBCtrl
                                     case 8:
                                         {
                                             listInfo_7.Add("행위 발생안함");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_7.Add(_arry[65].ToString());
                                             break;
                                         }
                                 }
@@ -316,6 +346,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_8.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_8.Add(_arry[66].ToString());
+                                            break;
+                                        }
                                 }
                                 // 체위변경
                                 switch (Convert.ToInt32(_arry[67]))
@@ -348,6 +383,11 @@ namespace DradaRel.DBCtrl
                                     case 8:
                                         {
                                             listInfo_9.Add("행위 발생안함");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_9.Add(_arry[67].ToString());
                                             break;
                                         }
                                 }
@@ -384,6 +424,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_10.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_10.Add(_arry[68].ToString());
+                                            break;
+                                        }
                                 }
                                 // 옮겨앉기
                                 switch (Convert.ToInt32(_arry[69]))
@@ -416,6 +461,11 @@ namespace DradaRel.DBCtrl
                                     case 8:
                                         {
                                             listInfo_11.Add("행위 발생안함");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_11.Add(_arry[69].ToString());
                                             break;
                                         }
                                 }
@@ -452,6 +502,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_12.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_12.Add(_arry[70].ToString());
+                                            break;
+                                        }
                                 }
                                 // 화장실 사용
                                 switch (Convert.ToInt32(_arry[71]))
@@ -484,6 +539,11 @@ namespace DradaRel.DBCtrl
                                     case 8:
                                         {
                                             listInfo_13.Add("행위 발생안함");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_13.Add(_arry[71].ToString());
                                             break;
                                         }
                                 }
@@ -538,6 +598,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_15.Add("사지마비");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_15.Add(_arry[96].ToString());
+                                            break;
+                                        }
                                 }
 
                                 // 하지마비
@@ -553,6 +618,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_16.Add("하지마비");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_16.Add(_arry[95].ToString());
+                                            break;
+                                        }
                                 }
 
                                 // 척수장애
@@ -566,6 +636,11 @@ namespace DradaRel.DBCtrl
                                     case 1:
                                         {
                                             listInfo_17.Add("척수손상");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_17.Add(_arry[101].ToString());
                                             break;
                                         }
                                 }
@@ -640,6 +715,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_2.Add("이전환자평가표적용");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_2.Add(_arry[5].ToString());
+                                            break;
+                                        }
                                 }
                                 // 혼수
                                 switch (Convert.ToInt32(_arry[33]))
@@ -652,6 +732,11 @@ namespace DradaRel.DBCtrl
                                     case 1:
                                         {
                                             listInfo_3.Add("혼수");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_3.Add(_arry[33].ToString());
                                             break;
                                         }
                                 }
@@ -688,6 +773,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_4.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_4.Add(_arry[62].ToString());
+                                            break;
+                                        }
                                 }
                                 // 세수
                                 switch (Convert.ToInt32(_arry[63]))
@@ -720,6 +810,11 @@ namespace DradaRel.DBCtrl
                                     case 8:
                                         {
                                             listInfo_5.Add("행위 발생안함");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_5.Add(_arry[63].ToString());
                                             break;
                                         }
                                 }
@@ -756,6 +851,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_6.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_6.Add(_arry[64].ToString());
+                                            break;
+                                        }
                                 }
                                 // 목욕
                                 switch (Convert.ToInt32(_arry[65]))
@@ -788,6 +888,11 @@ namespace DradaRel.DBCtrl
                                     case 8:
                                         {
                                             listInfo_7.Add("행위 발생안함");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_7.Add(_arry[65].ToString());
                                             break;
                                         }
                                 }
@@ -824,6 +929,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_8.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_8.Add(_arry[66].ToString());
+                                            break;
+                                        }
                                 }
                                 // 체위변경
                                 switch (Convert.ToInt32(_arry[67]))
@@ -856,6 +966,11 @@ namespace DradaRel.DBCtrl
                                     case 8:
                                         {
                                             listInfo_9.Add("행위 발생안함");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_9.Add(_arry[67].ToString());
                                             break;
                                         }
                                 }
@@ -892,6 +1007,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_10.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_10.Add(_arry[68].ToString());
+                                            break;
+                                        }
                                 }
                                 // 옮겨앉기
                                 switch (Convert.ToInt32(_arry[69]))
@@ -924,6 +1044,11 @@ namespace DradaRel.DBCtrl
                                     case 8:
                                         {
                                             listInfo_11.Add("행위 발생안함");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_11.Add(_arry[69].ToString());
                                             break;
                                         }
                                 }
@@ -960,6 +1085,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_12.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_12.Add(_arry[70].ToString());
+                                            break;
+                                        }
                                 }
                                 // 화장실 사용
                                 switch (Convert.ToInt32(_arry[71]))
@@ -994,6 +1124,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_13.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_13.Add(_arry[71].ToString());
+                                            break;
+                                        }
                                 }
                                 // 대변조절
                                 switch (Convert.ToInt32(_arry[73]))
@@ -1016,6 +1151,11 @@ namespace DradaRel.DBCtrl
                                     case 3:
                                         {
                                             listInfo_14.Add("조절 못함");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_14.Add(_arry[73].ToString());
                                             break;
                                         }
                                 }
@@ -1046,6 +1186,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_15.Add("사지마비");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_15.Add(_arry[96].ToString());
+                                            break;
+                                        }
                                 }
 
                                 // 하지마비
@@ -1061,6 +1206,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_16.Add("하지마비");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_16.Add(_arry[95].ToString());
+                                            break;
+                                        }
                                 }
 
                                 // 척수장애
@@ -1074,6 +1224,11 @@ namespace DradaRel.DBCtrl
                                     case 1:
                                         {
                                             listInfo_17.Add("척수손상");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_17.Add(_arry[101].ToString());
                                             break;
                                         }
                                 }
@@ -1153,6 +1308,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_2.Add("이전환자평가표적용");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_2.Add(_arry[5].ToString());
+                                            break;
+                                        }
                                 }
                                 // 혼수
                                 switch (Convert.ToInt32(_arry[33]))
@@ -1201,6 +1361,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_4.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_4.Add(_arry[62].ToString());
+                                            break;
+                                        }
                                 }
                                 // 세수
                                 switch (Convert.ToInt32(_arry[63]))
@@ -1233,6 +1398,11 @@ namespace DradaRel.DBCtrl
                                     case 8:
                                         {
                                             listInfo_5.Add("행위 발생안함");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_5.Add(_arry[63].ToString());
                                             break;
                                         }
                                 }
@@ -1269,6 +1439,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_6.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_6.Add(_arry[64].ToString());
+                                            break;
+                                        }
                                 }
                                 // 목욕
                                 switch (Convert.ToInt32(_arry[65]))
@@ -1301,6 +1476,11 @@ namespace DradaRel.DBCtrl
                                     case 8:
                                         {
                                             listInfo_7.Add("행위 발생안함");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_7.Add(_arry[65].ToString());
                                             break;
                                         }
                                 }
@@ -1337,6 +1517,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_8.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_8.Add(_arry[66].ToString());
+                                            break;
+                                        }
                                 }
                                 // 체위변경
                                 switch (Convert.ToInt32(_arry[67]))
@@ -1369,6 +1554,11 @@ namespace DradaRel.DBCtrl
                                     case 8:
                                         {
                                             listInfo_9.Add("행위 발생안함");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_9.Add(_arry[67].ToString());
                                             break;
                                         }
                                 }
@@ -1405,6 +1595,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_10.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_10.Add(_arry[68].ToString());
+                                            break;
+                                        }
                                 }
                                 // 옮겨앉기
                                 switch (Convert.ToInt32(_arry[69]))
@@ -1437,6 +1632,11 @@ namespace DradaRel.DBCtrl
                                     case 8:
                                         {
                                             listInfo_11.Add("행위 발생안함");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_11.Add(_arry[69].ToString());
                                             break;
                                         }
                                 }
@@ -1473,6 +1673,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_12.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_12.Add(_arry[70].ToString());
+                                            break;
+                                        }
                                 }
                                 // 화장실 사용
                                 switch (Convert.ToInt32(_arry[71]))
@@ -1507,6 +1712,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_13.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_13.Add(_arry[71].ToString());
+                                            break;
+                                        }
                                 }
                                 // 대변조절
                                 switch (Convert.ToInt32(_arry[73]))
@@ -1529,6 +1739,11 @@ namespace DradaRel.DBCtrl
                                     case 3:
                                         {
                                             listInfo_14.Add("조절 못함");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_14.Add(_arry[73].ToString());
                                             break;
                                         }
                                 }
@@ -1559,6 +1774,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_15.Add("사지마비");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_15.Add(_arry[96].ToString());
+                                            break;
+                                        }
                                 }
 
                                 // 하지마비
@@ -1574,6 +1794,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_16.Add("하지마비");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_16.Add(_arry[95].ToString());
+                                            break;
+                                        }
                                 }
 
                                 // 척수장애
@@ -1587,6 +1812,11 @@ namespace DradaRel.DBCtrl
                                     case 1:
                                         {
                                             listInfo_17.Add("척수손상");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_17.Add(_arry[101].ToString());
                                             break;
                                         }
                                 }
@@ -1662,6 +1892,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_2.Add("이전환자평가표적용");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_2.Add(_arry[5].ToString());
+                                            break;
+                                        }
                                 }
                                 // 혼수
                                 switch (Convert.ToInt32(_arry[33]))
@@ -1674,6 +1909,11 @@ namespace DradaRel.DBCtrl
                                     case 1:
                                         {
                                             listInfo_3.Add("혼수");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_3.Add(_arry[33].ToString());
                                             break;
                                         }
                                 }
@@ -1710,6 +1950,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_4.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_4.Add(_arry[62].ToString());
+                                            break;
+                                        }
                                 }
                                 // 세수
                                 switch (Convert.ToInt32(_arry[63]))
@@ -1742,6 +1987,11 @@ namespace DradaRel.DBCtrl
                                     case 8:
                                         {
                                             listInfo_5.Add("행위 발생안함");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_5.Add(_arry[63].ToString());
                                             break;
                                         }
                                 }
@@ -1778,6 +2028,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_6.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_6.Add(_arry[64].ToString());
+                                            break;
+                                        }
                                 }
                                 // 목욕
                                 switch (Convert.ToInt32(_arry[65]))
@@ -1810,6 +2065,11 @@ namespace DradaRel.DBCtrl
                                     case 8:
                                         {
                                             listInfo_7.Add("행위 발생안함");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_7.Add(_arry[65].ToString());
                                             break;
                                         }
                                 }
@@ -1846,6 +2106,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_8.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_8.Add(_arry[66].ToString());
+                                            break;
+                                        }
                                 }
                                 // 체위변경
                                 switch (Convert.ToInt32(_arry[67]))
@@ -1878,6 +2143,11 @@ namespace DradaRel.DBCtrl
                                     case 8:
                                         {
                                             listInfo_9.Add("행위 발생안함");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_9.Add(_arry[67].ToString());
                                             break;
                                         }
                                 }
@@ -1914,6 +2184,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_10.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_10.Add(_arry[68].ToString());
+                                            break;
+                                        }
                                 }
                                 // 옮겨앉기
                                 switch (Convert.ToInt32(_arry[69]))
@@ -1946,6 +2221,11 @@ namespace DradaRel.DBCtrl
                                     case 8:
                                         {
                                             listInfo_11.Add("행위 발생안함");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_11.Add(_arry[69].ToString());
                                             break;
                                         }
                                 }
@@ -1982,6 +2262,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_12.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_12.Add(_arry[70].ToString());
+                                            break;
+                                        }
                                 }
                                 // 화장실 사용
                                 switch (Convert.ToInt32(_arry[71]))
@@ -2016,6 +2301,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_13.Add("행위 발생안함");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_13.Add(_arry[71].ToString());
+                                            break;
+                                        }
                                 }
                                 // 대변조절
                                 switch (Convert.ToInt32(_arry[73]))
@@ -2038,6 +2328,11 @@ namespace DradaRel.DBCtrl
                                     case 3:
                                         {
                                             listInfo_14.Add("조절 못함");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_14.Add(_arry[73].ToString());
                                             break;
                                         }
                                 }
@@ -2068,6 +2363,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_15.Add("사지마비");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_15.Add(_arry[96].ToString());
+                                            break;
+                                        }
                                 }
 
                                 // 하지마비
@@ -2083,6 +2383,11 @@ namespace DradaRel.DBCtrl
                                             listInfo_16.Add("하지마비");
                                             break;
                                         }
+                                    default:
+                                        {
+                                            listInfo_16.Add(_arry[95].ToString());
+                                            break;
+                                        }
                                 }
 
                                 // 척수장애
@@ -2096,6 +2401,11 @@ namespace DradaRel.DBCtrl
                                     case 1:
                                         {
                                             listInfo_17.Add("척수손상");
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            listInfo_17.Add(_arry[101].ToString());
                                             break;
                                         }
                                 }
