@@ -768,7 +768,7 @@ namespace DradaRel.DBCtrl
             retDT.Columns.Add("혼수");
             // This column is filled from column 72, the field used as bed state in
             // GetProprietyEstimate_weight.
-            retDT.Columns.Add("외상");
+            retDT.Columns.Add("와상");
             retDT.Columns.Add("체중측정실시여부");
 
             DataRow retRow;
