@@ -79,6 +79,9 @@ namespace DradaRel.DBCtrl
                 // statement takes effect on its own as soon as it runs.
                 OleDbConnection oleCnn = new OleDbConnection(conn);
                 OleDbCommand oleCmd = null;
+                // Every statement below shares oleCnn; the finally closes it if one of them throws.
+                try
+                {
 
 				// 追加項目宣言（外来共通①）
                 #region
@@ -713,7 +716,11 @@ namespace DradaRel.DBCtrl
                 oleCnn.Close();
 
                 oleCmd.Dispose();
-                oleCnn.Close();
+                }
+                finally
+                {
+                    oleCnn.Close();
+                }
                 oleCnn = null;
 
                 // True means the three tables were rebuilt during this call. False means the
