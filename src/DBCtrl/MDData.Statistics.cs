@@ -418,14 +418,14 @@ namespace DradaRel.DBCtrl
 
             for (int i = 1; i <= 12; i++)                                   // 1월부터 12월까지
             {
-                int Count = temp_List_SAMData_Name[i - 1].Count;            // 전달
-                int noneCount = temp_List_SAMData_Name[i].Count;            // 해당 월
+                int prevCount = temp_List_SAMData_Name[i - 1].Count;        // 전달
+                int curCount = temp_List_SAMData_Name[i].Count;             // 해당 월
 
-                if (Count > 0 && noneCount > 0)
+                if (prevCount > 0 && curCount > 0)
                 {
-                    for (int j = 0; j < noneCount; j++)
+                    for (int j = 0; j < curCount; j++)
                     {
-                        for (int k0 = 0; k0 < Count; k0++)
+                        for (int k0 = 0; k0 < prevCount; k0++)
                         {                                                   // m_이전환자평가표적용경우전달비교에서제외할것인지 : false 일때는 이전 적용경우도 계산에 포함시켜서 돌림
                             // A patient is matched across months by both name and resident being
                             // equal. Index j in the current month and k0 in the previous month
@@ -503,14 +503,14 @@ namespace DradaRel.DBCtrl
                                     if (etc[30][i - 1][k0] == 1 && etc[30][i][j] == 1 && etc[28][i][j] != 1 && etc[31][i][j] != 1)
                                     {
                                         cntGyeob[i]++;
-                                        decimal cnt1 = temp_List_SAMData_Amount[i - 1][k0];
-                                        decimal cnt2 = temp_List_SAMData_Amount[i][j];
+                                        decimal prevAmount = temp_List_SAMData_Amount[i - 1][k0];
+                                        decimal curAmount = temp_List_SAMData_Amount[i][j];
 
                                         // Improvement means the amount fell by at least 5% of the
                                         // previous month's. With 200000 then 189000, the drop of
                                         // 11000 is at least 10000, so it counts. The 0.05m literal
                                         // keeps the test in decimal.
-                                        if (cnt1 - cnt2 >= cnt1 * 0.05m)
+                                        if (prevAmount - curAmount >= prevAmount * 0.05m)
                                         {
                                             cntGyeobYes[i]++;
                                         }
@@ -617,7 +617,7 @@ namespace DradaRel.DBCtrl
                     rate_total[i] = Math.Round((decimal)cntTotal[10][i] / (decimal)cntTotal[8][i] * 100, 2);
                 }
 
-                if (Count > 0 && noneCount > 0)
+                if (prevCount > 0 && curCount > 0)
                 {
                     if (cntGyeob[i] != 0) rate_gyeob[i] = Math.Round((decimal)cntGyeobYes[i] / (decimal)cntGyeob[i] * 100, 2);
                     if (cntHase[i] != 0) rate_hase[i] = Math.Round((decimal)cntPatesRobi[i] / (decimal)cntHase[i] * 100, 2);
