@@ -345,8 +345,7 @@ namespace DradaRel.DBCtrl
 
             for (int i = 0; i < 56; ++i)
             {
-                List<List<int>> temp_etc = new List<List<int>>();
-                temp_List_SAMData_Etc[i] = temp_etc;
+                temp_List_SAMData_Etc[i] = new List<List<int>>();
 
                 for (int j = 0; j < 13; ++j)
                 {
@@ -376,19 +375,16 @@ namespace DradaRel.DBCtrl
                  + "'";
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " ASC, " + fieldDB.listInfoField_SAM[2][1] + " ASC, " + fieldDB.listInfoField_SAM[4][1] + " DESC";
 
-            string strMonth = "";
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 int[] noUseData = GetNoUsedData(tb_SAMData, 1);             // 계획서의해지 여부
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    // Only the year is passed; the month bucket is not chosen here.
-                    strMonth = strYear;
                     DataRow Row;
                     Row = tb_SAMData.DefaultView[i].Row;
                     object[] ro = Row.ItemArray;
                     if (noUseData[i] == 0)
-                        fieldDB.ProprietyEstimate(ro, ref temp_List_SAMData_Name, ref temp_List_SAMData_Resident, ref temp_List_SAMData_Amount, ref temp_List_SAMData_Etc, ref cntTotal, strMonth);
+                        fieldDB.ProprietyEstimate(ro, ref temp_List_SAMData_Name, ref temp_List_SAMData_Resident, ref temp_List_SAMData_Amount, ref temp_List_SAMData_Etc, ref cntTotal, strYear);
                 }
             }
 
