@@ -177,26 +177,26 @@ namespace DradaRel.DBCtrl
         {
             // Single quotes are doubled so the values can sit inside RowFilter string literals. A
             // null stays null and never equals "", so it falls to the last branch.
-            string ComDec = _name == null ? null : _name.Replace("'", "''");
-            string RepDec = _resident == null ? null : _resident.Replace("'", "''");
+            string escapedName = _name == null ? null : _name.Replace("'", "''");
+            string escapedResident = _resident == null ? null : _resident.Replace("'", "''");
             DataTable attach = new DataTable();
-            string a = null;
+            string rowFilter = null;
             // An empty name filters by resident exactly, an empty resident matches names partly
             // with LIKE, and otherwise both must match exactly.
-            if (ComDec == "")
+            if (escapedName == "")
             {
-                a = fieldDB.listInfoField_PatScoreCal[2][1] + " = '" + RepDec + "'";
+                rowFilter = fieldDB.listInfoField_PatScoreCal[2][1] + " = '" + escapedResident + "'";
             }
-            else if (RepDec == "")
+            else if (escapedResident == "")
             {
-                a = fieldDB.listInfoField_PatScoreCal[1][1] + " Like '%" + ComDec + "%'";
+                rowFilter = fieldDB.listInfoField_PatScoreCal[1][1] + " Like '%" + escapedName + "%'";
             }
             else
             {
-                a = fieldDB.listInfoField_PatScoreCal[1][1] + " = '" + ComDec + "' and "
-                    + fieldDB.listInfoField_PatScoreCal[2][1] + " = '" + RepDec + "'";
+                rowFilter = fieldDB.listInfoField_PatScoreCal[1][1] + " = '" + escapedName + "' and "
+                    + fieldDB.listInfoField_PatScoreCal[2][1] + " = '" + escapedResident + "'";
             }
-            tb_PatientScoreCal.DefaultView.RowFilter = a;
+            tb_PatientScoreCal.DefaultView.RowFilter = rowFilter;
             tb_PatientScoreCal.DefaultView.Sort =
                 fieldDB.listInfoField_PatScoreCal[1][1] + " ASC, "
                 + fieldDB.listInfoField_PatScoreCal[3][1] + " ASC, "
