@@ -278,11 +278,11 @@ namespace DradaRel.DBCtrl
 
             if (tb_ST.DefaultView.Count > 0)
             {
-                int IoU = 0;
-                for (IoU = 0; IoU < tb_ST.DefaultView.Count; IoU++)
+                int rowIndex = 0;
+                for (rowIndex = 0; rowIndex < tb_ST.DefaultView.Count; rowIndex++)
                 {
                     int i;                                                          //통계 년월 :월(01  ~  12)
-                    DataRow Row = tb_ST.DefaultView[IoU].Row;
+                    DataRow Row = tb_ST.DefaultView[rowIndex].Row;
                     object[] ro = Row.ItemArray;
                     // Zero-based characters 4 and 5 of yyyyMM give the month: "201103" gives 3,
                     // which is stored at index 2. A later row for the same month overwrites an
