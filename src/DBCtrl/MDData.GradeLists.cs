@@ -308,7 +308,7 @@ namespace DradaRel.DBCtrl
 
             if (this.tb_PatientScoreCal.DefaultView.Count > 0)
             {
-                string hospname_temp = "";
+                string prevResident = "";
 
                 int[] nNoUsedData = GetNoUsedData(this.tb_PatientScoreCal, 2);
                 for (int i = 0; i < this.tb_PatientScoreCal.DefaultView.Count; i++)         // 비교군이 있는 주민번호 리스트
@@ -346,21 +346,21 @@ namespace DradaRel.DBCtrl
                         }
                     }
 
-                    string hospname;
+                    string nextResident;
 
                     // The next row is read straight from the view, including rows nNoUsedData
                     // marks as skipped. The last row has no successor and compares against "".
                     if (i == this.tb_PatientScoreCal.DefaultView.Count - 1)
-                        hospname = "";
+                        nextResident = "";
                     else
-                        hospname = this.tb_PatientScoreCal.DefaultView[i + 1].Row[this.fieldDB.listInfoField_PatScoreCal[2][1].Trim()].ToString().Trim();
+                        nextResident = this.tb_PatientScoreCal.DefaultView[i + 1].Row[this.fieldDB.listInfoField_PatScoreCal[2][1].Trim()].ToString().Trim();
 
                     // The date is shown only when the resident value matches the previous kept row
                     // or the next row, meaning the resident has more than one record; a single
                     // record leaves it blank. The dots turn "12345678" into "1234.56.78", and a
                     // value shorter than 6 characters throws.
-                    if (hospname_temp == dr[this.fieldDB.listInfoField_PatScoreCal[2][1].Trim()].ToString().Trim() ||
-                        hospname == dr[this.fieldDB.listInfoField_PatScoreCal[2][1].Trim()].ToString().Trim())
+                    if (prevResident == dr[this.fieldDB.listInfoField_PatScoreCal[2][1].Trim()].ToString().Trim() ||
+                        nextResident == dr[this.fieldDB.listInfoField_PatScoreCal[2][1].Trim()].ToString().Trim())
                         //진료기록번호가 변경되거나, 비교군이 한명인 경우
                     {
                         //명세서 처리 일자
@@ -371,7 +371,7 @@ namespace DradaRel.DBCtrl
                         vNerRow[3] = "";   // 입원일자        
                     }
 
-                    hospname_temp = dr[this.fieldDB.listInfoField_PatScoreCal[2][1].Trim()].ToString().Trim();
+                    prevResident = dr[this.fieldDB.listInfoField_PatScoreCal[2][1].Trim()].ToString().Trim();
 
                     vReturn.Rows.Add(vNerRow);
                 }
