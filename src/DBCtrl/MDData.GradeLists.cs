@@ -444,8 +444,6 @@ namespace DradaRel.DBCtrl
             {
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    List<string> listModel = new List<string>();
-
                     DataRow dr = tb_SAMData.DefaultView[i].Row;
                     
                     DataRow vNewRow = vReturn.NewRow();
