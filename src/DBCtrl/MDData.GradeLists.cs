@@ -471,9 +471,6 @@ namespace DradaRel.DBCtrl
 
         public DataTable GetClassDecByResident(string _resident, string _endYear, string _endMonth, int _periodMonth)
         {
-            // hosp_code holds the resident value matched against field [2].
-            string hosp_code = _resident;
-
             DataTable vReturn = new DataTable();
 
             string startYear = "";
@@ -497,7 +494,7 @@ namespace DradaRel.DBCtrl
             this.tb_PatientScoreCal.DefaultView.RowFilter =
                 "Substring(" + this.fieldDB.listInfoField_PatScoreCal[3][1] + ", 10, 6) >= '" + startYear + month_pre + "' and " +
                 "Substring(" + this.fieldDB.listInfoField_PatScoreCal[3][1] + ", 10, 6) <= '" + _endYear + month_now + "' and " +
-                this.fieldDB.listInfoField_PatScoreCal[2][1] + " = '" + (hosp_code == null ? hosp_code : hosp_code.Replace("'", "''")) + "'"; //해당 병원의 명세서만 검색            
+                this.fieldDB.listInfoField_PatScoreCal[2][1] + " = '" + (_resident == null ? _resident : _resident.Replace("'", "''")) + "'"; //해당 병원의 명세서만 검색            
                 
             //명세서 정렬 우선순위
             //1 : 진료기록번호
