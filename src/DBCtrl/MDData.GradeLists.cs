@@ -609,18 +609,18 @@ namespace DradaRel.DBCtrl
                             // already holds that row's list. A list longer than 16 is cut to its
                             // first 16 entries before this row's entries are appended, so the
                             // result can pass 16 again.
-                            List<string> ttt = (List<string>)vEditRow[temp_month];
+                            List<string> monthList = (List<string>)vEditRow[temp_month];
 
                             //한달에 명세서는 최대 16개까지로 해서, 혹시 문제가 발생할 경우 16개를 넘어 없어지는 경우 16개까지만 처리
-                            if (ttt.Count > 16)
-                                ttt.RemoveRange(16, ttt.Count - 16);
+                            if (monthList.Count > 16)
+                                monthList.RemoveRange(16, monthList.Count - 16);
 
                             for (int k = 0; k < listModel.Count; ++k)
                             {
-                                ttt.Add(listModel[k]);
+                                monthList.Add(listModel[k]);
                             }
 
-                            vEditRow[temp_month] = ttt;
+                            vEditRow[temp_month] = monthList;
                         }
                         else
                         {
