@@ -680,7 +680,6 @@ namespace DradaRel.DBCtrl
                 fieldDB.listInfoField_PatScoreCal[3][1] + " ASC";      //명세서ID
 
             tb.Columns.Clear();
-            int nMonth = Convert.ToInt32(year_now);
             // Month m uses column (m-1)*2 for the count and (m-1)*2+1 for the percentage, 24
             // columns in all.
             for (int i = 1; i <= 12; i++)
@@ -698,7 +697,6 @@ namespace DradaRel.DBCtrl
                 int[] nNoUsedData = GetNoUsedData(tb_PatientScoreCal, 2);
                 for (int i = 0; i < tb_PatientScoreCal.DefaultView.Count; i++)
                 {
-                    List<string> listModel = new List<string>();
                     DataRow dr = tb_PatientScoreCal.DefaultView[i].Row;
                     object[] objs = dr.ItemArray;
 
