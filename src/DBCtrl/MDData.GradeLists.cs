@@ -835,15 +835,15 @@ namespace DradaRel.DBCtrl
 
                 for (int i = 0; i < 7; i++)
                 {
-                    // max walks columns 1-12, one per month, after the yearly share in column 0.
-                    int max = 1;
+                    // col walks columns 1-12, one per month, after the yearly share in column 0.
+                    int col = 1;
                     DataRow vNewRow = tb.NewRow();
                     vNewRow[0] = nResult[i];
 
                     for (int j = 0; j < 12; j++)
                     {
-                        vNewRow[max] = nResultMonthly[i, j];
-                        max++;
+                        vNewRow[col] = nResultMonthly[i, j];
+                        col++;
                     }
                     tb.Rows.Add(vNewRow);
                 }
