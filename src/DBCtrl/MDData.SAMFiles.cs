@@ -23,10 +23,10 @@ namespace DradaRel.DBCtrl
         /* 2021.06.08 병원코드 체크로직 추가 */
         public void AddPatientScoreCal(string _fileName, ref bool _IsRightPatCode, ref bool IsExistMonth)
         {
-            string fileCretNo = "";
+            string samFileName = "";
             string pat_md_institution = "";
             string pat_handover_date = "";
-            int maxMonthDays = 0;
+            int fileVersion = 0;
 
             if (IsLoadedSAMDB == false)
             {
@@ -39,7 +39,7 @@ namespace DradaRel.DBCtrl
                 return;
             }
 
-            if (!CheckSamFile(_fileName, ref fileCretNo, ref pat_md_institution, ref pat_handover_date, ref maxMonthDays))
+            if (!CheckSamFile(_fileName, ref samFileName, ref pat_md_institution, ref pat_handover_date, ref fileVersion))
             {
                 MessageBox.Show(_fileName + "은(는) SAM 파일 형식이 아닙니다.", "주의");
                 return;
@@ -91,7 +91,7 @@ namespace DradaRel.DBCtrl
                     List<string> listStrFileData = new List<string>();
                     listStrFileData.AddRange(System.IO.File.ReadAllLines(_fileName, System.Text.Encoding.Default));
 
-                    string pat_file_name = _fileName.Substring(_fileName.LastIndexOf(@"\") + 1 + 9, 6);
+                    string fileYearMonth = _fileName.Substring(_fileName.LastIndexOf(@"\") + 1 + 9, 6);
 
                     for (int i = 0; i < listStrFileData.Count; i++)
                     {
@@ -120,13 +120,13 @@ namespace DradaRel.DBCtrl
 
                     for (int i = 0; i < listStrFileData.Count; i++)
                     {
-                        string strInsertQuery = GetEachInsertStr_SAMRecord(pat_file_name, listStrFileData[i], ref sam_datas);
+                        string strInsertQuery = GetEachInsertStr_SAMRecord(fileYearMonth, listStrFileData[i], ref sam_datas);
 
                         iDBCommand.CommandText = "INSERT INTO " + strDBName + " VALUES (" + strInsertQuery
-                            + ", '" + fileCretNo + "'" + ")";
+                            + ", '" + samFileName + "'" + ")";
 
                         iDBCommand.ExecuteNonQuery();
-                        sam_datas[(int)EnumDefin.DefinField.enmDFSstatus] = fileCretNo;
+                        sam_datas[(int)EnumDefin.DefinField.enmDFSstatus] = samFileName;
                         strInsertQuery = fieldDB.GetEachPatScoreCal_FromSAMData_ForInsertQuery(sam_datas, ref listPatScoreCal);
 
                         iDBCommand.CommandText = "INSERT INTO " + strPatScoreCalName + " VALUES (" + strInsertQuery + ")";
@@ -146,7 +146,7 @@ namespace DradaRel.DBCtrl
                     List<string> listStrFileData = new List<string>();
                     listStrFileData.AddRange(System.IO.File.ReadAllLines(_fileName, System.Text.Encoding.Default));
 
-                    string pat_file_name = _fileName.Substring(_fileName.LastIndexOf(@"\") + 1 + 9, 6);
+                    string fileYearMonth = _fileName.Substring(_fileName.LastIndexOf(@"\") + 1 + 9, 6);
 
                     for (int i = 0; i < listStrFileData.Count; i++)
                     {
@@ -197,7 +197,7 @@ namespace DradaRel.DBCtrl
                     for (int i = 0; i < listStrFileData.Count; i++)
                     {
                         /* 신규 수정 Start 2021. 07. 05 DB pat_score_card에 같은 환자가 있을 경우 칼럼 갱신 후 pat_score_cal의 해당 레코드 삭제 */
-                        string strInsertQuery = GetEachInsertStr_SAMRecord(pat_file_name, listStrFileData[i], ref sam_datas);
+                        string strInsertQuery = GetEachInsertStr_SAMRecord(fileYearMonth, listStrFileData[i], ref sam_datas);
 
                         string iSPatName = System.Text.Encoding.Default.GetString(System.Text.Encoding.Default.GetBytes(listStrFileData[i]), 8, 12).Trim();
                         if (iSPatName.Length < 2)
@@ -212,8 +212,8 @@ namespace DradaRel.DBCtrl
                         }
 
 
-                        string iSPatInstitution = System.Text.Encoding.Default.GetString(System.Text.Encoding.Default.GetBytes(listStrFileData[i]), 20, 13).Trim();
-                        string iSTestDay = System.Text.Encoding.Default.GetString(System.Text.Encoding.Default.GetBytes(listStrFileData[i]), 33, 8).Trim();
+                        string iSPatResident = System.Text.Encoding.Default.GetString(System.Text.Encoding.Default.GetBytes(listStrFileData[i]), 20, 13).Trim();
+                        string iSBehosDate = System.Text.Encoding.Default.GetString(System.Text.Encoding.Default.GetBytes(listStrFileData[i]), 33, 8).Trim();
 
                         string iStrCheck = "SELECT " + fieldDB.listInfoField_SAM[(int)EnumDefin.DefinField.enmDFSstatus][1]
                                                 + ", MID(" + fieldDB.listInfoField_SAM[(int)EnumDefin.DefinField.enmDFSstatus][1] + ", 18, 2) as lastnum from "
@@ -225,25 +225,25 @@ namespace DradaRel.DBCtrl
                         iDBCommand.CommandText = iStrCheck;
                         iDBCommand.Parameters.Clear();
                         iDBCommand.Parameters.AddWithValue("@name", iSPatName);
-                        iDBCommand.Parameters.AddWithValue("@institution", iSPatInstitution);
+                        iDBCommand.Parameters.AddWithValue("@institution", iSPatResident);
                         iDBCommand.Parameters.AddWithValue("@handover", pat_handover_date);
-                        iDBCommand.Parameters.AddWithValue("@behos", iSTestDay);
+                        iDBCommand.Parameters.AddWithValue("@behos", iSBehosDate);
                         iDBCommand.ExecuteNonQuery();
                         OleDbDataReader iReader = iDBCommand.ExecuteReader();
 
-                        bool bHopeDate = true;
+                        bool isNewest = true;
 
                         while (iReader.Read())
                         {
                             object iTempSstatus = iReader[0];
-                            object iTempTotalScore = iReader[1];
+                            object iTempVersion = iReader[1];
 
                             /* -- 수정 2021. 07.06 가장 최근에 등록된 SAM이 아닌 경우 추가하지 않도록 함. */
-                            int iIchART = Convert.ToInt16(iTempTotalScore.ToString());
-                            int iOutChART = Convert.ToInt16(maxMonthDays.ToString());
-                            if (iIchART > iOutChART)
+                            int storedVersion = Convert.ToInt16(iTempVersion.ToString());
+                            int newVersion = Convert.ToInt16(fileVersion.ToString());
+                            if (storedVersion > newVersion)
                             {
-                                bHopeDate = false;
+                                isNewest = false;
                                 continue;
                             }
 
@@ -253,7 +253,7 @@ namespace DradaRel.DBCtrl
                                                             + fieldDB.listInfoField_PatScoreCal[3][1] + ", 1, 19) = ?";
                             iDBPatScoreCalCheckDelete.Parameters.Clear();
                             iDBPatScoreCalCheckDelete.Parameters.AddWithValue("@name", iSPatName);
-                            iDBPatScoreCalCheckDelete.Parameters.AddWithValue("@institution", iSPatInstitution);
+                            iDBPatScoreCalCheckDelete.Parameters.AddWithValue("@institution", iSPatResident);
                             iDBPatScoreCalCheckDelete.Parameters.AddWithValue("@sstatus", iTempSstatus.ToString().Trim());
 
                             iDBDeleteCmd.CommandText = "DELETE FROM " + strDBName + " WHERE "
@@ -262,7 +262,7 @@ namespace DradaRel.DBCtrl
                                                             + fieldDB.listInfoField_SAM[(int)EnumDefin.DefinField.enmDFSstatus][1] + ", 1, 19) = ?";
                             iDBDeleteCmd.Parameters.Clear();
                             iDBDeleteCmd.Parameters.AddWithValue("@name", iSPatName);
-                            iDBDeleteCmd.Parameters.AddWithValue("@institution", iSPatInstitution);
+                            iDBDeleteCmd.Parameters.AddWithValue("@institution", iSPatResident);
                             iDBDeleteCmd.Parameters.AddWithValue("@sstatus", iTempSstatus.ToString().Trim());
 
                             iDBPatScoreCalCheckDelete.ExecuteNonQuery();
@@ -270,14 +270,14 @@ namespace DradaRel.DBCtrl
                         }
                         iReader.Close();
 
-                        if (bHopeDate)
+                        if (isNewest)
                         {
                             iDBCommand.Parameters.Clear();
                             iDBCommand.CommandText = "INSERT INTO " + strDBName + " VALUES (" + strInsertQuery
-                                                     + ", '" + fileCretNo + "'" + ")";
+                                                     + ", '" + samFileName + "'" + ")";
                             iDBCommand.ExecuteNonQuery();
 
-                            sam_datas[(int)EnumDefin.DefinField.enmDFSstatus] = fileCretNo;
+                            sam_datas[(int)EnumDefin.DefinField.enmDFSstatus] = samFileName;
 
                             strInsertQuery = fieldDB.GetEachPatScoreCal_FromSAMData_ForInsertQuery(sam_datas, ref listPatScoreCal);
 
