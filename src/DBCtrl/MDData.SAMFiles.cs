@@ -167,10 +167,9 @@ namespace DradaRel.DBCtrl
 
 
                     DataTable aFileTable = new DataTable();
-                    string strSelectQuery = strMDBConnection;
                     string strSelectPatScore = "SELECT * FROM [pat_score_card_" + PatManager.HospitalCode +
                                                 "] where pat_md_institution = ? and pat_file_name = ?";
-                    OleDbDataAdapter aAdapter = new OleDbDataAdapter(strSelectPatScore, strSelectQuery);
+                    OleDbDataAdapter aAdapter = new OleDbDataAdapter(strSelectPatScore, strMDBConnection);
                     aAdapter.SelectCommand.Parameters.AddWithValue("@institution", pat_md_institute);
                     aAdapter.SelectCommand.Parameters.AddWithValue("@filename", _fileName.Substring(_fileName.LastIndexOf(@"\") + 1));
                     OleDbCommandBuilder aBuilder = new OleDbCommandBuilder(aAdapter);
@@ -334,12 +333,11 @@ namespace DradaRel.DBCtrl
         public void DeleteSAMFile_FromDB(string _hospitalCode, string pat_filename)
         {
             DataTable attempTable = new DataTable();
-            string strSelect = strMDBConnection;
 
             string strSelectPatScore = "SELECT * FROM [pat_score_card_" + PatManager.HospitalCode +
                                                 "] where pat_md_institution = ? and pat_file_name = ?";
 
-            OleDbDataAdapter iAdapter = new OleDbDataAdapter(strSelectPatScore, strSelect);
+            OleDbDataAdapter iAdapter = new OleDbDataAdapter(strSelectPatScore, strMDBConnection);
             iAdapter.SelectCommand.Parameters.AddWithValue("@institution", _hospitalCode ?? string.Empty);
             iAdapter.SelectCommand.Parameters.AddWithValue("@filename", pat_filename ?? string.Empty);
             OleDbCommandBuilder iBuilder = new OleDbCommandBuilder(iAdapter);
@@ -381,12 +379,11 @@ namespace DradaRel.DBCtrl
         public void DeleteSAMFile_AllKill(string _hospitalCode)
         {
             DataTable attempTable = new DataTable();
-            string strSelect = strMDBConnection;
 
             string strSelectPatScore = "SELECT * FROM [pat_score_card_" + PatManager.HospitalCode +
                                                 "] where pat_md_institution = ?";
 
-            OleDbDataAdapter iAdapter = new OleDbDataAdapter(strSelectPatScore, strSelect);
+            OleDbDataAdapter iAdapter = new OleDbDataAdapter(strSelectPatScore, strMDBConnection);
             iAdapter.SelectCommand.Parameters.AddWithValue("@institution", _hospitalCode ?? string.Empty);
             OleDbCommandBuilder iBuilder = new OleDbCommandBuilder(iAdapter);
 
