@@ -320,9 +320,7 @@ namespace DradaRel.DBCtrl
             List<string> strReturnValue = new List<string>();
             foreach (DataRow iRow in DistinctFileList.Rows)
             {
-                string string_temp = iRow.ItemArray[0].ToString().Trim();
-
-                strReturnValue.Add(string_temp);
+                strReturnValue.Add(iRow.ItemArray[0].ToString().Trim());
             }
 
             GetStartYearMonth();
