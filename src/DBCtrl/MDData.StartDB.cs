@@ -33,7 +33,6 @@ namespace DradaRel.DBCtrl
 
 			// データベース接続
             string conn = strMDBConnection;
-            string sql = "SELECT * FROM [pat_score_card_" + hospitalCode + "]";
             OleDbDataAdapter da = new OleDbDataAdapter("SELECT * FROM [pat_score_card_" + hospitalCode + "]", conn);
             OleDbCommandBuilder OleDbBuilder = new OleDbCommandBuilder(da);
 
