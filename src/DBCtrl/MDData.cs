@@ -459,7 +459,7 @@ namespace DradaRel.DBCtrl
 		public string GetEachInsertStr_SAMRecord(string strYearMonth, string strOneLine, ref object[] objOneLineSAMData)
 		{
 			string valueString = "";
-			int ij = 0;
+			int byteOffset = 0;
 
 			for (int i = 0; i < fieldDB.listInfoField_SAM.Count - 1; i++)
 			{
@@ -468,14 +468,13 @@ namespace DradaRel.DBCtrl
 				string strInDBType;
 				string strEachInsertString = "";
 				int len;
-				strInDBType = fieldDB.listInfoField_SAM[i][1].Trim();
 				strInDBType = fieldDB.listInfoField_SAM[i][2].Trim();
 				byteString = Encoding.Default.GetBytes(strOneLine);
 
 				if (i < fieldDB.listInfoField_SAM.Count - m_AR관련추가갯수 - 1)
 				{
 					len = Convert.ToInt32(fieldDB.listInfoField_SAM[i][3]);
-					strEachCell = Encoding.Default.GetString(byteString, ij, len).Trim();
+					strEachCell = Encoding.Default.GetString(byteString, byteOffset, len).Trim();
 				}
 				else
 				{
@@ -509,7 +508,7 @@ namespace DradaRel.DBCtrl
 				else
 					valueString += strEachInsertString;
 
-				ij = ij + len;
+				byteOffset = byteOffset + len;
 			}
 			return valueString;
 		}//GetStrRecord
