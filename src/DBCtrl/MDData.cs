@@ -527,7 +527,6 @@ namespace DradaRel.DBCtrl
 			bool isExistTablePatScoreCal = false;
 			string Table_sam = strTableName_SAM_DB + "_" + _code;
 			string Table_pscoreCal = strTableName_PatientScoreCal + "_" + _code;
-			string Table_st = strTableName_ST + "_" + _code;
 
 			OleDbConnection myConnection = new OleDbConnection(strMDBConnection);
 			try
