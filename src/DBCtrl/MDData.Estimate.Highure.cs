@@ -14,8 +14,6 @@ namespace DradaRel.DBCtrl
         {
             string strMessage = "";
 
-            string iFileYear;
-            iFileYear = _year;
             // The year is padded to 4 digits and the month to 2 (year "5", month "4" give "0005"
             // and "04"). Together they form the 6-character key matched against characters 10–15
             // of the use-month field, since the filter's Substring is 1-based.
@@ -32,8 +30,6 @@ namespace DradaRel.DBCtrl
             int U_highure = 0;			// 泌尿
 
             int incompatibleCount = 0;
-            string SCmax = "";
-            string C_mAX = "";
 
             // 絞込	利用年月と対象年月が同じもの
             tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[(int)MDDB_SAM.UseM_index][(int)FIELDatr.Name] + ", 10, 6) = '" + sYear + sMonth + "'";
