@@ -21,10 +21,7 @@ namespace DradaRel.DBCtrl
                                                     ref List<string> _listComRet, ref List<string> _listComRetPat, ref List<string> _listReAdm)
         {
             string strMsg = "";
-            string arg_str_Year = _curYear;
 
-            string str_홍길동 = "";
-            string str_환자구분 = "13";
             // The year keeps its four digits and "0#" pads the month to two, so 2024 and 3 give
             // "202403", the form the row filter compares against. Non-numeric input throws
             // FormatException before the view is touched.
@@ -286,20 +283,15 @@ namespace DradaRel.DBCtrl
                                                         ref List<string> _listUrineTrain, ref List<string> _listUrinePat, ref List<string> _listNonUrineTrain)
         {
             string strMsg = "";
-            string arg_str_Year = _year;
 
-            string str_해당연월 = Convert.ToInt32(_year).ToString("0###") + Convert.ToInt32(_month).ToString("0#");
             int iCntItemCheck = 0;
             int iCntItemUrineTrain = 0;
             int iCntItemNonUrineTrain = 0;
 
-            string str_홍길동 = "";
-            string str_환자구분 = "13";
             string str_평가년원 = Convert.ToInt32(_year).ToString("0###") + Convert.ToInt32(_month).ToString("0#");
 
             tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + str_평가년원 + "'";
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " ASC, " + fieldDB.listInfoField_SAM[1][1] + " ASC, " + fieldDB.listInfoField_SAM[2][1] + " ASC, " + fieldDB.listInfoField_SAM[4][1] + " DESC";
-            str_홍길동 = "";
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 int[] iSetNonUse = GetNoUsedData(tb_SAMData, 1);
@@ -345,20 +337,15 @@ namespace DradaRel.DBCtrl
                                                         ref List<string> _listUreIn, ref List<string> _listAllPat, ref List<string> _listExcep)
         {
             string strMsg = "";
-            string arg_str_Year = _year;
 
-            string str_해당연월 = Convert.ToInt32(_year).ToString("0###") + Convert.ToInt32(_month).ToString("0#");
             int iCntItemCheck = 0;
             int iCntItemUreIn = 0;
             int iCntItemExcep = 0;
 
-            string str_홍길동 = "";
-            string str_환자구분 = "13";
             string str_평가년원 = Convert.ToInt32(_year).ToString("0###") + Convert.ToInt32(_month).ToString("0#");
 
             tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + str_평가년원 + "'";
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " ASC, " + fieldDB.listInfoField_SAM[1][1] + " ASC, " + fieldDB.listInfoField_SAM[2][1] + " ASC, " + fieldDB.listInfoField_SAM[4][1] + " DESC";
-            str_홍길동 = "";
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 int[] iSetNonUse = GetNoUsedData(tb_SAMData, 1);
