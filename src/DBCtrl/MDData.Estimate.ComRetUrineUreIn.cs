@@ -405,8 +405,8 @@ namespace DradaRel.DBCtrl
             List<string> listDoOUT = new List<string>();
             List<string> listDoTOILET = new List<string>();
             List<string> listitem23 = new List<string>();
-            List<string> listitem95 = new List<string>();
-            List<string> listitem96 = new List<string>();
+            List<string> listQuadriplegia = new List<string>();
+            List<string> listParaplegia = new List<string>();
             List<string> listitem101 = new List<string>();
             List<int> listitem158 = new List<int>();
             List<int> listitem159 = new List<int>();
@@ -588,15 +588,15 @@ namespace DradaRel.DBCtrl
                         }
                         switch (Convert.ToInt32(objParam[96]))
                         {
-                            case 0: listitem95.Add("아님"); break;
-                            case 1: listitem95.Add("사지마비"); break;
-                            default: listitem95.Add(objParam[96].ToString()); break;
+                            case 0: listQuadriplegia.Add("아님"); break;
+                            case 1: listQuadriplegia.Add("사지마비"); break;
+                            default: listQuadriplegia.Add(objParam[96].ToString()); break;
                         }
                         switch (Convert.ToInt32(objParam[95]))
                         {
-                            case 0: listitem96.Add("아님"); break;
-                            case 1: listitem96.Add("하지마비"); break;
-                            default: listitem96.Add(objParam[95].ToString()); break;
+                            case 0: listParaplegia.Add("아님"); break;
+                            case 1: listParaplegia.Add("하지마비"); break;
+                            default: listParaplegia.Add(objParam[95].ToString()); break;
                         }
                         switch (Convert.ToInt32(objParam[101]))
                         {
@@ -634,8 +634,8 @@ namespace DradaRel.DBCtrl
                         myRow["방밖으로나오기"] = listDoOUT[listDoOUT.Count - 1];
                         myRow["화장실사용하기"] = listDoTOILET[listDoTOILET.Count - 1];
                         myRow["대변조절"] = listitem23[listitem23.Count - 1];
-                        myRow["사지마비"] = listitem95[listitem95.Count - 1];
-                        myRow["하지마비"] = listitem96[listitem96.Count - 1];
+                        myRow["사지마비"] = listQuadriplegia[listQuadriplegia.Count - 1];
+                        myRow["하지마비"] = listParaplegia[listParaplegia.Count - 1];
                         myRow["척수손상"] = listitem101[listitem101.Count - 1];
                         myRow["압박궤양3단계"] = listitem158[listitem158.Count - 1];
                         myRow["압박궤양4단계"] = listitem159[listitem159.Count - 1];
