@@ -17,21 +17,21 @@ namespace DradaRel.DBCtrl
             string szYear = "";
             // "0###" pads the year to four digits and "0#" pads the month to two, matching the
             // fixed-width text in column 211.
-            string szCurYM = Convert.ToInt32(_curYear).ToString("0###");
+            string szCurYear = Convert.ToInt32(_curYear).ToString("0###");
             string szMonth = Convert.ToInt32(_curMonth).ToString("0#");
-            string szPreYM = "";
-            string pre_szPreYM = (Convert.ToInt32(_curMonth) - 1).ToString("0#");
+            string szPreYear = "";
+            string szPreMonth = (Convert.ToInt32(_curMonth) - 1).ToString("0#");
 
             // For January, month minus one gives "00", so it wraps to "12" and the year drops by
             // one.
-            if (pre_szPreYM == "00")
+            if (szPreMonth == "00")
             {
-                szPreYM = (Convert.ToInt32(_curYear) - 1).ToString("0###");
-                pre_szPreYM = "12";
+                szPreYear = (Convert.ToInt32(_curYear) - 1).ToString("0###");
+                szPreMonth = "12";
             }
             else
             {
-                szPreYM = Convert.ToInt32(_curYear).ToString("0###");
+                szPreYear = Convert.ToInt32(_curYear).ToString("0###");
             }
 
             List<string> list수진자ID = new List<string>();
@@ -39,8 +39,8 @@ namespace DradaRel.DBCtrl
             List<string> list심결번호 = new List<string>();
             List<int> list체질량지수 = new List<int>();
             List<decimal> list건강보험체중 = new List<decimal>();
-            bool bControl_Check = false;
-            bool bControl_Check2 = false;
+            bool bObese = false;
+            bool bTerminal = false;
 
             #region "데이터뷰 새로 생성"
 
@@ -50,7 +50,7 @@ namespace DradaRel.DBCtrl
             // fixed-width digit strings, so text order matches date order. When the current month
             // is 01, the range starts at month 12 of the previous year. The filter stays on the
             // table's shared DefaultView after the method returns.
-            tempView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) >= " + "'" + szPreYM + pre_szPreYM + "'" + " and Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) <= " + "'" + szCurYM + szMonth + "'";
+            tempView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) >= " + "'" + szPreYear + szPreMonth + "'" + " and Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) <= " + "'" + szCurYear + szMonth + "'";
             DataView dataView = tb_SAMData.DefaultView;
             // A current-month row only matches entries already collected, so previous-month rows
             // must be read first. Column 211, which holds the year-month, leads the sort for that
@@ -80,7 +80,7 @@ namespace DradaRel.DBCtrl
                     {
                         continue;
                     }
-                    else if (objArr[211].ToString().Substring(13, 2) == pre_szPreYM)  // 전월.
+                    else if (objArr[211].ToString().Substring(13, 2) == szPreMonth)  // 전월.
                     {
                         list수진자ID.Add(objArr[1].ToString());
                         list수진자성명.Add(objArr[2].ToString());
@@ -107,8 +107,8 @@ namespace DradaRel.DBCtrl
                                     // still ends the search with nothing recorded.
                                     if (objArr[145].ToString() == "1" && list체질량지수[j] == 1)
                                     {
-                                        bControl_Check = false;
-                                        bControl_Check2 = false;
+                                        bObese = false;
+                                        bTerminal = false;
 
                                         #region "비만환자 : "
                                         // The two zero checks guard the division below. The ratio
@@ -120,11 +120,11 @@ namespace DradaRel.DBCtrl
                                             Convert.ToDecimal(objArr[150].ToString()) != 0 &&
                                             Convert.ToDecimal(objArr[146].ToString()) != 0)
                                         {
-                                            decimal RealData2 = Convert.ToDecimal(objArr[146].ToString()) / (Convert.ToDecimal(objArr[150].ToString()) * Convert.ToDecimal(objArr[150].ToString())) * 10000;
-                                            if (RealData2 >= 25)
+                                            decimal bmi = Convert.ToDecimal(objArr[146].ToString()) / (Convert.ToDecimal(objArr[150].ToString()) * Convert.ToDecimal(objArr[150].ToString())) * 10000;
+                                            if (bmi >= 25)
                                             {
                                                 _list비만환자.Add(objArr[1].ToString().Trim());
-                                                bControl_Check = true;
+                                                bObese = true;
                                             }
                                         }
                                         #endregion
@@ -135,24 +135,24 @@ namespace DradaRel.DBCtrl
                                         if (objArr[143].ToString() == "1")
                                         {
                                             _list말기환자.Add(objArr[1].ToString().Trim());
-                                            bControl_Check2 = true;
+                                            bTerminal = true;
                                         }
                                         #endregion
 
                                         // Only patients in neither list are counted in
                                         // _listWeightPat and compared for loss.
-                                        if (bControl_Check == false && bControl_Check2 == false)
+                                        if (bObese == false && bTerminal == false)
                                         {
                                             _listWeightPat.Add(objArr[1].ToString().Trim());
 
-                                            decimal DataTemp = list건강보험체중[j];
-                                            decimal RealData2 = Convert.ToDecimal(objArr[146]);
+                                            decimal preWeight = list건강보험체중[j];
+                                            decimal curWeight = Convert.ToDecimal(objArr[146]);
                                             // The test is inclusive and measured against last
                                             // month's weight. A change from 60 to 57 loses 3,
                                             // which equals 60 × 0.05, so it is flagged. A change
                                             // from 60 to 57.1 is not. A gain gives a negative
                                             // difference and is never flagged.
-                                            if (DataTemp - RealData2 >= DataTemp * 0.05M)
+                                            if (preWeight - curWeight >= preWeight * 0.05M)
                                             {
                                                 _listWeightReduce.Add(objArr[1].ToString().Trim());
                                             }
@@ -181,13 +181,13 @@ namespace DradaRel.DBCtrl
             string szYear = "";
             string szMonth = "";
             string now_szMonth = "13";
-            string szCurYM = Convert.ToInt32(_curYear).ToString("0###");
+            string szCurYear = Convert.ToInt32(_curYear).ToString("0###");
             string szWMonth_Comp = Convert.ToInt32(_curMonth).ToString("0#");
             int iChk = 0;
-            string iChk2 = "";
+            string szTier = "";
 
             DataView tempView = tb_SAMData.DefaultView;
-            tempView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = " + "'" + szCurYM + szWMonth_Comp + "'";
+            tempView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = " + "'" + szCurYear + szWMonth_Comp + "'";
             DataView dataView = tb_SAMData.DefaultView;
             this.tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " +
                 this.fieldDB.listInfoField_SAM[1][1] + " ASC, " +
@@ -214,11 +214,11 @@ namespace DradaRel.DBCtrl
 
                         // iChk sums columns 66, 67, 69 and 71. Each adds its value plus one, and a
                         // code of 8 adds 5. For example 0, 2, 3 and 8 give 1 + 3 + 4 + 5 = 13.
-                        // iChk2 names the tier already assigned. Each lower tier and the long-stay
+                        // szTier names the tier already assigned. Each lower tier and the long-stay
                         // check run only while it is empty, so a patient lands in at most one tier
                         // list.
                         iChk = 0;
-                        iChk2 = "";
+                        szTier = "";
 
                         #region "초기화면"
                         //================================================================================
@@ -234,14 +234,14 @@ namespace DradaRel.DBCtrl
                                            objArr[198].ToString() == "1"))
                         {
                             _list의료최고도.Add(objArr[1].ToString().Trim());
-                            iChk2 = "의료최고도";
+                            szTier = "의료최고도";
                         }
                         #endregion
 
                         //================================================================================
                         // 초기 의료고도
                         #region "의료고도"
-                        if (iChk2 == "")
+                        if (szTier == "")
                         {
                             // iCnt counts the criteria met, and one is enough. Most score rules
                             // here need iChk of 18 or more, but column 96 needs only 11 and the
@@ -336,7 +336,7 @@ namespace DradaRel.DBCtrl
                             if (iCnt >= 1)
                             {
                                 _list의료고도.Add(objArr[1].ToString().Trim());
-                                iChk2 = "의료고도";
+                                szTier = "의료고도";
                             }
                         }
                         #endregion
@@ -344,7 +344,7 @@ namespace DradaRel.DBCtrl
                         //================================================================================
                         // 초기 의료중도
                         #region "의료중도"
-                        if (iChk2 == "")
+                        if (szTier == "")
                         {
                             // Every score rule in this tier is bounded to iChk 11 to 17.
                             int iCnt = 0;
@@ -433,7 +433,7 @@ namespace DradaRel.DBCtrl
                             if (iCnt >= 1)
                             {
                                 _list의료중도.Add(objArr[1].ToString().Trim());
-                                iChk2 = "의료중도";
+                                szTier = "의료중도";
                             }
                         }
                         #endregion
@@ -445,7 +445,7 @@ namespace DradaRel.DBCtrl
                         // 장기입원자 : 동일한 상병으로 최근 181일(6개월) 이상 입원한 경우
                         // 또는 동일상병으로 입원하지 않았으나 장기입원사유발생서에 의료적 원인으로 장기입원이 불가피하다고 판단된 경우에 해당됨
                         #region "장기입원자"
-                        if (iChk2 == "")
+                        if (szTier == "")
                         {
                             // Every patient without a tier is listed here before the stay length
                             // is tested.
@@ -459,8 +459,8 @@ namespace DradaRel.DBCtrl
                             // 28 + 31 + 30 + 31 + 30 = 181 days, which counts. Column 208 equal to
                             // 1 counts whatever the length. A later column 3 date gives a negative
                             // span that never reaches 181.
-                            TimeSpan campTime = dt2 - dt1;
-                            if (campTime.Days >= 181 || Convert.ToInt32(objArr[208].ToString()) == 1)
+                            TimeSpan stayLength = dt2 - dt1;
+                            if (stayLength.Days >= 181 || Convert.ToInt32(objArr[208].ToString()) == 1)
                             {
                                 _listLongAdm.Add(objArr[1].ToString().Trim());
                             }
