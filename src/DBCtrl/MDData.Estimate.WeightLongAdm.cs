@@ -13,7 +13,6 @@ namespace DradaRel.DBCtrl
         public string GetProprietyEstimate_WeightReduce(string _curYear, string _curMonth, ref List<string> _list비만환자, ref List<string> _list말기환자, ref List<string> _listWeightReduce, ref List<string> _listWeightPat)
         {
             string szMessage = "";
-            string szYM = _curYear;
             string szYear = "";
             // "0###" pads the year to four digits and "0#" pads the month to two, matching the
             // fixed-width text in column 211.
@@ -51,7 +50,6 @@ namespace DradaRel.DBCtrl
             // is 01, the range starts at month 12 of the previous year. The filter stays on the
             // table's shared DefaultView after the method returns.
             tempView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) >= " + "'" + szPreYear + szPreMonth + "'" + " and Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) <= " + "'" + szCurYear + szMonth + "'";
-            DataView dataView = tb_SAMData.DefaultView;
             // A current-month row only matches entries already collected, so previous-month rows
             // must be read first. Column 211, which holds the year-month, leads the sort for that
             // reason.
@@ -177,10 +175,7 @@ namespace DradaRel.DBCtrl
         public string GetProprietyEstimate_LongAdm(string _curYear, string _curMonth, ref List<string> _list의료최고도, ref List<string> _list의료고도, ref List<string> _list의료중도, ref List<string> _listLongAdm, ref List<string> _listLongAdmPat)
         {
             string szMessage = "";
-            string szYM = _curYear;
             string szYear = "";
-            string szMonth = "";
-            string now_szMonth = "13";
             string szCurYear = Convert.ToInt32(_curYear).ToString("0###");
             string szWMonth_Comp = Convert.ToInt32(_curMonth).ToString("0#");
             int iChk = 0;
@@ -188,7 +183,6 @@ namespace DradaRel.DBCtrl
 
             DataView tempView = tb_SAMData.DefaultView;
             tempView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = " + "'" + szCurYear + szWMonth_Comp + "'";
-            DataView dataView = tb_SAMData.DefaultView;
             this.tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " +
                 this.fieldDB.listInfoField_SAM[1][1] + " ASC, " +
                 this.fieldDB.listInfoField_SAM[2][1] + " ASC, " +
