@@ -61,7 +61,7 @@ namespace DradaRel.DBCtrl
                             _listdemName.Add(Convert.ToString(oSAM[1]).Trim());
                             intDem++;
 
-                            bool BoolBugsetion = false;  //치매효과
+                            bool bTestValid = false;  //치매효과
 
                             // Only rows with column 53 set and column 56 or 59 set are screened.
                             // The rest stay in _listdemName but enter neither _listMMSEName nor
@@ -69,7 +69,7 @@ namespace DradaRel.DBCtrl
                             // list.
                             if (oSAM[53].ToString() == "1" && (oSAM[56].ToString() == "1" || oSAM[59].ToString() == "1"))//입원시 치매진행정도 선별
                             {
-                                BoolBugsetion = false;
+                                bTestValid = false;
                                 // The score in column 54 must be 0 to 30, and the date in column
                                 // 55 an eight-digit yyyymmdd earlier than the evaluation date in
                                 // column 6. Eight-digit yyyymmdd values order the same as
@@ -105,7 +105,7 @@ namespace DradaRel.DBCtrl
                                             span = Target - BeforeTarget;
                                             if (span.Days <= 365)
                                             {
-                                                BoolBugsetion = true;
+                                                bTestValid = true;
                                             }
                                         }
                                         else if (Convert.ToInt32(oSAM[60]) <= 7 && Convert.ToInt32(oSAM[60]) >= 1 && oSAM[61].ToString().Length == 8 && Convert.ToInt32(oSAM[61]) < Convert.ToInt32(oSAM[6]))
@@ -118,13 +118,13 @@ namespace DradaRel.DBCtrl
                                             span = Target - BeforeTarget;
                                             if (span.Days <= 365)
                                             {
-                                                BoolBugsetion = true;
+                                                bTestValid = true;
                                             }
                                         }
                                     }
                                 }
 
-                                if (BoolBugsetion)
+                                if (bTestValid)
                                 {
                                     _listMMSEName.Add(Convert.ToString(oSAM[1]).Trim());
                                     intCorrect++;
@@ -477,13 +477,13 @@ namespace DradaRel.DBCtrl
                                         break;
                                 }
 
-                                string SeirStr = "";
+                                string strHbA1cCheck = "";
                                 // A blank or single-space column 89 counts as 0. Each switch must
                                 // add exactly one entry per row, because the row below reads the
                                 // last entry of each list.
-                                if (oSAM[89].ToString() == " " || oSAM[89].ToString() == "") SeirStr = "0"; else SeirStr = oSAM[89].ToString();
+                                if (oSAM[89].ToString() == " " || oSAM[89].ToString() == "") strHbA1cCheck = "0"; else strHbA1cCheck = oSAM[89].ToString();
 
-                                switch (Convert.ToInt32(SeirStr))
+                                switch (Convert.ToInt32(strHbA1cCheck))
                                 {
                                     case 0:
                                         strDiabeCheck.Add("안함");
@@ -492,7 +492,7 @@ namespace DradaRel.DBCtrl
                                         strDiabeCheck.Add("실시");
                                         break;
                                     default:
-                                        strDiabeCheck.Add(SeirStr);
+                                        strDiabeCheck.Add(strHbA1cCheck);
                                         break;
                                 }
 
@@ -610,10 +610,10 @@ namespace DradaRel.DBCtrl
                                         break;
                                 }
 
-                                string SeirStr = "";
-                                if (oSAM[89].ToString() == " " || oSAM[89].ToString() == "") SeirStr = "0"; else SeirStr = oSAM[89].ToString();
+                                string strHbA1cCheck = "";
+                                if (oSAM[89].ToString() == " " || oSAM[89].ToString() == "") strHbA1cCheck = "0"; else strHbA1cCheck = oSAM[89].ToString();
 
-                                switch (Convert.ToInt32(SeirStr))
+                                switch (Convert.ToInt32(strHbA1cCheck))
                                 {
                                     case 0:
                                         strDiabeCheck.Add("안함");
@@ -622,7 +622,7 @@ namespace DradaRel.DBCtrl
                                         strDiabeCheck.Add("실시");
                                         break;
                                     default:
-                                        strDiabeCheck.Add(SeirStr);
+                                        strDiabeCheck.Add(strHbA1cCheck);
                                         break;
                                 }
 
