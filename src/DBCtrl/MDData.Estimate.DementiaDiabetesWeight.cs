@@ -26,7 +26,6 @@ namespace DradaRel.DBCtrl
             int intCorrect = 0;
             int intExcepLen = 0;
 
-            String year = _year;
             String YEAR = Convert.ToInt32(_year).ToString("0###");
             String MONTH = Convert.ToInt32(_month).ToString("0#");
 
@@ -158,8 +157,6 @@ namespace DradaRel.DBCtrl
         {
             DataTable retDT = new DataTable();
 
-            string year = _year;
-
             List<string> strHospital = new List<string>();         //요양병원
             List<string> strHosNumber = new List<string>();        //사업장기호
             List<string> strRateCode = new List<string>();         //수가코드
@@ -204,7 +201,6 @@ namespace DradaRel.DBCtrl
             retDT.Columns.Add("방밖으로나오기");//12
             retDT.Columns.Add("화장실사용하기");//13
 
-            strSao = "";
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 int[] noUse = GetNoUsedData(tb_SAMData, 1);
@@ -314,7 +310,6 @@ namespace DradaRel.DBCtrl
         {
             string ReturnStr = "";
 
-            String year = _year;
             String CSql = Convert.ToInt32(_year).ToString("0###");
             String MSql = Convert.ToInt32(_month).ToString("0#");
 
@@ -540,9 +535,6 @@ namespace DradaRel.DBCtrl
             List<string> strDiabe = new List<string>();            //당뇨
             List<string> strDiabeCheck = new List<string>();       //당뇨 HbA1c 검사 실시여부
 
-            string strBmi = "";
-            string strYear = "";
-
             tb_SAMData.DefaultView.RowFilter = "";
             tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + CSql + MSql + "'";
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " ASC, "
@@ -672,12 +664,10 @@ namespace DradaRel.DBCtrl
             // cleared here, and the returned string is always empty.
             string ReturnStr = "";
 
-            String year = _curYear;
             String CSql = Convert.ToInt32(_curYear).ToString("0###");
             String MSql = Convert.ToInt32(_curMonth).ToString("0#");
 
             string strSao = "";
-            strSao = "13";
 
             tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + CSql + MSql + "'";
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " ASC, "
@@ -750,8 +740,6 @@ namespace DradaRel.DBCtrl
             List<string> strComa = new List<string>();
             List<string> strBedState = new List<string>();
             List<string> strWeight = new List<string>();
-            string strLTC = "";
-            string strYear = "";
 
             String CSql = Convert.ToInt32(curYear).ToString("0###");
             String MSql = Convert.ToInt32(curMonth).ToString("0#");
