@@ -131,11 +131,11 @@ namespace DradaRel.DBCtrl
 								{
 									#endregion
 
-									int nIn = ac1[k] + ac2[k] + ac3[k] + ad1[k] + ad2[k] + ad3[k] + af1[k] + af2[k] + ag1[k] + ag2[k];
-									int nIn2 = Convert.ToInt32(objData[62]) + Convert.ToInt32(objData[63]) + Convert.ToInt32(objData[64]) + Convert.ToInt32(objData[65]) + Convert.ToInt32(objData[66]) + Convert.ToInt32(objData[67]) + Convert.ToInt32(objData[68]) + Convert.ToInt32(objData[69]) + Convert.ToInt32(objData[70]) + Convert.ToInt32(objData[71]);
+									int nPre = ac1[k] + ac2[k] + ac3[k] + ad1[k] + ad2[k] + ad3[k] + af1[k] + af2[k] + ag1[k] + ag2[k];
+									int nNow = Convert.ToInt32(objData[62]) + Convert.ToInt32(objData[63]) + Convert.ToInt32(objData[64]) + Convert.ToInt32(objData[65]) + Convert.ToInt32(objData[66]) + Convert.ToInt32(objData[67]) + Convert.ToInt32(objData[68]) + Convert.ToInt32(objData[69]) + Convert.ToInt32(objData[70]) + Convert.ToInt32(objData[71]);
 
 									// All ten previous-month items are zero.
-									if (nIn == 0)
+									if (nPre == 0)
 										_list10ADLGood.Add(objData[1].ToString().Trim());
 
 									int ufs1 = 0, ufs2 = 0, ufs3 = 0, ufs4 = 0;
@@ -174,13 +174,13 @@ namespace DradaRel.DBCtrl
 									// Patients whose previous-month total is zero, or who are in
 									// _list의료최고도, stay out of the base list, so _listKeepADL is
 									// always a subset of _listKeepADLPat.
-									if (nIn != 0 && !(b의료최고도 == true && b최고도10점abl == true))
+									if (nPre != 0 && !(b의료최고도 == true && b최고도10점abl == true))
 									{
 										_listKeepADLPat.Add(objData[1].ToString().Trim());
 										// Only the ten-item totals are compared, so a rise in one
 										// item offset by an equal fall elsewhere still counts as
 										// kept.
-										if (nIn == nIn2)
+										if (nPre == nNow)
 											_listKeepADL.Add(objData[1].ToString().Trim());
 									}
 
@@ -303,10 +303,10 @@ namespace DradaRel.DBCtrl
 								{
 									#endregion
 
-									int nIn = ac1[k] + ac2[k] + ac3[k] + ad1[k] + ad2[k] + ad3[k] + af1[k] + af2[k] + ag1[k] + ag2[k];
-									int nIn2 = Convert.ToInt32(objData[62]) + Convert.ToInt32(objData[63]) + Convert.ToInt32(objData[64]) + Convert.ToInt32(objData[65]) + Convert.ToInt32(objData[66]) + Convert.ToInt32(objData[67]) + Convert.ToInt32(objData[68]) + Convert.ToInt32(objData[69]) + Convert.ToInt32(objData[70]) + Convert.ToInt32(objData[71]);
+									int nPre = ac1[k] + ac2[k] + ac3[k] + ad1[k] + ad2[k] + ad3[k] + af1[k] + af2[k] + ag1[k] + ag2[k];
+									int nNow = Convert.ToInt32(objData[62]) + Convert.ToInt32(objData[63]) + Convert.ToInt32(objData[64]) + Convert.ToInt32(objData[65]) + Convert.ToInt32(objData[66]) + Convert.ToInt32(objData[67]) + Convert.ToInt32(objData[68]) + Convert.ToInt32(objData[69]) + Convert.ToInt32(objData[70]) + Convert.ToInt32(objData[71]);
 
-									if (nIn == 0)
+									if (nPre == 0)
 										_list10ADLGood.Add(objData[1].ToString().Trim());
 
 									int ufs1 = 0, ufs2 = 0, ufs3 = 0, ufs4 = 0;
@@ -336,13 +336,13 @@ namespace DradaRel.DBCtrl
 
 									if (b의료최고도 == true && b최고도10점abl == true)
 										_list의료최고도.Add(objData[1].ToString().Trim());
-									if (nIn != 0 && !(b의료최고도 == true && b최고도10점abl == true))
+									if (nPre != 0 && !(b의료최고도 == true && b최고도10점abl == true))
 									{
 										_listImpADLPat.Add(objData[1].ToString().Trim());
 										// Only a lower current total counts. Example: previous 12
 										// and current 9 gives 3 > 0, while an equal or higher
 										// total is left out.
-										if (nIn-nIn2 > 0)
+										if (nPre-nNow > 0)
 											_listImpADL.Add(objData[1].ToString().Trim());
 									}
 
