@@ -21,10 +21,7 @@ namespace DradaRel.DBCtrl
                                                     ref List<string> _listComRet, ref List<string> _listComRetPat, ref List<string> _listReAdm)
         {
             string strMsg = "";
-            string arg_str_Year = _curYear;
 
-            string str_홍길동 = "";
-            string str_환자구분 = "13";
             // The year keeps its four digits and "0#" pads the month to two, so 2024 and 3 give
             // "202403", the form the row filter compares against. Non-numeric input throws
             // FormatException before the view is touched.
@@ -286,20 +283,15 @@ namespace DradaRel.DBCtrl
                                                         ref List<string> _listUrineTrain, ref List<string> _listUrinePat, ref List<string> _listNonUrineTrain)
         {
             string strMsg = "";
-            string arg_str_Year = _year;
 
-            string str_해당연월 = Convert.ToInt32(_year).ToString("0###") + Convert.ToInt32(_month).ToString("0#");
             int iCntItemCheck = 0;
             int iCntItemUrineTrain = 0;
             int iCntItemNonUrineTrain = 0;
 
-            string str_홍길동 = "";
-            string str_환자구분 = "13";
             string str_평가년원 = Convert.ToInt32(_year).ToString("0###") + Convert.ToInt32(_month).ToString("0#");
 
             tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + str_평가년원 + "'";
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " ASC, " + fieldDB.listInfoField_SAM[1][1] + " ASC, " + fieldDB.listInfoField_SAM[2][1] + " ASC, " + fieldDB.listInfoField_SAM[4][1] + " DESC";
-            str_홍길동 = "";
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 int[] iSetNonUse = GetNoUsedData(tb_SAMData, 1);
@@ -345,20 +337,15 @@ namespace DradaRel.DBCtrl
                                                         ref List<string> _listUreIn, ref List<string> _listAllPat, ref List<string> _listExcep)
         {
             string strMsg = "";
-            string arg_str_Year = _year;
 
-            string str_해당연월 = Convert.ToInt32(_year).ToString("0###") + Convert.ToInt32(_month).ToString("0#");
             int iCntItemCheck = 0;
             int iCntItemUreIn = 0;
             int iCntItemExcep = 0;
 
-            string str_홍길동 = "";
-            string str_환자구분 = "13";
             string str_평가년원 = Convert.ToInt32(_year).ToString("0###") + Convert.ToInt32(_month).ToString("0#");
 
             tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + str_평가년원 + "'";
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " ASC, " + fieldDB.listInfoField_SAM[1][1] + " ASC, " + fieldDB.listInfoField_SAM[2][1] + " ASC, " + fieldDB.listInfoField_SAM[4][1] + " DESC";
-            str_홍길동 = "";
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 int[] iSetNonUse = GetNoUsedData(tb_SAMData, 1);
@@ -418,8 +405,8 @@ namespace DradaRel.DBCtrl
             List<string> listDoOUT = new List<string>();
             List<string> listDoTOILET = new List<string>();
             List<string> listitem23 = new List<string>();
-            List<string> listitem95 = new List<string>();
-            List<string> listitem96 = new List<string>();
+            List<string> listQuadriplegia = new List<string>();
+            List<string> listParaplegia = new List<string>();
             List<string> listitem101 = new List<string>();
             List<int> listitem158 = new List<int>();
             List<int> listitem159 = new List<int>();
@@ -601,15 +588,15 @@ namespace DradaRel.DBCtrl
                         }
                         switch (Convert.ToInt32(objParam[96]))
                         {
-                            case 0: listitem95.Add("아님"); break;
-                            case 1: listitem95.Add("사지마비"); break;
-                            default: listitem95.Add(objParam[96].ToString()); break;
+                            case 0: listQuadriplegia.Add("아님"); break;
+                            case 1: listQuadriplegia.Add("사지마비"); break;
+                            default: listQuadriplegia.Add(objParam[96].ToString()); break;
                         }
                         switch (Convert.ToInt32(objParam[95]))
                         {
-                            case 0: listitem96.Add("아님"); break;
-                            case 1: listitem96.Add("하지마비"); break;
-                            default: listitem96.Add(objParam[95].ToString()); break;
+                            case 0: listParaplegia.Add("아님"); break;
+                            case 1: listParaplegia.Add("하지마비"); break;
+                            default: listParaplegia.Add(objParam[95].ToString()); break;
                         }
                         switch (Convert.ToInt32(objParam[101]))
                         {
@@ -647,8 +634,8 @@ namespace DradaRel.DBCtrl
                         myRow["방밖으로나오기"] = listDoOUT[listDoOUT.Count - 1];
                         myRow["화장실사용하기"] = listDoTOILET[listDoTOILET.Count - 1];
                         myRow["대변조절"] = listitem23[listitem23.Count - 1];
-                        myRow["사지마비"] = listitem95[listitem95.Count - 1];
-                        myRow["하지마비"] = listitem96[listitem96.Count - 1];
+                        myRow["사지마비"] = listQuadriplegia[listQuadriplegia.Count - 1];
+                        myRow["하지마비"] = listParaplegia[listParaplegia.Count - 1];
                         myRow["척수손상"] = listitem101[listitem101.Count - 1];
                         myRow["압박궤양3단계"] = listitem158[listitem158.Count - 1];
                         myRow["압박궤양4단계"] = listitem159[listitem159.Count - 1];

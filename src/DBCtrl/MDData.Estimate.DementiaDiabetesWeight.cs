@@ -26,7 +26,6 @@ namespace DradaRel.DBCtrl
             int intCorrect = 0;
             int intExcepLen = 0;
 
-            String year = _year;
             String YEAR = Convert.ToInt32(_year).ToString("0###");
             String MONTH = Convert.ToInt32(_month).ToString("0#");
 
@@ -61,7 +60,7 @@ namespace DradaRel.DBCtrl
                             _listdemName.Add(Convert.ToString(oSAM[1]).Trim());
                             intDem++;
 
-                            bool BoolBugsetion = false;  //치매효과
+                            bool bTestValid = false;  //치매효과
 
                             // Only rows with column 53 set and column 56 or 59 set are screened.
                             // The rest stay in _listdemName but enter neither _listMMSEName nor
@@ -69,7 +68,7 @@ namespace DradaRel.DBCtrl
                             // list.
                             if (oSAM[53].ToString() == "1" && (oSAM[56].ToString() == "1" || oSAM[59].ToString() == "1"))//입원시 치매진행정도 선별
                             {
-                                BoolBugsetion = false;
+                                bTestValid = false;
                                 // The score in column 54 must be 0 to 30, and the date in column
                                 // 55 an eight-digit yyyymmdd earlier than the evaluation date in
                                 // column 6. Eight-digit yyyymmdd values order the same as
@@ -105,7 +104,7 @@ namespace DradaRel.DBCtrl
                                             span = Target - BeforeTarget;
                                             if (span.Days <= 365)
                                             {
-                                                BoolBugsetion = true;
+                                                bTestValid = true;
                                             }
                                         }
                                         else if (Convert.ToInt32(oSAM[60]) <= 7 && Convert.ToInt32(oSAM[60]) >= 1 && oSAM[61].ToString().Length == 8 && Convert.ToInt32(oSAM[61]) < Convert.ToInt32(oSAM[6]))
@@ -118,13 +117,13 @@ namespace DradaRel.DBCtrl
                                             span = Target - BeforeTarget;
                                             if (span.Days <= 365)
                                             {
-                                                BoolBugsetion = true;
+                                                bTestValid = true;
                                             }
                                         }
                                     }
                                 }
 
-                                if (BoolBugsetion)
+                                if (bTestValid)
                                 {
                                     _listMMSEName.Add(Convert.ToString(oSAM[1]).Trim());
                                     intCorrect++;
@@ -157,8 +156,6 @@ namespace DradaRel.DBCtrl
         public DataTable ProprietyEstimate_65OverDetail(string _year, string _month)
         {
             DataTable retDT = new DataTable();
-
-            string year = _year;
 
             List<string> strHospital = new List<string>();         //요양병원
             List<string> strHosNumber = new List<string>();        //사업장기호
@@ -204,7 +201,6 @@ namespace DradaRel.DBCtrl
             retDT.Columns.Add("방밖으로나오기");//12
             retDT.Columns.Add("화장실사용하기");//13
 
-            strSao = "";
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 int[] noUse = GetNoUsedData(tb_SAMData, 1);
@@ -314,7 +310,6 @@ namespace DradaRel.DBCtrl
         {
             string ReturnStr = "";
 
-            String year = _year;
             String CSql = Convert.ToInt32(_year).ToString("0###");
             String MSql = Convert.ToInt32(_month).ToString("0#");
 
@@ -477,13 +472,13 @@ namespace DradaRel.DBCtrl
                                         break;
                                 }
 
-                                string SeirStr = "";
+                                string strHbA1cCheck = "";
                                 // A blank or single-space column 89 counts as 0. Each switch must
                                 // add exactly one entry per row, because the row below reads the
                                 // last entry of each list.
-                                if (oSAM[89].ToString() == " " || oSAM[89].ToString() == "") SeirStr = "0"; else SeirStr = oSAM[89].ToString();
+                                if (oSAM[89].ToString() == " " || oSAM[89].ToString() == "") strHbA1cCheck = "0"; else strHbA1cCheck = oSAM[89].ToString();
 
-                                switch (Convert.ToInt32(SeirStr))
+                                switch (Convert.ToInt32(strHbA1cCheck))
                                 {
                                     case 0:
                                         strDiabeCheck.Add("안함");
@@ -492,7 +487,7 @@ namespace DradaRel.DBCtrl
                                         strDiabeCheck.Add("실시");
                                         break;
                                     default:
-                                        strDiabeCheck.Add(SeirStr);
+                                        strDiabeCheck.Add(strHbA1cCheck);
                                         break;
                                 }
 
@@ -539,9 +534,6 @@ namespace DradaRel.DBCtrl
             List<string> strEvalDivision = new List<string>();     //평가구분
             List<string> strDiabe = new List<string>();            //당뇨
             List<string> strDiabeCheck = new List<string>();       //당뇨 HbA1c 검사 실시여부
-
-            string strBmi = "";
-            string strYear = "";
 
             tb_SAMData.DefaultView.RowFilter = "";
             tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + CSql + MSql + "'";
@@ -610,10 +602,10 @@ namespace DradaRel.DBCtrl
                                         break;
                                 }
 
-                                string SeirStr = "";
-                                if (oSAM[89].ToString() == " " || oSAM[89].ToString() == "") SeirStr = "0"; else SeirStr = oSAM[89].ToString();
+                                string strHbA1cCheck = "";
+                                if (oSAM[89].ToString() == " " || oSAM[89].ToString() == "") strHbA1cCheck = "0"; else strHbA1cCheck = oSAM[89].ToString();
 
-                                switch (Convert.ToInt32(SeirStr))
+                                switch (Convert.ToInt32(strHbA1cCheck))
                                 {
                                     case 0:
                                         strDiabeCheck.Add("안함");
@@ -622,7 +614,7 @@ namespace DradaRel.DBCtrl
                                         strDiabeCheck.Add("실시");
                                         break;
                                     default:
-                                        strDiabeCheck.Add(SeirStr);
+                                        strDiabeCheck.Add(strHbA1cCheck);
                                         break;
                                 }
 
@@ -672,12 +664,10 @@ namespace DradaRel.DBCtrl
             // cleared here, and the returned string is always empty.
             string ReturnStr = "";
 
-            String year = _curYear;
             String CSql = Convert.ToInt32(_curYear).ToString("0###");
             String MSql = Convert.ToInt32(_curMonth).ToString("0#");
 
             string strSao = "";
-            strSao = "13";
 
             tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + CSql + MSql + "'";
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " ASC, "
@@ -750,8 +740,6 @@ namespace DradaRel.DBCtrl
             List<string> strComa = new List<string>();
             List<string> strBedState = new List<string>();
             List<string> strWeight = new List<string>();
-            string strLTC = "";
-            string strYear = "";
 
             String CSql = Convert.ToInt32(curYear).ToString("0###");
             String MSql = Convert.ToInt32(curMonth).ToString("0#");
