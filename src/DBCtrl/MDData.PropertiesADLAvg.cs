@@ -54,7 +54,7 @@ namespace DradaRel.DBCtrl
         {
             int count_rows = 0;
             int code;
-            int eat = 0;
+            int dress = 0;
             int wash = 0;
             int brush = 0;
             int bath = 0;
@@ -62,8 +62,8 @@ namespace DradaRel.DBCtrl
             int onBed = 0;
             int setUp = 0;
             int sitDown = 0;
-            int bedsore = 0;
             int roomOut = 0;
+            int toilet = 0;
 
             string[] strCol = { " ", "옷벗고입기", "세수하기", "양치질하기", "목욕하기", "식사하기","체위변경하기","일어나앉기","옮겨앉기","방밖으로나오기","화장실사용하기" };
             DataTable dt_ADLAvg = new DataTable();
@@ -96,9 +96,9 @@ namespace DradaRel.DBCtrl
                 // a FormatException and aborts the whole table.
                 code = Convert.ToInt32(this.tb_SAMData.DefaultView[i][62].ToString());
                 if (code == 8)
-                    eat = eat + 5;
+                    dress = dress + 5;
                 else
-                    eat = eat + code + 1;
+                    dress = dress + code + 1;
 
                 code = Convert.ToInt32(this.tb_SAMData.DefaultView[i][63].ToString());
                 if (code == 8)
@@ -144,15 +144,15 @@ namespace DradaRel.DBCtrl
 
                 code = Convert.ToInt32(this.tb_SAMData.DefaultView[i][70].ToString());
                 if (code == 8)
-                    bedsore = bedsore + 5;
-                else
-                    bedsore = bedsore + code + 1;
-
-                code = Convert.ToInt32(this.tb_SAMData.DefaultView[i][71].ToString());
-                if (code == 8)
                     roomOut = roomOut + 5;
                 else
                     roomOut = roomOut + code + 1;
+
+                code = Convert.ToInt32(this.tb_SAMData.DefaultView[i][71].ToString());
+                if (code == 8)
+                    toilet = toilet + 5;
+                else
+                    toilet = toilet + code + 1;
 
                 count_rows = count_rows + 1;
             }
@@ -162,7 +162,7 @@ namespace DradaRel.DBCtrl
             newRow = dt_ADLAvg.NewRow();
             //환자 조사 총 계수
             newRow[strCol[0]] = "합계";
-            newRow[strCol[1]] = eat;
+            newRow[strCol[1]] = dress;
             newRow[strCol[2]] = wash;
             newRow[strCol[3]] = brush;
             newRow[strCol[4]] = bath;
@@ -170,8 +170,8 @@ namespace DradaRel.DBCtrl
             newRow[strCol[6]] = onBed;
             newRow[strCol[7]] = setUp;
             newRow[strCol[8]] = sitDown;
-            newRow[strCol[9]] = bedsore;
-            newRow[strCol[10]] = roomOut;
+            newRow[strCol[9]] = roomOut;
+            newRow[strCol[10]] = toilet;
             dt_ADLAvg.Rows.Add(newRow);
 
             newRow = dt_ADLAvg.NewRow();
@@ -179,7 +179,7 @@ namespace DradaRel.DBCtrl
             newRow[strCol[0]] = "평균";
             // When no rows match, count_rows is 0 and the double division gives NaN instead of
             // throwing. Math.Round uses banker's rounding to two places, so 7 / 3 gives 2.33.
-            newRow[strCol[1]] = Math.Round((Double)eat / (Double)count_rows, 2);
+            newRow[strCol[1]] = Math.Round((Double)dress / (Double)count_rows, 2);
             newRow[strCol[2]] = Math.Round((Double)wash / (Double)count_rows, 2);
             newRow[strCol[3]] = Math.Round((Double)brush / (Double)count_rows, 2);
             newRow[strCol[4]] = Math.Round((Double)bath / (Double)count_rows, 2);
@@ -187,8 +187,8 @@ namespace DradaRel.DBCtrl
             newRow[strCol[6]] = Math.Round((Double)onBed / (Double)count_rows, 2);
             newRow[strCol[7]] = Math.Round((Double)setUp / (Double)count_rows, 2);
             newRow[strCol[8]] = Math.Round((Double)sitDown / (Double)count_rows, 2);
-            newRow[strCol[9]] = Math.Round((Double)bedsore / (Double)count_rows, 2);
-            newRow[strCol[10]] = Math.Round((Double)roomOut / (Double)count_rows, 2);
+            newRow[strCol[9]] = Math.Round((Double)roomOut / (Double)count_rows, 2);
+            newRow[strCol[10]] = Math.Round((Double)toilet / (Double)count_rows, 2);
             dt_ADLAvg.Rows.Add(newRow);
 
             return dt_ADLAvg;
