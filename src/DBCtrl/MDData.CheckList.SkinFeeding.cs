@@ -75,7 +75,7 @@ namespace DradaRel.DBCtrl
         public DataTable IsBadSkin(string _year, string _month)
         {
             DataTable result = null;
-            string power = string.Empty;
+            string dressingSite = string.Empty;
             string year = Convert.ToInt32(_year).ToString("0###");
             string month = Convert.ToInt32(_month).ToString("0#");
 
@@ -113,19 +113,19 @@ namespace DradaRel.DBCtrl
                         {
                             // Counts how many of 172–175 hold exactly "1". Any other text,
                             // including "0" or empty, adds nothing.
-                            int overRate = 0;
+                            int careCount = 0;
                             if (tb_SAMData.DefaultView[i][172].ToString() == "1")
-                                overRate++;
+                                careCount++;
                             if (tb_SAMData.DefaultView[i][173].ToString() == "1")
-                                overRate++;
+                                careCount++;
                             if (tb_SAMData.DefaultView[i][174].ToString() == "1")
-                                overRate++;
+                                careCount++;
                             if (tb_SAMData.DefaultView[i][175].ToString() == "1")
-                                overRate++;
+                                careCount++;
 
-                            // For example, a resident with only 172 = "1" has overRate 1 and is
+                            // For example, a resident with only 172 = "1" has careCount 1 and is
                             // listed, while one with 172 and 175 set has 2 and is not.
-                            if (overRate <= 1)
+                            if (careCount <= 1)
                             {
                                 DataRow temp = result.NewRow();
                                 temp[0] = tb_SAMData.DefaultView[i][1].ToString();
@@ -143,19 +143,19 @@ namespace DradaRel.DBCtrl
                                 // are set, and an empty string when neither is.
                                 if (tb_SAMData.DefaultView[i][175].ToString() == "1")
                                 {
-                                    // power is declared outside the loop, so it is cleared here to
+                                    // dressingSite is declared outside the loop, so it is cleared here to
                                     // keep one resident's text from carrying into the next.
-                                    power = string.Empty;
+                                    dressingSite = string.Empty;
                                     if (tb_SAMData.DefaultView[i][176].ToString() == "1")
-                                        power = "발";
+                                        dressingSite = "발";
                                     if (tb_SAMData.DefaultView[i][177].ToString() == "1")
                                     {
-                                        if (power.Length > 0)
-                                            power += " / 발 이외";
+                                        if (dressingSite.Length > 0)
+                                            dressingSite += " / 발 이외";
                                         else
-                                            power = "발 이외";
+                                            dressingSite = "발 이외";
                                     }
-                                    temp[10] = power;
+                                    temp[10] = dressingSite;
                                 }
                                 else
                                 {
@@ -181,13 +181,13 @@ namespace DradaRel.DBCtrl
             DataTable current = null;
             DataTable lastmonth = null;
 
-            int LYear = Convert.ToInt32(_year);     //  2017
-            int LMonth = Convert.ToInt32(_month);   //  3
+            int curYear = Convert.ToInt32(_year);     //  2017
+            int curMonth = Convert.ToInt32(_month);   //  3
 
-            string year = LYear.ToString("0###");
-            string month = LMonth.ToString("0#");
-            int LastYear = LYear;                   // 2017
-            int LastMonth = LMonth - 1;
+            string year = curYear.ToString("0###");
+            string month = curMonth.ToString("0#");
+            int LastYear = curYear;                   // 2017
+            int LastMonth = curMonth - 1;
             if (LastMonth == 0)      // 1 - 1 = 0
             {
                 LastYear--;         // 2017 - 1 = 2016
