@@ -33,7 +33,7 @@ namespace DradaRel.DBCtrl
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 // 사용 중지된 데이터를 검색하여 배열에 넣어줌.
-                int[] boolUsed = this.GetNoUsedData(tb_SAMData, 1); // 사용안함 체크여부
+                int[] notUsed = this.GetNoUsedData(tb_SAMData, 1); // 사용안함 체크여부
 
                 // 미조치자 출력을 위한 데이터  
                 int stageYear = Convert.ToInt32(checkYear); // 당월
@@ -72,7 +72,7 @@ namespace DradaRel.DBCtrl
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; ++i)
                 {
                     // 사용안함 체크 : 0 이면 진행 
-                    if (boolUsed[i] == 0)
+                    if (notUsed[i] == 0)
                     {
                         // DataTable 한줄 읽어옴.
                         DataRow dr = tb_SAMData.DefaultView[i].Row;
@@ -156,8 +156,8 @@ namespace DradaRel.DBCtrl
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " ASC, " + fieldDB.listInfoField_SAM[1][1] + " ASC";
 
             // This must run while the view still holds the current month's filter and sort,
-            // because boolUsed[i] is later read against row i of tmpCurTable.
-            int[] boolUsed = this.GetNoUsedData(tb_SAMData, 1);
+            // because notUsed[i] is later read against row i of tmpCurTable.
+            int[] notUsed = this.GetNoUsedData(tb_SAMData, 1);
             // ToTable copies the filtered rows in view order. The snapshot is taken before the
             // filter is switched to the previous month, so tmpCurTable keeps the current month's
             // rows.
@@ -192,7 +192,7 @@ namespace DradaRel.DBCtrl
                     for (int i = 0; i < tmpCurTable.Rows.Count; ++i)
                     {
                         // 사용안함 체크 : 0 이면 진행
-                        if (boolUsed[i] == 1)
+                        if (notUsed[i] == 1)
                             continue;
 
                         // 전월 Row 읽기
@@ -796,7 +796,7 @@ namespace DradaRel.DBCtrl
 
             // Computed under the current-month filter and this three-key sort, so that its indexes
             // line up with the rows of tmpCurTable taken next.
-            int[] boolUsed = this.GetNoUsedData(tb_SAMData, 1); // 사용안함 체크여부
+            int[] notUsed = this.GetNoUsedData(tb_SAMData, 1); // 사용안함 체크여부
             tmpCurTable = tb_SAMData.DefaultView.ToTable();
 
             if (tmpCurTable.Rows.Count > 0)
@@ -831,12 +831,12 @@ namespace DradaRel.DBCtrl
 
                 #region dataTable 검증 for문
 
-                // tmpCurTable keeps the row order boolUsed was built from, so the same index i
+                // tmpCurTable keeps the row order notUsed was built from, so the same index i
                 // applies to both.
                 for (int i = 0; i < tmpCurTable.Rows.Count; ++i)
                 {
                     // 사용안함 체크 : 0 이면 진행
-                    if (boolUsed[i] == 1)
+                    if (notUsed[i] == 1)
                         continue;
 
 

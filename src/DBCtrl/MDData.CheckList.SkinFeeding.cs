@@ -23,7 +23,7 @@ namespace DradaRel.DBCtrl
 
             // 해당 년월만 가공
             tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + year + month + "'";
-            // Rows are ordered by field 211, then field 1. usedData[i] is read at the same
+            // Rows are ordered by field 211, then field 1. notUsed[i] is read at the same
             // position as DefaultView[i], so this filter and sort must be set before GetNoUsedData
             // and must stay unchanged until the loop ends.
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " ASC, " + fieldDB.listInfoField_SAM[1][1] + " ASC";
@@ -31,7 +31,7 @@ namespace DradaRel.DBCtrl
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 // 사후에 사용처리를 했거나, 평가자 perimission에 포함하는 사용자는 계산하지 않음
-                int[] usedData = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
 
                 result = new DataTable();
                 result.Columns.Add("이름");
@@ -43,7 +43,7 @@ namespace DradaRel.DBCtrl
 
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (usedData[i] == 0)
+                    if (notUsed[i] == 0)
                     {
                         // Flags any step where the earlier column is larger than the next one. For
                         // example, 2,3,3,1,4 is listed because 3 > 1, while 1,1,2,3,3 is not. An
@@ -85,7 +85,7 @@ namespace DradaRel.DBCtrl
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 // 사후에 사용처리를 했거나, 평가자 perimission에 포함하는 사용자는 계산하지 않음
-                int[] usedData = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
 
                 result = new DataTable();
                 // These thirteen columns have no names, and rows are filled by index.
@@ -105,7 +105,7 @@ namespace DradaRel.DBCtrl
 
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (usedData[i] == 0)
+                    if (notUsed[i] == 0)
                     {
                         // || stops early, so when 157–159 already sum to 1 or more, columns
                         // 161–163 are not parsed.
@@ -200,11 +200,11 @@ namespace DradaRel.DBCtrl
             tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + year + month + "'";
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " ASC, " + fieldDB.listInfoField_SAM[1][1] + " ASC";
             // 사후에 사용처리를 했거나, 평가자 perimission에 포함하는 사용자는 계산하지 않음
-            int[] usedData = GetNoUsedData(tb_SAMData, 1);
+            int[] notUsed = GetNoUsedData(tb_SAMData, 1);
             // 선택된 년월의 DataTable를 저장
             current = tb_SAMData.DefaultView.ToTable();
-            // usedData and current were both taken while the view showed the selected month in the
-            // same order, so usedData[i] matches current.Rows[i]. Both must be taken before the
+            // notUsed and current were both taken while the view showed the selected month in the
+            // same order, so notUsed[i] matches current.Rows[i]. Both must be taken before the
             // filter below switches the view to the previous month. current is a separate table,
             // so it keeps its rows after that switch.
             if (current.Rows.Count > 0)
@@ -237,7 +237,7 @@ namespace DradaRel.DBCtrl
                     {
                         // Unlike the other checks, which include a row only on 0, this one skips a
                         // row only on 1.
-                        if (usedData[i] == 1)
+                        if (notUsed[i] == 1)
                             continue;
 
                         for (int j = 0; j < lastmonth.Rows.Count; j++)
@@ -306,7 +306,7 @@ namespace DradaRel.DBCtrl
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 // 사후에 사용처리를 했거나, 평가자 perimission에 포함하는 사용자는 계산하지 않음
-                int[] usedData = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
 
                 result = new DataTable();
                 result.Columns.Add("이름");
@@ -318,7 +318,7 @@ namespace DradaRel.DBCtrl
 
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (usedData[i] == 0)
+                    if (notUsed[i] == 0)
                     {
                         if (tb_SAMData.DefaultView[i][201].ToString() == "1")
                         {
@@ -360,7 +360,7 @@ namespace DradaRel.DBCtrl
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 // 사후에 사용처리를 했거나, 평가자 perimission에 포함하는 사용자는 계산하지 않음
-                int[] usedData = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
 
                 result = new DataTable();
                 result.Columns.Add("이름");
@@ -370,7 +370,7 @@ namespace DradaRel.DBCtrl
 
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (usedData[i] == 0)
+                    if (notUsed[i] == 0)
                     {
                         if (tb_SAMData.DefaultView[i][153].ToString() == "1")
                         {
@@ -409,7 +409,7 @@ namespace DradaRel.DBCtrl
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 // 사후에 사용처리를 했거나, 평가자 perimission에 포함하는 사용자는 계산하지 않음
-                int[] usedData = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
 
                 result = new DataTable();
                 result.Columns.Add("이름");
@@ -425,7 +425,7 @@ namespace DradaRel.DBCtrl
 
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (usedData[i] == 0)
+                    if (notUsed[i] == 0)
                     {
                         // Columns 167 and 168 share one rule. The resident is listed when 178 is
                         // not "1", or when neither 179 nor 180 is "1". The later branches cover
@@ -515,7 +515,7 @@ namespace DradaRel.DBCtrl
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 // 사후에 사용처리를 했거나, 평가자 perimission에 포함하는 사용자는 계산하지 않음
-                int[] usedData = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
 
                 result = new DataTable();
                 result.Columns.Add("이름");
@@ -527,7 +527,7 @@ namespace DradaRel.DBCtrl
                 {
                     // && stops early, so column 54 is parsed only when 53 is "1", and an untested
                     // resident with an empty score does not throw.
-                    if (usedData[i] == 0 && tb_SAMData.DefaultView[i][53].ToString() == "1")
+                    if (notUsed[i] == 0 && tb_SAMData.DefaultView[i][53].ToString() == "1")
                     {
                         // The bands run 25 and up, 10 and below, 11–15, then 16–24, expecting
                         // codes "0", "3", "2" and "1". The "10 and below" test has to come before
@@ -605,7 +605,7 @@ namespace DradaRel.DBCtrl
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 // 사후에 사용처리를 했거나, 평가자 perimission에 포함하는 사용자는 계산하지 않음
-                int[] usedData = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
 
                 result = new DataTable();
                 result.Columns.Add("이름");
@@ -615,7 +615,7 @@ namespace DradaRel.DBCtrl
 
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (usedData[i] == 0)
+                    if (notUsed[i] == 0)
                     {
                         if (tb_SAMData.DefaultView[i][89].ToString() == "1")
                         {
