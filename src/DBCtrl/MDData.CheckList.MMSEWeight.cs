@@ -82,10 +82,10 @@ namespace DradaRel.DBCtrl
                         try
                         {
                             // 마지막 실시일이 180일 넘은 사람 출력
-                            string[] COPDate = GetCheckDate(line[55].ToString());
+                            string[] mmseDate = GetCheckDate(line[55].ToString());
 
-                            DateTime COPCheckYMD = Convert.ToDateTime(COPDate[0] + "-" + COPDate[1] + "-" + COPDate[2]);
-                            TimeSpan TimeGap = stageDate - COPCheckYMD;
+                            DateTime mmseCheckYMD = Convert.ToDateTime(mmseDate[0] + "-" + mmseDate[1] + "-" + mmseDate[2]);
+                            TimeSpan TimeGap = stageDate - mmseCheckYMD;
 
                             // Only gaps strictly over 180 days are listed; exactly 180 days is
                             // not.
@@ -93,7 +93,7 @@ namespace DradaRel.DBCtrl
                             {
                                 DataRow _dr = md_IsMMSEXceed.NewRow();
                                 _dr["이름"] = line[1].ToString();
-                                _dr["마지막실시일"] = COPCheckYMD.ToShortDateString();
+                                _dr["마지막실시일"] = mmseCheckYMD.ToShortDateString();
                                 _dr[stageStr + "기간"] = TimeGap.Days.ToString();
 
                                 md_IsMMSEXceed.Rows.Add(_dr);
