@@ -199,8 +199,8 @@ namespace DradaRel.DBCtrl
                 {
                     for (int i = 0; i < tb_PatientScoreCal.DefaultView.Count; i++)
                     {
-                        DataRow newRow = tb_PatientScoreCal.DefaultView[i].Row;
-                        string _code = newRow[0].ToString();
+                        DataRow row = tb_PatientScoreCal.DefaultView[i].Row;
+                        string _code = row[0].ToString();
 
                         // The first row with a different code stops the scan and returns false. A
                         // null cell compares as "".
