@@ -640,10 +640,10 @@ namespace DradaRel.DBCtrl
                                 // at index 6 moves the year to 20yy by taking 100 off the age. For
                                 // example, "05" with marker 3 gives Now.Year − 1905 − 100 =
                                 // Now.Year − 2005.
-                                int year2 = Convert.ToInt32(tb_SAMData.DefaultView[i][2].ToString().Substring(0, 2));
+                                int birthYY = Convert.ToInt32(tb_SAMData.DefaultView[i][2].ToString().Substring(0, 2));
                                 // Age is a difference of calendar years only; birth month and day
                                 // are not considered.
-                                int age = DateTime.Now.Year - (1900 + year2);
+                                int age = DateTime.Now.Year - (1900 + birthYY);
                                 // Any other character at index 6 keeps the 1900s reading. A value
                                 // shorter than seven characters makes Substring throw.
                                 if (tb_SAMData.DefaultView[i][2].ToString().Substring(6, 1) == "3" || tb_SAMData.DefaultView[i][2].ToString().Substring(6, 1) == "4") age -= 100;
