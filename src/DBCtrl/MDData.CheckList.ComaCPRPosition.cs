@@ -10,7 +10,7 @@ namespace DradaRel.DBCtrl
         public System.Data.DataTable IsNotWeightReduce(string _year, string _month)
         {
             System.Data.DataTable NotWeightReduce_tb = null;
-            System.Data.DataTable distinct_tb = null;
+            System.Data.DataTable current_tb = null;
             System.Data.DataTable comp_tb = null;
             int year_int = Convert.ToInt32(_year);
             int month_int = Convert.ToInt32(_month);
@@ -36,16 +36,16 @@ namespace DradaRel.DBCtrl
             // used on comparison rows, so the two offsets must change together.
             tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[2 + 209][1] + ", 10, 6) = '" + year + month + "'";
             tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[2 + 209][1] + " DESC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC, " + this.fieldDB.listInfoField_SAM[2][1] + " ASC";
-            // The flags are indexed by row position in distinct_tb, so this call must stay after
-            // the filter and sort that produce distinct_tb and before they change at the
+            // The flags are indexed by row position in current_tb, so this call must stay after
+            // the filter and sort that produce current_tb and before they change at the
             // comparison filter.
             int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 0 + 1);
 
             // ToTable copies the filtered rows into a new table, so re-filtering the shared view
-            // for the comparison window does not alter distinct_tb.
-            distinct_tb = tb_SAMData.DefaultView.ToTable();
+            // for the comparison window does not alter current_tb.
+            current_tb = tb_SAMData.DefaultView.ToTable();
 
-            if (distinct_tb.Rows.Count > 0)
+            if (current_tb.Rows.Count > 0)
             {
                 // The comparison window runs from year_month3 inclusive up to the report month
                 // exclusive. For 2024-03 that is "202310" <= m < "202403", which is October
@@ -53,7 +53,7 @@ namespace DradaRel.DBCtrl
                 // year is padded to 4 digits and the month to 2.
                 tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[2 + 209][1] + ", 10, 6) >= '" + year_month3 + "' and Substring(" + this.fieldDB.listInfoField_SAM[2 + 209][1] + ", 10, 6) < '" + year + month + "'";
                 tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[2 + 209][1] + " DESC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC, " + this.fieldDB.listInfoField_SAM[2][1] + " ASC";
-                // Comparison rows share distinct_tb's sort, newest first, so the first qualifying
+                // Comparison rows share current_tb's sort, newest first, so the first qualifying
                 // older record for a resident is the one reported.
                 comp_tb = tb_SAMData.DefaultView.ToTable();
                 bool reduce = false;
@@ -70,14 +70,14 @@ namespace DradaRel.DBCtrl
                 NotWeightReduce_tb.Columns.Add("비교몸무게");
                 NotWeightReduce_tb.Columns.Add("당월발열체크");
                 NotWeightReduce_tb.Columns.Add("발열에따른검사와처치");
-                for (int j = 0; j < distinct_tb.Rows.Count; j++)
+                for (int j = 0; j < current_tb.Rows.Count; j++)
                 {
                     // Only a flag of exactly 1 skips the record here. The other reports skip any
                     // nonzero flag.
                     if (szIsNotUsed[j] == 1) continue;
                     // Only current-month records with the position-145 flag set to "1" are
                     // compared.
-                    if (distinct_tb.Rows[j][145].ToString() == "1")
+                    if (current_tb.Rows[j][145].ToString() == "1")
                     {
                         for (int i = 0; i < comp_tb.Rows.Count; i++)
                         {
@@ -85,15 +85,15 @@ namespace DradaRel.DBCtrl
                             {
                                 // Current and comparison records are paired by the string value at
                                 // position 2.
-                                if (distinct_tb.Rows[j][2].ToString() == comp_tb.Rows[i][2].ToString())
+                                if (current_tb.Rows[j][2].ToString() == comp_tb.Rows[i][2].ToString())
                                 {
-                                    string[] szCurMonther = GetCheckDate(distinct_tb.Rows[j][147].ToString());
+                                    string[] szCurMonther = GetCheckDate(current_tb.Rows[j][147].ToString());
                                     // GetCheckDate's three parts are joined as year-month-day and
                                     // parsed with the current culture.
                                     DateTime dtCurMonther = Convert.ToDateTime(szCurMonther[0] + "-" + szCurMonther[1] + "-" + szCurMonther[2]);
                                     string[] szCompMonther = GetCheckDate(comp_tb.Rows[i][147].ToString());
                                     DateTime dtCompMonther = Convert.ToDateTime(szCompMonther[0] + "-" + szCompMonther[1] + "-" + szCompMonther[2]);
-                                    TimeSpan s = dtCurMonther - dtCompMonther;
+                                    TimeSpan gap = dtCurMonther - dtCompMonther;
                                     // A record from the immediately preceding month uses the 5%
                                     // rule. Any other month in the window uses the 10% rule. The
                                     // else-if below is the exact complement of this test.
@@ -101,7 +101,7 @@ namespace DradaRel.DBCtrl
                                     {
                                         // Older records count only when they are 31 to 183 whole
                                         // days before the current check date.
-                                        if (s.Days >= 31 && s.Days < 184)
+                                        if (gap.Days >= 31 && gap.Days < 184)
                                         {
                                             // The ratio is (comparison - current) / comparison,
                                             // rounded to 4 places. Example: 60 and 57 give 0.05,
@@ -111,9 +111,9 @@ namespace DradaRel.DBCtrl
                                             // non-numeric weight. A comparison weight of 0 does
                                             // not throw; the double division yields an infinity or
                                             // NaN.
-                                            if (Math.Round((double.Parse(comp_tb.Rows[i][146].ToString()) - double.Parse(distinct_tb.Rows[j][146].ToString())) / double.Parse(comp_tb.Rows[i][146].ToString()), 4) < 0.1)
+                                            if (Math.Round((double.Parse(comp_tb.Rows[i][146].ToString()) - double.Parse(current_tb.Rows[j][146].ToString())) / double.Parse(comp_tb.Rows[i][146].ToString()), 4) < 0.1)
                                             {
-                                                if (distinct_tb.Rows[j][148].ToString() == "1")
+                                                if (current_tb.Rows[j][148].ToString() == "1")
                                                 {
                                                     reduce = true;
                                                     pCent = "10%";
@@ -125,14 +125,14 @@ namespace DradaRel.DBCtrl
                                     {
                                         // A previous-month record counts only when its check date
                                         // is under 31 days before the current one.
-                                        if (s.Days < 31)
+                                        if (gap.Days < 31)
                                         {
                                             // The same ratio against 0.05. Example: 60 and 57 give
                                             // exactly 0.05, which is not below 0.05, so it is not
                                             // listed under this rule.
-                                            if (Math.Round((double.Parse(comp_tb.Rows[i][146].ToString()) - double.Parse(distinct_tb.Rows[j][146].ToString())) / double.Parse(comp_tb.Rows[i][146].ToString()), 4) < 0.05)
+                                            if (Math.Round((double.Parse(comp_tb.Rows[i][146].ToString()) - double.Parse(current_tb.Rows[j][146].ToString())) / double.Parse(comp_tb.Rows[i][146].ToString()), 4) < 0.05)
                                             {
-                                                if (distinct_tb.Rows[j][148].ToString() == "1")
+                                                if (current_tb.Rows[j][148].ToString() == "1")
                                                 {
                                                     reduce5 = true;
                                                     pCent = "5%";
@@ -145,18 +145,18 @@ namespace DradaRel.DBCtrl
                                     if (reduce || reduce5)
                                     {
                                         System.Data.DataRow r = NotWeightReduce_tb.NewRow();
-                                        r["이름"] = distinct_tb.Rows[j][1].ToString();
-                                        if (distinct_tb.Rows[j][148].ToString() == "1") r["당월체중감소체크"] = "○";
+                                        r["이름"] = current_tb.Rows[j][1].ToString();
+                                        if (current_tb.Rows[j][148].ToString() == "1") r["당월체중감소체크"] = "○";
                                         else r["당월체중감소체크"] = "X";
                                         r["당월체크날짜"] = dtCurMonther.ToShortDateString();
-                                        r["당월몸무게"] = distinct_tb.Rows[j][146].ToString();
+                                        r["당월몸무게"] = current_tb.Rows[j][146].ToString();
                                         r["10%/5%"] = pCent;
                                         r["비교날짜"] = dtCompMonther.ToShortDateString();
                                         r["비교몸무게"] = comp_tb.Rows[i][146].ToString();
 
-                                        if (distinct_tb.Rows[j][127].ToString() == "1") r["당월발열체크"] = "○";
+                                        if (current_tb.Rows[j][127].ToString() == "1") r["당월발열체크"] = "○";
                                         else r["당월발열체크"] = "X";
-                                        if (distinct_tb.Rows[j][129].ToString() == "1") r["발열에따른검사와처치"] = "○";
+                                        if (current_tb.Rows[j][129].ToString() == "1") r["발열에따른검사와처치"] = "○";
                                         else r["발열에따른검사와처치"] = "X";
 
                                         NotWeightReduce_tb.Rows.Add(r);
