@@ -8,7 +8,7 @@ using Xunit;
 
 namespace DradaRel.Tests
 {
-    /// <summary>Jobs 36 to 43: the SAM check lists of a month, Filter, and GetYears.</summary>
+    /// <summary>The SAM check lists of a month, Filter, and GetYears.</summary>
     public class CheckListTests
     {
         /// <summary>A resident whose resident number is made from the name (same name, same resident).</summary>
@@ -40,7 +40,7 @@ namespace DradaRel.Tests
             return string.Join(",", t.Rows.Cast<DataRow>().Select(r => r[column].ToString()));
         }
 
-        [Fact] // job 36
+        [Fact]
         public void AdlAndCognitionChecks_FlagOnlyTheirResidents()
         {
             using (Db db = new Db())
@@ -76,7 +76,7 @@ namespace DradaRel.Tests
             }
         }
 
-        [Fact] // job 37
+        [Fact]
         public void DiseaseChecks_FlagLowAdlOnly()
         {
             using (Db db = new Db())
@@ -98,7 +98,7 @@ namespace DradaRel.Tests
             }
         }
 
-        [Fact] // job 38
+        [Fact]
         public void SkinChecks_FlagMissingCareAndVanishedUlcers()
         {
             using (Db db = new Db())
@@ -116,7 +116,7 @@ namespace DradaRel.Tests
             }
         }
 
-        [Fact] // job 39
+        [Fact]
         public void FeedingChecks_FlagTheirResidentsOnly()
         {
             using (Db db = new Db())
@@ -132,7 +132,7 @@ namespace DradaRel.Tests
             }
         }
 
-        [Fact] // job 40
+        [Fact]
         public void ComaAndVentilatorChecks_FlagTheirResidentsOnly()
         {
             using (Db db = new Db())
@@ -157,7 +157,7 @@ namespace DradaRel.Tests
             }
         }
 
-        [Fact] // job 41
+        [Fact]
         public void UrineChecks_FlagTheirResidentsOnly()
         {
             using (Db db = new Db())
@@ -179,7 +179,7 @@ namespace DradaRel.Tests
             }
         }
 
-        [Fact] // job 42: IsInCur and IsUnder20 (the weight checks have their own tests below)
+        [Fact] // IsInCur and IsUnder20 (the weight checks have their own tests below)
         public void MonthAgainstLastMonth_AndUnder20()
         {
             using (Db db = new Db())
@@ -252,7 +252,7 @@ namespace DradaRel.Tests
             }
         }
 
-        [Fact] // job 43
+        [Fact]
         public void Filter_ShowsTheTickedColumnsOfOneMonth()
         {
             using (Db db = new Db())
@@ -271,7 +271,7 @@ namespace DradaRel.Tests
             }
         }
 
-        [Fact] // job 4 / slip: GetYears gave a month once per file (L01 and L02)
+        [Fact] // slip: GetYears gave a month once per file (L01 and L02)
         public void GetYears_GivesEachMonthOnceNewestFirst()
         {
             using (Db db = new Db())

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace DradaRel.Tests
 {
-    /// <summary>Jobs 9 to 16: graded views and ADL after an import, as the screens call them.</summary>
+    /// <summary>Graded views and ADL after an import, as the screens call them.</summary>
     public class GradeTests
     {
         // Grade 5 (coma, ADL 16), grade 1 (defaults, ADL 4), grade 3 (vein injection).

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace DradaRel.Tests
 {
-    /// <summary>Quality indicators, jobs 26 to 35: summary lists and Detail tables of imported months.</summary>
+    /// <summary>Quality indicators: summary lists and Detail tables of imported months.</summary>
     public class IndicatorDetailTests
     {
         private const string Cath = "pat_insert_urethral=1";

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace DradaRel.Tests
 {
-    /// <summary>Quality indicators, jobs 17 to 25: December 2019 and January 2020 imported, January measured.</summary>
+    /// <summary>Quality indicators: December 2019 and January 2020 imported, January measured.</summary>
     public class IndicatorTests
     {
         // Each line is "NAME | December fields | January fields", fields "name=value" split by
