@@ -669,9 +669,9 @@ namespace DradaRel.DBCtrl
             for (int i = 0; i < strLines.Count(); i++)
             {
                 // The split is on '|', so a label containing '|' would shift the later pieces.
-                string[] aa = strLines[i].Split('|');
-                listValues.Add(aa);
-                for (int j = 0; j < aa.Count(); j++)
+                string[] pieces = strLines[i].Split('|');
+                listValues.Add(pieces);
+                for (int j = 0; j < pieces.Count(); j++)
                 {
                     listValues.Last()[j] = listValues.Last()[j].Trim();
                 }
@@ -679,11 +679,11 @@ namespace DradaRel.DBCtrl
 
             for (int i = 0; i < listValues.Count; i++)
             {
-                string strType = "";
+                string strColumnName = "";
                 string strSizeString = "";
 
                 // Piece 1 is the column name and piece 3 the size.
-                strType = listValues[i][1].ToString().Trim();
+                strColumnName = listValues[i][1].ToString().Trim();
                 strSizeString = listValues[i][3].ToString().Trim();
 
                 // The type is compared without regard to case. int becomes Integer, String becomes
@@ -694,23 +694,23 @@ namespace DradaRel.DBCtrl
                 {
                     // A comma follows every column except the last line's.
                     if (i < listValues.Count - 1)
-                        strRetValue = strRetValue + "[" + strType + "] Integer, ";
+                        strRetValue = strRetValue + "[" + strColumnName + "] Integer, ";
                     else
-                        strRetValue = strRetValue + "[" + strType + "] Integer";
+                        strRetValue = strRetValue + "[" + strColumnName + "] Integer";
                 }
                 else if (listValues[i][2].ToString().ToUpper() == "STRING")
                 {
                     if (i < listValues.Count - 1)
-                        strRetValue = strRetValue + "[" + strType + "] Char(" + strSizeString + "), ";
+                        strRetValue = strRetValue + "[" + strColumnName + "] Char(" + strSizeString + "), ";
                     else
-                        strRetValue = strRetValue + "[" + strType + "] Char(" + strSizeString + ")";
+                        strRetValue = strRetValue + "[" + strColumnName + "] Char(" + strSizeString + ")";
                 }
                 else if (listValues[i][2].ToString().ToUpper() == "DOUBLE")
                 {
                     if (i < listValues.Count - 1)
-                        strRetValue = strRetValue + "[" + strType + "] Double, ";
+                        strRetValue = strRetValue + "[" + strColumnName + "] Double, ";
                     else
-                        strRetValue = strRetValue + "[" + strType + "] Double";
+                        strRetValue = strRetValue + "[" + strColumnName + "] Double";
                 }
             }
 
