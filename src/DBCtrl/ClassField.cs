@@ -936,7 +936,7 @@ namespace DradaRel.DBCtrl
             //ADL 6 이상 + 전문재활
             int isSpecialRehab = (intMonthPatScore >= 6 && val(patscorecardIndex.psidx_pat_spcure_date) >= 2) ? 1 : 0;
 
-            string strMonthPatScore, strMonthPatGrade;
+            string strMonthPatGrade;
 
             // Grades are tested from 5 down and the first with any flag set wins. Every flag is
             // still written out, so the row shows all conditions met and not only the deciding
@@ -944,7 +944,6 @@ namespace DradaRel.DBCtrl
             if (isComa + isCvn + isCpr >= 1)
             {
                 strMonthPatGrade = "5";
-                strMonthPatScore = "의료최고도";
             }
             else if (
                 isCerebralPalsy + isSpineDamaged + isDiplegia + isHemiparalysis + isParkinson +
@@ -952,7 +951,6 @@ namespace DradaRel.DBCtrl
                 isSeriousAche + isIntubation + isTracheostomy + isDiabeteDress + isOxypathy + is10UnderAdl >= 1)
             {
                 strMonthPatGrade = "4";
-                strMonthPatScore = "의료고도";
             }
             else if (
                 isCerebralPalsy2 + isSpineDamaged2 + isHemiparalysis2 + isParkinson2 +
@@ -960,17 +958,14 @@ namespace DradaRel.DBCtrl
                 isSmAche + isVeinInject + isNebulizer + isOpenSkin + isRuManage + isExcertion + isMidProblem >= 1)
             {
                 strMonthPatGrade = "3";
-                strMonthPatScore = "의료중도";
             }
             else if (isLowProblem + isLowRuManage + isSpecialRehab >= 1)
             {
                 strMonthPatGrade = "2";
-                strMonthPatScore = "의료경도";
             }
             else
             {
                 strMonthPatGrade = "1";
-                strMonthPatScore = "선택입원군";
             }
 
             // The Add order must follow patscorecalIndex. The quoting below picks each value's
