@@ -1079,53 +1079,53 @@ namespace DradaRel.DBCtrl
             // Characters 9–14 of the file name are the year (9–12) and month (13–14), as
             // ProprietyEstimate reads them. The file name needs at least 15 characters, or
             // Substring throws.
-            string varPatientResidence = dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_file_name].ToString().Substring(9, 6);
-            string strDateSubstring;
+            string strYearMonth = dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_file_name].ToString().Substring(9, 6);
+            string strPatientClassDec;
 
             // An unknown grade gives a blank label and the default background color.
             switch ((string)dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_md_score])
             {
                 case "5":
-                    strDateSubstring = "의료최고도";
+                    strPatientClassDec = "의료최고도";
                     strColor = "#50143d";
                     break;
                 case "4":
-                    strDateSubstring = "의료고도";
+                    strPatientClassDec = "의료고도";
                     strColor = "#A00F42";
                     break;
                 case "3":
-                    strDateSubstring = "의료중도";
+                    strPatientClassDec = "의료중도";
                     strColor = "#B82D12";
                     break;
                 case "2":
-                    strDateSubstring = "의료경도";
+                    strPatientClassDec = "의료경도";
                     strColor = "#FFB399";
                     break;
                 case "1":
-                    strDateSubstring = "선택입원군";
+                    strPatientClassDec = "선택입원군";
                     strColor = "#C08FA0";
                     break;
                 default:
-                    strDateSubstring = " ";
+                    strPatientClassDec = " ";
                     strColor = "#F5FFFA";
                     break;
             }
             int MonthPatScore = Convert.ToInt32(dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_adl]);
             // The four stored ADL scores, e.g. "(3,4,5,1)".
-            string MonthPatGrade = "(" + dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_eat] + "," + dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_body_position] + "," + dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_move_sit] + "," + dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_use_toilet] + ")";
+            string strAdlScores = "(" + dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_eat] + "," + dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_body_position] + "," + dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_move_sit] + "," + dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_use_toilet] + ")";
 
             // "7" equals the number of entries added after it and has to change with any added or
             // removed entry.
-            String MonthPatSugName = "7";
+            String strEntryCount = "7";
 
             eachPatScoreCal_Month.Clear();
-            eachPatScoreCal_Month.Add(MonthPatSugName);
+            eachPatScoreCal_Month.Add(strEntryCount);
             eachPatScoreCal_Month.Add(strPatientName);
             eachPatScoreCal_Month.Add(strPatientResidence);
-            eachPatScoreCal_Month.Add(varPatientResidence);
-            eachPatScoreCal_Month.Add(strDateSubstring);
+            eachPatScoreCal_Month.Add(strYearMonth);
+            eachPatScoreCal_Month.Add(strPatientClassDec);
             eachPatScoreCal_Month.Add(MonthPatScore.ToString());
-            eachPatScoreCal_Month.Add(MonthPatGrade);
+            eachPatScoreCal_Month.Add(strAdlScores);
             eachPatScoreCal_Month.Add(strColor);
 
             // The same year-month text as the fourth entry of the list.
@@ -1145,7 +1145,7 @@ namespace DradaRel.DBCtrl
             string strPatientName;
             string strPatientClassDec = "";
             string strColor;
-            string strDecisionDate;
+            string strAdlText;
             string strFirstClassDecText = "";
             var strClassDecText = "";
             List<string> lstStrClassDecText = new List<string>();
@@ -1343,7 +1343,7 @@ namespace DradaRel.DBCtrl
             }
 
             // ADL total followed by the four scores, e.g. "13(3,4,5,1)".
-            strDecisionDate = dbPatClassDec[(int)patscorecalIndex.pscalidx_pat_adl]
+            strAdlText = dbPatClassDec[(int)patscorecalIndex.pscalidx_pat_adl]
                 + "(" + dbPatClassDec[(int)patscorecalIndex.pscalidx_pat_eat] + ","
                 + dbPatClassDec[(int)patscorecalIndex.pscalidx_pat_body_position] + ","
                 + dbPatClassDec[(int)patscorecalIndex.pscalidx_pat_move_sit] + ","
@@ -1351,14 +1351,14 @@ namespace DradaRel.DBCtrl
 
             // Five fixed entries follow, plus one per extra label. A row with no flag gives "5"
             // with an empty lead text.
-            var strEachClassDecText = (5 + lstStrClassDecText.Count).ToString();
+            var strEntryCount = (5 + lstStrClassDecText.Count).ToString();
 
             eachPatScoreCal_PatClassDec.Clear();
-            eachPatScoreCal_PatClassDec.Add(strEachClassDecText);
+            eachPatScoreCal_PatClassDec.Add(strEntryCount);
             eachPatScoreCal_PatClassDec.Add(strPatientName);
             eachPatScoreCal_PatClassDec.Add(strPatientClassDec);
             eachPatScoreCal_PatClassDec.Add(strColor);
-            eachPatScoreCal_PatClassDec.Add(strDecisionDate);
+            eachPatScoreCal_PatClassDec.Add(strAdlText);
             eachPatScoreCal_PatClassDec.Add(strFirstClassDecText);
 
             for (int i = 0; i < lstStrClassDecText.Count; ++i)
