@@ -1376,10 +1376,10 @@ namespace DradaRel.DBCtrl
             string strRetValue = "";
             // Column 3 is the file name in patscorecalIndex, and characters 13–14 are the month. A
             // month outside 1–12 counts nothing; non-digits throw.
-            int varmom = Convert.ToInt32(dbMonthPatCom[3].ToString().Substring(13, 2));
+            int intMonth = Convert.ToInt32(dbMonthPatCom[3].ToString().Substring(13, 2));
             for (int i = 0; i <= (12) - 1; i++)
             {
-                if (varmom == i + 1)
+                if (intMonth == i + 1)
                 {
                     intMonthTotal[i]++;
 
@@ -1417,10 +1417,10 @@ namespace DradaRel.DBCtrl
         public string MonthPatComChart(object[] dbMonthPatComchart, ref int intPatTotal, ref int[] intMonthTotal, ref int[,] arrPatMdScore, ref int[] intclass)
         {
             string strRetValue = "";
-            int varmom = Convert.ToInt32(dbMonthPatComchart[3].ToString().Substring(13, 2));
+            int intMonth = Convert.ToInt32(dbMonthPatComchart[3].ToString().Substring(13, 2));
             for (int i = 0; i <= (12) - 1; i++)
             {
-                if (varmom == (i + 1))
+                if (intMonth == (i + 1))
                 {
                     intMonthTotal[i]++;
                     intPatTotal++;
@@ -1464,15 +1464,15 @@ namespace DradaRel.DBCtrl
             string strRetValue = "";
             int i;
             int j = 0;
-            bool bln1 = true;
+            bool isFirstFlag = true;
             // This enum value is 3. Characters 13–14 of that column give the month, as in
             // MonthPatCom.
-            string varmom = dbClassOfDet[(int)patscorecardIndex.psidx_pat_behos_date].ToString().Substring(13, 2);
-            int intvarmom = Convert.ToInt32(varmom) - 1;
+            string strMonth = dbClassOfDet[(int)patscorecardIndex.psidx_pat_behos_date].ToString().Substring(13, 2);
+            int intMonthIndex = Convert.ToInt32(strMonth) - 1;
 
             for (i = 0; i <= 12 - 1; i++)
             {
-                if (intvarmom == i)
+                if (intMonthIndex == i)
                 {
                     for (j = 0; j <= 39 - 1; j++)
                     {
@@ -1482,11 +1482,11 @@ namespace DradaRel.DBCtrl
                             // Only the row's first flagged condition, in grade order, goes to
                             // _arrPrimValue, so its monthly sum counts each patient with any flag
                             // once. _arrSubValue counts every flag.
-                            if (bln1)
+                            if (isFirstFlag)
                             {
                                 _arrPrimValue[j, i]++;
                                 _arrSubValue[j, i]++;
-                                bln1 = false;
+                                isFirstFlag = false;
                             }
                             else
                             {
@@ -1509,11 +1509,11 @@ namespace DradaRel.DBCtrl
             string strRetValue = "";
             int i;
             int j = 0;
-            string varmom = dbAverClassOfDet[(int)patscorecardIndex.psidx_pat_behos_date].ToString().Substring(13, 2);
-            int intvarmom = Convert.ToInt32(varmom) - 1;
+            string strMonth = dbAverClassOfDet[(int)patscorecardIndex.psidx_pat_behos_date].ToString().Substring(13, 2);
+            int intMonthIndex = Convert.ToInt32(strMonth) - 1;
             for (i = 0; i <= 12 - 1; i++)
             {
-                if (intvarmom == i)
+                if (intMonthIndex == i)
                 {
                     for (j = 0; j <= 39 - 1; j++)
                     {
