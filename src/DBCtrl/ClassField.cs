@@ -1589,7 +1589,6 @@ namespace DradaRel.DBCtrl
             // dbJukJung is laid out by patscorecardIndex. The return value is always empty.
             string strRetValue = "";
 
-            string _strYear = curYear;
 
             // val throws on a blank or non-integer value. Only weight_reduce, calory and
             // body_fluid are filled in below, so every other field read through val must already
@@ -1605,19 +1604,19 @@ namespace DradaRel.DBCtrl
 
             //평가월 (SAM 파일명의 년도가 전년도이면 0)
             int arrPatProp0 = Convert.ToInt32(dbJukJung[(int)patscorecardIndex.psidx_pat_file_name].ToString().Substring(13, 2));
-            bool lastYearThinking = true;
+            bool notLastYear = true;
 
             // The year is read from characters 9–12 of the SAM file name and the month from
             // characters 13–14. With curYear Y, a file of year Y-1 goes to slot 0 whatever its
             // month. A file of any other year keeps its month as the slot, so a month-03 file of
             // year Y lands in slot 3. Every per-slot list and array passed in therefore needs at
             // least 13 slots.
-            if (Convert.ToInt32(dbJukJung[(int)patscorecardIndex.psidx_pat_file_name].ToString().Substring(9, 4)) == (Convert.ToInt32(_strYear) - 1)) //전년도
+            if (Convert.ToInt32(dbJukJung[(int)patscorecardIndex.psidx_pat_file_name].ToString().Substring(9, 4)) == (Convert.ToInt32(curYear) - 1)) //전년도
             {
-                lastYearThinking = false;
+                notLastYear = false;
             }
 
-            if (!lastYearThinking)
+            if (!notLastYear)
                 arrPatProp0 = 0;
 
             // One placeholder is appended to each list of the slot before any value is filled in.
@@ -1695,21 +1694,21 @@ namespace DradaRel.DBCtrl
             int[] arrDischarge = _listArr[8];
             int[] arrReadm = _listArr[9];
 
-            int mdGrade1;
-            int mdGrade2;
-            int mdGrade3;
-            int mdGrade4;
+            int isBodyPosition4;
+            int isStandSit4;
+            int isMoveSit4;
+            int isMoveOut4;
             int mdAdl4;
             int mdAdl3;
 
             // These flags use the raw codes, not the +1 scores used for the grade, so a code of 8
             // passes both the ≥ 4 and the ≥ 3 tests. Whenever mdAdl4 is 1, mdAdl3 is 1 as well.
-            if (val(patscorecardIndex.psidx_pat_body_position) >= 4) mdGrade1 = 1; else mdGrade1 = 0;
-            if (val(patscorecardIndex.psidx_pat_stand_sit) >= 4) mdGrade2 = 1; else mdGrade2 = 0;
-            if (val(patscorecardIndex.psidx_pat_move_sit) >= 4) mdGrade3 = 1; else mdGrade3 = 0;
-            if (val(patscorecardIndex.psidx_pat_move_out) >= 4) mdGrade4 = 1; else mdGrade4 = 0;
+            if (val(patscorecardIndex.psidx_pat_body_position) >= 4) isBodyPosition4 = 1; else isBodyPosition4 = 0;
+            if (val(patscorecardIndex.psidx_pat_stand_sit) >= 4) isStandSit4 = 1; else isStandSit4 = 0;
+            if (val(patscorecardIndex.psidx_pat_move_sit) >= 4) isMoveSit4 = 1; else isMoveSit4 = 0;
+            if (val(patscorecardIndex.psidx_pat_move_out) >= 4) isMoveOut4 = 1; else isMoveOut4 = 0;
 
-            if ((mdGrade1 == 1) || (mdGrade2 == 1) || (mdGrade3 == 1) || (mdGrade4 == 1))
+            if ((isBodyPosition4 == 1) || (isStandSit4 == 1) || (isMoveSit4 == 1) || (isMoveOut4 == 1))
             {
                 mdAdl4 = 1;
             }
