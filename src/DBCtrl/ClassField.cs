@@ -669,9 +669,9 @@ namespace DradaRel.DBCtrl
             for (int i = 0; i < strLines.Count(); i++)
             {
                 // The split is on '|', so a label containing '|' would shift the later pieces.
-                string[] aa = strLines[i].Split('|');
-                listValues.Add(aa);
-                for (int j = 0; j < aa.Count(); j++)
+                string[] pieces = strLines[i].Split('|');
+                listValues.Add(pieces);
+                for (int j = 0; j < pieces.Count(); j++)
                 {
                     listValues.Last()[j] = listValues.Last()[j].Trim();
                 }
@@ -679,11 +679,11 @@ namespace DradaRel.DBCtrl
 
             for (int i = 0; i < listValues.Count; i++)
             {
-                string strType = "";
+                string strColumnName = "";
                 string strSizeString = "";
 
                 // Piece 1 is the column name and piece 3 the size.
-                strType = listValues[i][1].ToString().Trim();
+                strColumnName = listValues[i][1].ToString().Trim();
                 strSizeString = listValues[i][3].ToString().Trim();
 
                 // The type is compared without regard to case. int becomes Integer, String becomes
@@ -694,23 +694,23 @@ namespace DradaRel.DBCtrl
                 {
                     // A comma follows every column except the last line's.
                     if (i < listValues.Count - 1)
-                        strRetValue = strRetValue + "[" + strType + "] Integer, ";
+                        strRetValue = strRetValue + "[" + strColumnName + "] Integer, ";
                     else
-                        strRetValue = strRetValue + "[" + strType + "] Integer";
+                        strRetValue = strRetValue + "[" + strColumnName + "] Integer";
                 }
                 else if (listValues[i][2].ToString().ToUpper() == "STRING")
                 {
                     if (i < listValues.Count - 1)
-                        strRetValue = strRetValue + "[" + strType + "] Char(" + strSizeString + "), ";
+                        strRetValue = strRetValue + "[" + strColumnName + "] Char(" + strSizeString + "), ";
                     else
-                        strRetValue = strRetValue + "[" + strType + "] Char(" + strSizeString + ")";
+                        strRetValue = strRetValue + "[" + strColumnName + "] Char(" + strSizeString + ")";
                 }
                 else if (listValues[i][2].ToString().ToUpper() == "DOUBLE")
                 {
                     if (i < listValues.Count - 1)
-                        strRetValue = strRetValue + "[" + strType + "] Double, ";
+                        strRetValue = strRetValue + "[" + strColumnName + "] Double, ";
                     else
-                        strRetValue = strRetValue + "[" + strType + "] Double";
+                        strRetValue = strRetValue + "[" + strColumnName + "] Double";
                 }
             }
 
@@ -936,7 +936,7 @@ namespace DradaRel.DBCtrl
             //ADL 6 이상 + 전문재활
             int isSpecialRehab = (intMonthPatScore >= 6 && val(patscorecardIndex.psidx_pat_spcure_date) >= 2) ? 1 : 0;
 
-            string strMonthPatScore, strMonthPatGrade;
+            string strMonthPatGrade;
 
             // Grades are tested from 5 down and the first with any flag set wins. Every flag is
             // still written out, so the row shows all conditions met and not only the deciding
@@ -944,7 +944,6 @@ namespace DradaRel.DBCtrl
             if (isComa + isCvn + isCpr >= 1)
             {
                 strMonthPatGrade = "5";
-                strMonthPatScore = "의료최고도";
             }
             else if (
                 isCerebralPalsy + isSpineDamaged + isDiplegia + isHemiparalysis + isParkinson +
@@ -952,7 +951,6 @@ namespace DradaRel.DBCtrl
                 isSeriousAche + isIntubation + isTracheostomy + isDiabeteDress + isOxypathy + is10UnderAdl >= 1)
             {
                 strMonthPatGrade = "4";
-                strMonthPatScore = "의료고도";
             }
             else if (
                 isCerebralPalsy2 + isSpineDamaged2 + isHemiparalysis2 + isParkinson2 +
@@ -960,17 +958,14 @@ namespace DradaRel.DBCtrl
                 isSmAche + isVeinInject + isNebulizer + isOpenSkin + isRuManage + isExcertion + isMidProblem >= 1)
             {
                 strMonthPatGrade = "3";
-                strMonthPatScore = "의료중도";
             }
             else if (isLowProblem + isLowRuManage + isSpecialRehab >= 1)
             {
                 strMonthPatGrade = "2";
-                strMonthPatScore = "의료경도";
             }
             else
             {
                 strMonthPatGrade = "1";
-                strMonthPatScore = "선택입원군";
             }
 
             // The Add order must follow patscorecalIndex. The quoting below picks each value's
@@ -1084,53 +1079,53 @@ namespace DradaRel.DBCtrl
             // Characters 9–14 of the file name are the year (9–12) and month (13–14), as
             // ProprietyEstimate reads them. The file name needs at least 15 characters, or
             // Substring throws.
-            string varPatientResidence = dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_file_name].ToString().Substring(9, 6);
-            string strDateSubstring;
+            string strYearMonth = dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_file_name].ToString().Substring(9, 6);
+            string strPatientClassDec;
 
             // An unknown grade gives a blank label and the default background color.
             switch ((string)dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_md_score])
             {
                 case "5":
-                    strDateSubstring = "의료최고도";
+                    strPatientClassDec = "의료최고도";
                     strColor = "#50143d";
                     break;
                 case "4":
-                    strDateSubstring = "의료고도";
+                    strPatientClassDec = "의료고도";
                     strColor = "#A00F42";
                     break;
                 case "3":
-                    strDateSubstring = "의료중도";
+                    strPatientClassDec = "의료중도";
                     strColor = "#B82D12";
                     break;
                 case "2":
-                    strDateSubstring = "의료경도";
+                    strPatientClassDec = "의료경도";
                     strColor = "#FFB399";
                     break;
                 case "1":
-                    strDateSubstring = "선택입원군";
+                    strPatientClassDec = "선택입원군";
                     strColor = "#C08FA0";
                     break;
                 default:
-                    strDateSubstring = " ";
+                    strPatientClassDec = " ";
                     strColor = "#F5FFFA";
                     break;
             }
             int MonthPatScore = Convert.ToInt32(dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_adl]);
             // The four stored ADL scores, e.g. "(3,4,5,1)".
-            string MonthPatGrade = "(" + dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_eat] + "," + dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_body_position] + "," + dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_move_sit] + "," + dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_use_toilet] + ")";
+            string strAdlScores = "(" + dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_eat] + "," + dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_body_position] + "," + dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_move_sit] + "," + dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_use_toilet] + ")";
 
             // "7" equals the number of entries added after it and has to change with any added or
             // removed entry.
-            String MonthPatSugName = "7";
+            String strEntryCount = "7";
 
             eachPatScoreCal_Month.Clear();
-            eachPatScoreCal_Month.Add(MonthPatSugName);
+            eachPatScoreCal_Month.Add(strEntryCount);
             eachPatScoreCal_Month.Add(strPatientName);
             eachPatScoreCal_Month.Add(strPatientResidence);
-            eachPatScoreCal_Month.Add(varPatientResidence);
-            eachPatScoreCal_Month.Add(strDateSubstring);
+            eachPatScoreCal_Month.Add(strYearMonth);
+            eachPatScoreCal_Month.Add(strPatientClassDec);
             eachPatScoreCal_Month.Add(MonthPatScore.ToString());
-            eachPatScoreCal_Month.Add(MonthPatGrade);
+            eachPatScoreCal_Month.Add(strAdlScores);
             eachPatScoreCal_Month.Add(strColor);
 
             // The same year-month text as the fourth entry of the list.
@@ -1150,7 +1145,7 @@ namespace DradaRel.DBCtrl
             string strPatientName;
             string strPatientClassDec = "";
             string strColor;
-            string strDecisionDate;
+            string strAdlText;
             string strFirstClassDecText = "";
             var strClassDecText = "";
             List<string> lstStrClassDecText = new List<string>();
@@ -1348,7 +1343,7 @@ namespace DradaRel.DBCtrl
             }
 
             // ADL total followed by the four scores, e.g. "13(3,4,5,1)".
-            strDecisionDate = dbPatClassDec[(int)patscorecalIndex.pscalidx_pat_adl]
+            strAdlText = dbPatClassDec[(int)patscorecalIndex.pscalidx_pat_adl]
                 + "(" + dbPatClassDec[(int)patscorecalIndex.pscalidx_pat_eat] + ","
                 + dbPatClassDec[(int)patscorecalIndex.pscalidx_pat_body_position] + ","
                 + dbPatClassDec[(int)patscorecalIndex.pscalidx_pat_move_sit] + ","
@@ -1356,14 +1351,14 @@ namespace DradaRel.DBCtrl
 
             // Five fixed entries follow, plus one per extra label. A row with no flag gives "5"
             // with an empty lead text.
-            var strEachClassDecText = (5 + lstStrClassDecText.Count).ToString();
+            var strEntryCount = (5 + lstStrClassDecText.Count).ToString();
 
             eachPatScoreCal_PatClassDec.Clear();
-            eachPatScoreCal_PatClassDec.Add(strEachClassDecText);
+            eachPatScoreCal_PatClassDec.Add(strEntryCount);
             eachPatScoreCal_PatClassDec.Add(strPatientName);
             eachPatScoreCal_PatClassDec.Add(strPatientClassDec);
             eachPatScoreCal_PatClassDec.Add(strColor);
-            eachPatScoreCal_PatClassDec.Add(strDecisionDate);
+            eachPatScoreCal_PatClassDec.Add(strAdlText);
             eachPatScoreCal_PatClassDec.Add(strFirstClassDecText);
 
             for (int i = 0; i < lstStrClassDecText.Count; ++i)
@@ -1381,10 +1376,10 @@ namespace DradaRel.DBCtrl
             string strRetValue = "";
             // Column 3 is the file name in patscorecalIndex, and characters 13–14 are the month. A
             // month outside 1–12 counts nothing; non-digits throw.
-            int varmom = Convert.ToInt32(dbMonthPatCom[3].ToString().Substring(13, 2));
+            int intMonth = Convert.ToInt32(dbMonthPatCom[3].ToString().Substring(13, 2));
             for (int i = 0; i <= (12) - 1; i++)
             {
-                if (varmom == i + 1)
+                if (intMonth == i + 1)
                 {
                     intMonthTotal[i]++;
 
@@ -1422,10 +1417,10 @@ namespace DradaRel.DBCtrl
         public string MonthPatComChart(object[] dbMonthPatComchart, ref int intPatTotal, ref int[] intMonthTotal, ref int[,] arrPatMdScore, ref int[] intclass)
         {
             string strRetValue = "";
-            int varmom = Convert.ToInt32(dbMonthPatComchart[3].ToString().Substring(13, 2));
+            int intMonth = Convert.ToInt32(dbMonthPatComchart[3].ToString().Substring(13, 2));
             for (int i = 0; i <= (12) - 1; i++)
             {
-                if (varmom == (i + 1))
+                if (intMonth == (i + 1))
                 {
                     intMonthTotal[i]++;
                     intPatTotal++;
@@ -1469,15 +1464,15 @@ namespace DradaRel.DBCtrl
             string strRetValue = "";
             int i;
             int j = 0;
-            bool bln1 = true;
+            bool isFirstFlag = true;
             // This enum value is 3. Characters 13–14 of that column give the month, as in
             // MonthPatCom.
-            string varmom = dbClassOfDet[(int)patscorecardIndex.psidx_pat_behos_date].ToString().Substring(13, 2);
-            int intvarmom = Convert.ToInt32(varmom) - 1;
+            string strMonth = dbClassOfDet[(int)patscorecardIndex.psidx_pat_behos_date].ToString().Substring(13, 2);
+            int intMonthIndex = Convert.ToInt32(strMonth) - 1;
 
             for (i = 0; i <= 12 - 1; i++)
             {
-                if (intvarmom == i)
+                if (intMonthIndex == i)
                 {
                     for (j = 0; j <= 39 - 1; j++)
                     {
@@ -1487,11 +1482,11 @@ namespace DradaRel.DBCtrl
                             // Only the row's first flagged condition, in grade order, goes to
                             // _arrPrimValue, so its monthly sum counts each patient with any flag
                             // once. _arrSubValue counts every flag.
-                            if (bln1)
+                            if (isFirstFlag)
                             {
                                 _arrPrimValue[j, i]++;
                                 _arrSubValue[j, i]++;
-                                bln1 = false;
+                                isFirstFlag = false;
                             }
                             else
                             {
@@ -1514,11 +1509,11 @@ namespace DradaRel.DBCtrl
             string strRetValue = "";
             int i;
             int j = 0;
-            string varmom = dbAverClassOfDet[(int)patscorecardIndex.psidx_pat_behos_date].ToString().Substring(13, 2);
-            int intvarmom = Convert.ToInt32(varmom) - 1;
+            string strMonth = dbAverClassOfDet[(int)patscorecardIndex.psidx_pat_behos_date].ToString().Substring(13, 2);
+            int intMonthIndex = Convert.ToInt32(strMonth) - 1;
             for (i = 0; i <= 12 - 1; i++)
             {
-                if (intvarmom == i)
+                if (intMonthIndex == i)
                 {
                     for (j = 0; j <= 39 - 1; j++)
                     {
@@ -1594,7 +1589,6 @@ namespace DradaRel.DBCtrl
             // dbJukJung is laid out by patscorecardIndex. The return value is always empty.
             string strRetValue = "";
 
-            string _strYear = curYear;
 
             // val throws on a blank or non-integer value. Only weight_reduce, calory and
             // body_fluid are filled in below, so every other field read through val must already
@@ -1610,19 +1604,19 @@ namespace DradaRel.DBCtrl
 
             //평가월 (SAM 파일명의 년도가 전년도이면 0)
             int arrPatProp0 = Convert.ToInt32(dbJukJung[(int)patscorecardIndex.psidx_pat_file_name].ToString().Substring(13, 2));
-            bool lastYearThinking = true;
+            bool notLastYear = true;
 
             // The year is read from characters 9–12 of the SAM file name and the month from
             // characters 13–14. With curYear Y, a file of year Y-1 goes to slot 0 whatever its
             // month. A file of any other year keeps its month as the slot, so a month-03 file of
             // year Y lands in slot 3. Every per-slot list and array passed in therefore needs at
             // least 13 slots.
-            if (Convert.ToInt32(dbJukJung[(int)patscorecardIndex.psidx_pat_file_name].ToString().Substring(9, 4)) == (Convert.ToInt32(_strYear) - 1)) //전년도
+            if (Convert.ToInt32(dbJukJung[(int)patscorecardIndex.psidx_pat_file_name].ToString().Substring(9, 4)) == (Convert.ToInt32(curYear) - 1)) //전년도
             {
-                lastYearThinking = false;
+                notLastYear = false;
             }
 
-            if (!lastYearThinking)
+            if (!notLastYear)
                 arrPatProp0 = 0;
 
             // One placeholder is appended to each list of the slot before any value is filled in.
@@ -1700,21 +1694,21 @@ namespace DradaRel.DBCtrl
             int[] arrDischarge = _listArr[8];
             int[] arrReadm = _listArr[9];
 
-            int mdGrade1;
-            int mdGrade2;
-            int mdGrade3;
-            int mdGrade4;
+            int isBodyPosition4;
+            int isStandSit4;
+            int isMoveSit4;
+            int isMoveOut4;
             int mdAdl4;
             int mdAdl3;
 
             // These flags use the raw codes, not the +1 scores used for the grade, so a code of 8
             // passes both the ≥ 4 and the ≥ 3 tests. Whenever mdAdl4 is 1, mdAdl3 is 1 as well.
-            if (val(patscorecardIndex.psidx_pat_body_position) >= 4) mdGrade1 = 1; else mdGrade1 = 0;
-            if (val(patscorecardIndex.psidx_pat_stand_sit) >= 4) mdGrade2 = 1; else mdGrade2 = 0;
-            if (val(patscorecardIndex.psidx_pat_move_sit) >= 4) mdGrade3 = 1; else mdGrade3 = 0;
-            if (val(patscorecardIndex.psidx_pat_move_out) >= 4) mdGrade4 = 1; else mdGrade4 = 0;
+            if (val(patscorecardIndex.psidx_pat_body_position) >= 4) isBodyPosition4 = 1; else isBodyPosition4 = 0;
+            if (val(patscorecardIndex.psidx_pat_stand_sit) >= 4) isStandSit4 = 1; else isStandSit4 = 0;
+            if (val(patscorecardIndex.psidx_pat_move_sit) >= 4) isMoveSit4 = 1; else isMoveSit4 = 0;
+            if (val(patscorecardIndex.psidx_pat_move_out) >= 4) isMoveOut4 = 1; else isMoveOut4 = 0;
 
-            if ((mdGrade1 == 1) || (mdGrade2 == 1) || (mdGrade3 == 1) || (mdGrade4 == 1))
+            if ((isBodyPosition4 == 1) || (isStandSit4 == 1) || (isMoveSit4 == 1) || (isMoveOut4 == 1))
             {
                 mdAdl4 = 1;
             }
