@@ -1072,10 +1072,9 @@ namespace DradaRel.DBCtrl
             string strRetValue = "";
             string strColor = "#f5fffa";
             string strPatientName, strPatientResidence = "";
-            // Positions 1 and 2 are name and resident number in patscorecalIndex. The casts throw
-            // if the value is not a string, DBNull included.
-            strPatientName = (string)dbMonthPatScore[1];
-            strPatientResidence = (string)dbMonthPatScore[2];
+            // The casts throw if the value is not a string, DBNull included.
+            strPatientName = (string)dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_patient_name];
+            strPatientResidence = (string)dbMonthPatScore[(int)patscorecalIndex.pscalidx_pat_patient_resident];
             // Characters 9–14 of the file name are the year (9–12) and month (13–14), as
             // ProprietyEstimate reads them. The file name needs at least 15 characters, or
             // Substring throws.
@@ -1150,7 +1149,7 @@ namespace DradaRel.DBCtrl
             var strClassDecText = "";
             List<string> lstStrClassDecText = new List<string>();
 
-            strPatientName = (string)dbPatClassDec[1];
+            strPatientName = (string)dbPatClassDec[(int)patscorecalIndex.pscalidx_pat_patient_name];
 
             switch ((string)dbPatClassDec[(int)patscorecalIndex.pscalidx_pat_md_score])
             {
@@ -1374,9 +1373,9 @@ namespace DradaRel.DBCtrl
         public string MonthPatCom(object[] dbMonthPatCom, ref int[,] arrPatMdScore, ref int[] intMonthTotal)
         {
             string strRetValue = "";
-            // Column 3 is the file name in patscorecalIndex, and characters 13–14 are the month. A
-            // month outside 1–12 counts nothing; non-digits throw.
-            int intMonth = Convert.ToInt32(dbMonthPatCom[3].ToString().Substring(13, 2));
+            // Characters 13–14 of the file name are the month. A month outside 1–12 counts
+            // nothing; non-digits throw.
+            int intMonth = Convert.ToInt32(dbMonthPatCom[(int)patscorecalIndex.pscalidx_pat_file_name].ToString().Substring(13, 2));
             for (int i = 0; i <= (12) - 1; i++)
             {
                 if (intMonth == i + 1)
@@ -1417,7 +1416,7 @@ namespace DradaRel.DBCtrl
         public string MonthPatComChart(object[] dbMonthPatComchart, ref int intPatTotal, ref int[] intMonthTotal, ref int[,] arrPatMdScore, ref int[] intclass)
         {
             string strRetValue = "";
-            int intMonth = Convert.ToInt32(dbMonthPatComchart[3].ToString().Substring(13, 2));
+            int intMonth = Convert.ToInt32(dbMonthPatComchart[(int)patscorecalIndex.pscalidx_pat_file_name].ToString().Substring(13, 2));
             for (int i = 0; i <= (12) - 1; i++)
             {
                 if (intMonth == (i + 1))
@@ -1465,9 +1464,8 @@ namespace DradaRel.DBCtrl
             int i;
             int j = 0;
             bool isFirstFlag = true;
-            // This enum value is 3. Characters 13–14 of that column give the month, as in
-            // MonthPatCom.
-            string strMonth = dbClassOfDet[(int)patscorecardIndex.psidx_pat_behos_date].ToString().Substring(13, 2);
+            // Characters 13–14 of the file name give the month, as in MonthPatCom.
+            string strMonth = dbClassOfDet[(int)patscorecalIndex.pscalidx_pat_file_name].ToString().Substring(13, 2);
             int intMonthIndex = Convert.ToInt32(strMonth) - 1;
 
             for (i = 0; i <= 12 - 1; i++)
@@ -1509,7 +1507,7 @@ namespace DradaRel.DBCtrl
             string strRetValue = "";
             int i;
             int j = 0;
-            string strMonth = dbAverClassOfDet[(int)patscorecardIndex.psidx_pat_behos_date].ToString().Substring(13, 2);
+            string strMonth = dbAverClassOfDet[(int)patscorecalIndex.pscalidx_pat_file_name].ToString().Substring(13, 2);
             int intMonthIndex = Convert.ToInt32(strMonth) - 1;
             for (i = 0; i <= 12 - 1; i++)
             {

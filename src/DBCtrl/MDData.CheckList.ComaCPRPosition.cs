@@ -34,12 +34,12 @@ namespace DradaRel.DBCtrl
             // The DataColumn expression Substring is 1-based, so (10, 6) takes characters 10 to 15
             // of the position-211 field. That is the same slice as the 0-based Substring(9, 6)
             // used on comparison rows, so the two offsets must change together.
-            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[2 + 209][1] + ", 10, 6) = '" + year + month + "'";
-            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[2 + 209][1] + " DESC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC, " + this.fieldDB.listInfoField_SAM[2][1] + " ASC";
+            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + year + month + "'";
+            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " DESC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC, " + this.fieldDB.listInfoField_SAM[2][1] + " ASC";
             // The flags are indexed by row position in current_tb, so this call must stay after
             // the filter and sort that produce current_tb and before they change at the
             // comparison filter.
-            int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 0 + 1);
+            int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
 
             // ToTable copies the filtered rows into a new table, so re-filtering the shared view
             // for the comparison window does not alter current_tb.
@@ -51,8 +51,8 @@ namespace DradaRel.DBCtrl
                 // exclusive. For 2024-03 that is "202310" <= m < "202403", which is October
                 // through February. The string comparison only follows calendar order because the
                 // year is padded to 4 digits and the month to 2.
-                tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[2 + 209][1] + ", 10, 6) >= '" + year_month3 + "' and Substring(" + this.fieldDB.listInfoField_SAM[2 + 209][1] + ", 10, 6) < '" + year + month + "'";
-                tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[2 + 209][1] + " DESC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC, " + this.fieldDB.listInfoField_SAM[2][1] + " ASC";
+                tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[211][1] + ", 10, 6) >= '" + year_month3 + "' and Substring(" + this.fieldDB.listInfoField_SAM[211][1] + ", 10, 6) < '" + year + month + "'";
+                tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " DESC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC, " + this.fieldDB.listInfoField_SAM[2][1] + " ASC";
                 // Comparison rows share current_tb's sort, newest first, so the first qualifying
                 // older record for a resident is the one reported.
                 comp_tb = tb_SAMData.DefaultView.ToTable();
@@ -97,7 +97,7 @@ namespace DradaRel.DBCtrl
                                     // A record from the immediately preceding month uses the 5%
                                     // rule. Any other month in the window uses the 10% rule. The
                                     // else-if below is the exact complement of this test.
-                                    if (comp_tb.Rows[i][2 + 209].ToString().Substring(9, 6) != year_month2)
+                                    if (comp_tb.Rows[i][211].ToString().Substring(9, 6) != year_month2)
                                     {
                                         // Older records count only when they are 31 to 183 whole
                                         // days before the current check date.
@@ -121,7 +121,7 @@ namespace DradaRel.DBCtrl
                                             }
                                         }
                                     }
-                                    else if (comp_tb.Rows[i][2 + 209].ToString().Substring(9, 6) == year_month2)
+                                    else if (comp_tb.Rows[i][211].ToString().Substring(9, 6) == year_month2)
                                     {
                                         // A previous-month record counts only when its check date
                                         // is under 31 days before the current one.
@@ -188,16 +188,16 @@ namespace DradaRel.DBCtrl
             string month = Convert.ToInt32(_month).ToString("0#");
             // Every report rewrites the shared view's RowFilter and Sort and leaves them set
             // afterwards. Any caller reading tb_SAMData.DefaultView sees the last report's month.
-            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[2 + 209][1] + ", 10, 6) = '" + year + month + "'";
+            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + year + month + "'";
             // Output rows follow position 211 and then the name at position 1, because rows are
             // added in view order.
-            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[2 + 209][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
+            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             // null, not an empty table, when the month has no records.
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 // The flags are read by view position, so this call stays after the filter and
                 // sort above.
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 0 + 1);
+                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("와상상태");
@@ -249,11 +249,11 @@ namespace DradaRel.DBCtrl
             System.Data.DataTable tb = null;
             string year = Convert.ToInt32(_year).ToString("0###");
             string month = Convert.ToInt32(_month).ToString("0#");
-            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[2 + 209][1] + ", 10, 6) = '" + year + month + "'";
-            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[2 + 209][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
+            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + year + month + "'";
+            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 0 + 1);
+                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("혼수");
@@ -286,11 +286,11 @@ namespace DradaRel.DBCtrl
             System.Data.DataTable tb = null;
             string year = Convert.ToInt32(_year).ToString("0###");
             string month = Convert.ToInt32(_month).ToString("0#");
-            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[2 + 209][1] + ", 10, 6) = '" + year + month + "'";
-            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[2 + 209][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
+            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + year + month + "'";
+            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 0 + 1);
+                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("혼수");
@@ -322,11 +322,11 @@ namespace DradaRel.DBCtrl
             System.Data.DataTable tb = null;
             string year = Convert.ToInt32(_year).ToString("0###");
             string month = Convert.ToInt32(_month).ToString("0#");
-            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[2 + 209][1] + ", 10, 6) = '" + year + month + "'";
-            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[2 + 209][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
+            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + year + month + "'";
+            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 0 + 1);
+                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("혼수");
@@ -358,11 +358,11 @@ namespace DradaRel.DBCtrl
             System.Data.DataTable tb = null;
             string year = Convert.ToInt32(_year).ToString("0###");
             string month = Convert.ToInt32(_month).ToString("0#");
-            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[2 + 209][1] + ", 10, 6) = '" + year + month + "'";
-            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[2 + 209][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
+            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + year + month + "'";
+            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 0 + 1);
+                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("혼수");
@@ -397,11 +397,11 @@ namespace DradaRel.DBCtrl
             System.Data.DataTable tb = null;
             string year = Convert.ToInt32(_year).ToString("0###");
             string month = Convert.ToInt32(_month).ToString("0#");
-            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[2 + 209][1] + ", 10, 6) = '" + year + month + "'";
-            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[2 + 209][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
+            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + year + month + "'";
+            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 0 + 1);
+                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("혼수");
@@ -447,11 +447,11 @@ namespace DradaRel.DBCtrl
             System.Data.DataTable tb = null;
             string year = Convert.ToInt32(_year).ToString("0###");
             string month = Convert.ToInt32(_month).ToString("0#");
-            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[2 + 209][1] + ", 10, 6) = '" + year + month + "'";
-            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[2 + 209][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
+            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + year + month + "'";
+            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 0 + 1);
+                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("혼수");
@@ -496,11 +496,11 @@ namespace DradaRel.DBCtrl
             System.Data.DataTable tb = null;
             string year = Convert.ToInt32(_year).ToString("0###");
             string month = Convert.ToInt32(_month).ToString("0#");
-            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[2 + 209][1] + ", 10, 6) = '" + year + month + "'";
-            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[2 + 209][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
+            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + year + month + "'";
+            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 0 + 1);
+                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("인공호흡기");
@@ -532,11 +532,11 @@ namespace DradaRel.DBCtrl
             System.Data.DataTable tb = null;
             string year = Convert.ToInt32(_year).ToString("0###");
             string month = Convert.ToInt32(_month).ToString("0#");
-            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[2 + 209][1] + ", 10, 6) = '" + year + month + "'";
-            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[2 + 209][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
+            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + year + month + "'";
+            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 0 + 1);
+                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("인공호흡기");
@@ -552,7 +552,7 @@ namespace DradaRel.DBCtrl
                             System.Data.DataRow r = tb.NewRow();
                             r["이름"] = tb_SAMData.DefaultView[i][1].ToString();
                             r["인공호흡기"] = Ox(tb_SAMData.DefaultView[i][198].ToString());
-                            r["인식기술"] = Implement(tb_SAMData.DefaultView[i][36].ToString());
+                            r["인식기술"] = DecisionMaking(tb_SAMData.DefaultView[i][36].ToString());
 
                             tb.Rows.Add(r);
                         }
@@ -569,11 +569,11 @@ namespace DradaRel.DBCtrl
             System.Data.DataTable tb = null;
             string year = Convert.ToInt32(_year).ToString("0###");
             string month = Convert.ToInt32(_month).ToString("0#");
-            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[2 + 209][1] + ", 10, 6) = '" + year + month + "'";
-            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[2 + 209][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
+            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + year + month + "'";
+            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 0 + 1);
+                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("인공호흡기");
@@ -605,11 +605,11 @@ namespace DradaRel.DBCtrl
             System.Data.DataTable tb = null;
             string year = Convert.ToInt32(_year).ToString("0###");
             string month = Convert.ToInt32(_month).ToString("0#");
-            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[2 + 209][1] + ", 10, 6) = '" + year + month + "'";
-            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[2 + 209][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
+            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + year + month + "'";
+            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 0 + 1);
+                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("인공호흡기");
@@ -641,11 +641,11 @@ namespace DradaRel.DBCtrl
             System.Data.DataTable tb = null;
             string year = Convert.ToInt32(_year).ToString("0###");
             string month = Convert.ToInt32(_month).ToString("0#");
-            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[2 + 209][1] + ", 10, 6) = '" + year + month + "'";
-            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[2 + 209][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
+            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + year + month + "'";
+            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 0 + 1);
+                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("체위변경하기");
@@ -678,11 +678,11 @@ namespace DradaRel.DBCtrl
             System.Data.DataTable tb = null;
             string year = Convert.ToInt32(_year).ToString("0###");
             string month = Convert.ToInt32(_month).ToString("0#");
-            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[2 + 209][1] + ", 10, 6) = '" + year + month + "'";
-            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[2 + 209][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
+            tb_SAMData.DefaultView.RowFilter = "Substring(" + this.fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + year + month + "'";
+            tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 0 + 1);
+                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("체위변경하기");

@@ -542,7 +542,7 @@ namespace DradaRel.DBCtrl
                                 temp["이름"] = tb_SAMData.DefaultView[i][1].ToString();
                                 temp["K-MMSE 실시여부"] = Ox(tb_SAMData.DefaultView[i][53].ToString());
                                 temp["K-MMSE"] = tb_SAMData.DefaultView[i][54].ToString();
-                                temp["인식기술"] = Implement(tb_SAMData.DefaultView[i][36].ToString());
+                                temp["인식기술"] = DecisionMaking(tb_SAMData.DefaultView[i][36].ToString());
                                 result.Rows.Add(temp);
                             }
                         }
@@ -554,7 +554,7 @@ namespace DradaRel.DBCtrl
                                 temp["이름"] = tb_SAMData.DefaultView[i][1].ToString();
                                 temp["K-MMSE 실시여부"] = Ox(tb_SAMData.DefaultView[i][53].ToString());
                                 temp["K-MMSE"] = tb_SAMData.DefaultView[i][54].ToString();
-                                temp["인식기술"] = Implement(tb_SAMData.DefaultView[i][36].ToString());
+                                temp["인식기술"] = DecisionMaking(tb_SAMData.DefaultView[i][36].ToString());
                                 result.Rows.Add(temp);
                             }
                         }
@@ -566,7 +566,7 @@ namespace DradaRel.DBCtrl
                                 temp["이름"] = tb_SAMData.DefaultView[i][1].ToString();
                                 temp["K-MMSE 실시여부"] = Ox(tb_SAMData.DefaultView[i][53].ToString());
                                 temp["K-MMSE"] = tb_SAMData.DefaultView[i][54].ToString();
-                                temp["인식기술"] = Implement(tb_SAMData.DefaultView[i][36].ToString());
+                                temp["인식기술"] = DecisionMaking(tb_SAMData.DefaultView[i][36].ToString());
                                 result.Rows.Add(temp);
                             }
                         }
@@ -578,7 +578,7 @@ namespace DradaRel.DBCtrl
                                 temp["이름"] = tb_SAMData.DefaultView[i][1].ToString();
                                 temp["K-MMSE 실시여부"] = Ox(tb_SAMData.DefaultView[i][53].ToString());
                                 temp["K-MMSE"] = tb_SAMData.DefaultView[i][54].ToString();
-                                temp["인식기술"] = Implement(tb_SAMData.DefaultView[i][36].ToString());
+                                temp["인식기술"] = DecisionMaking(tb_SAMData.DefaultView[i][36].ToString());
                                 result.Rows.Add(temp);
                             }
                         }

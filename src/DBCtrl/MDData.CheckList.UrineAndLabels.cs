@@ -902,7 +902,7 @@ namespace DradaRel.DBCtrl
         /// </summary>
         /// <param name="strElement"></param>
         /// <returns></returns>
-        private string Implement(string strElement)
+        private string DecisionMaking(string strElement)
         {
             string define;
 
@@ -933,7 +933,7 @@ namespace DradaRel.DBCtrl
         /// </summary>
         /// <param name="strElement"></param>
         /// <returns></returns>
-        private bool IsEmptyOrNull(string strElement)
+        private bool IsFilled(string strElement)
         {
             bool val = false;
 

@@ -363,10 +363,10 @@ namespace DradaRel.DBCtrl
                         case ("입원일"):
 
                             // Every date case follows this pattern: the source text is formatted
-                            // only when IsEmptyOrNull returns true for it, and otherwise the cell
+                            // only when IsFilled returns true for it, and otherwise the cell
                             // stays DBNull. A DBNull source value reaches the check as an empty
                             // string, because DBNull.ToString returns "".
-                            if (IsEmptyOrNull(tb_SAMData.DefaultView[i][3].ToString()))
+                            if (IsFilled(tb_SAMData.DefaultView[i][3].ToString()))
                             {
                                 string[] value = GetCheckDate(tb_SAMData.DefaultView[i][3].ToString());
                                 // GetCheckDate must return at least three parts, or this line
@@ -379,7 +379,7 @@ namespace DradaRel.DBCtrl
 
                         case ("요양개시일"):
 
-                            if (IsEmptyOrNull(tb_SAMData.DefaultView[i][4].ToString()))
+                            if (IsFilled(tb_SAMData.DefaultView[i][4].ToString()))
                             {
                                 string[] value = GetCheckDate(tb_SAMData.DefaultView[i][4].ToString());
                                 addrow[_head[0][1]] = value[0] + "년 " + value[1] + "월 " + value[2] + "일";
@@ -399,7 +399,7 @@ namespace DradaRel.DBCtrl
 
                         case ("작성일"):
 
-                            if (IsEmptyOrNull(tb_SAMData.DefaultView[i][6].ToString()))
+                            if (IsFilled(tb_SAMData.DefaultView[i][6].ToString()))
                             {
                                 string[] value = GetCheckDate(tb_SAMData.DefaultView[i][6].ToString());
                                 addrow[_head[0][3]] = value[0] + "년 " + value[1] + "월 " + value[2] + "일";
@@ -583,7 +583,7 @@ namespace DradaRel.DBCtrl
 
                         case ("인식기술"):
 
-                            addrow[_head[2][1]] = Implement(tb_SAMData.DefaultView[i][36].ToString());
+                            addrow[_head[2][1]] = DecisionMaking(tb_SAMData.DefaultView[i][36].ToString());
 
                             break;
 
@@ -697,7 +697,7 @@ namespace DradaRel.DBCtrl
 
                         case ("K-MMSE 검사일"):
 
-                            if (IsEmptyOrNull(tb_SAMData.DefaultView[i][55].ToString()))
+                            if (IsFilled(tb_SAMData.DefaultView[i][55].ToString()))
                             {
                                 string[] value = GetCheckDate(tb_SAMData.DefaultView[i][55].ToString());
                                 addrow[_head[2][20]] = value[0] + "년 " + value[1] + "월 " + value[2] + "일";
@@ -719,7 +719,7 @@ namespace DradaRel.DBCtrl
 
                         case ("CDR 검사일"):
 
-                            if (IsEmptyOrNull(tb_SAMData.DefaultView[i][58].ToString()))
+                            if (IsFilled(tb_SAMData.DefaultView[i][58].ToString()))
                             {
                                 string[] value = GetCheckDate(tb_SAMData.DefaultView[i][58].ToString());
                                 addrow[_head[2][23]] = value[0] + "년 " + value[1] + "월 " + value[2] + "일";
@@ -741,7 +741,7 @@ namespace DradaRel.DBCtrl
 
                         case ("GDS 검사일"):
 
-                            if (IsEmptyOrNull(tb_SAMData.DefaultView[i][61].ToString()))
+                            if (IsFilled(tb_SAMData.DefaultView[i][61].ToString()))
                             {
                                 string[] value = GetCheckDate(tb_SAMData.DefaultView[i][61].ToString());
                                 addrow[_head[2][26]] = value[0] + "년 " + value[1] + "월 " + value[2] + "일";
@@ -871,7 +871,7 @@ namespace DradaRel.DBCtrl
 
                         case ("유치도뇨관 삽입일자"):
 
-                            if (IsEmptyOrNull(tb_SAMData.DefaultView[i][82].ToString()))
+                            if (IsFilled(tb_SAMData.DefaultView[i][82].ToString()))
                             {
                                 string[] value = GetCheckDate(tb_SAMData.DefaultView[i][82].ToString());
                                 addrow[_head[4][9]] = value[0] + "년 " + value[1] + "월 " + value[2] + "일";
@@ -929,7 +929,7 @@ namespace DradaRel.DBCtrl
 
                         case ("HbA1c 검사일"):
 
-                            if (IsEmptyOrNull(tb_SAMData.DefaultView[i][91].ToString()))
+                            if (IsFilled(tb_SAMData.DefaultView[i][91].ToString()))
                             {
                                 string[] value = GetCheckDate(tb_SAMData.DefaultView[i][91].ToString());
                                 addrow[_head[5][6]] = value[0] + "년 " + value[1] + "월 " + value[2] + "일";
@@ -1233,13 +1233,13 @@ namespace DradaRel.DBCtrl
 
                         case ("30일 이내 낙상"):
 
-                            addrow[_head[7][14]] = GetUnknow(tb_SAMData.DefaultView[i][141].ToString());
+                            addrow[_head[7][14]] = GetYesNoUnknown(tb_SAMData.DefaultView[i][141].ToString());
 
                             break;
 
                         case ("31~180일 사이에 낙상"):
 
-                            addrow[_head[7][15]] = GetUnknow(tb_SAMData.DefaultView[i][142].ToString());
+                            addrow[_head[7][15]] = GetYesNoUnknown(tb_SAMData.DefaultView[i][142].ToString());
 
                             break;
 
@@ -1271,7 +1271,7 @@ namespace DradaRel.DBCtrl
 
                         case ("체중 측정일"):
 
-                            if (IsEmptyOrNull(tb_SAMData.DefaultView[i][147].ToString()))
+                            if (IsFilled(tb_SAMData.DefaultView[i][147].ToString()))
                             {
                                 string[] value = GetCheckDate(tb_SAMData.DefaultView[i][147].ToString());
                                 addrow[_head[8][3]] = value[0] + "년 " + value[1] + "월 " + value[2] + "일";
@@ -1281,7 +1281,7 @@ namespace DradaRel.DBCtrl
 
                         case ("체중 감소"):
 
-                            addrow[_head[8][4]] = GetUnknow(tb_SAMData.DefaultView[i][148].ToString());
+                            addrow[_head[8][4]] = GetYesNoUnknown(tb_SAMData.DefaultView[i][148].ToString());
 
                             break;
 
@@ -1301,7 +1301,7 @@ namespace DradaRel.DBCtrl
 
                         case ("키 측정일"):
 
-                            if (IsEmptyOrNull(tb_SAMData.DefaultView[i][151].ToString()))
+                            if (IsFilled(tb_SAMData.DefaultView[i][151].ToString()))
                             {
                                 string[] value = GetCheckDate(tb_SAMData.DefaultView[i][151].ToString());
                                 addrow[_head[8][7]] = value[0] + "년 " + value[1] + "월 " + value[2] + "일";
@@ -1390,7 +1390,7 @@ namespace DradaRel.DBCtrl
 
                         case ("새로운 욕창 발생일"):
 
-                            if (IsEmptyOrNull(tb_SAMData.DefaultView[i][165].ToString()))
+                            if (IsFilled(tb_SAMData.DefaultView[i][165].ToString()))
                             {
                                 string[] value = GetCheckDate(tb_SAMData.DefaultView[i][165].ToString());
                                 addrow[_head[9][9]] = value[0] + "년 " + value[1] + "월 " + value[2] + "일";
@@ -1400,7 +1400,7 @@ namespace DradaRel.DBCtrl
 
                         case ("욕창(압박성 궤양) 과거력"):
 
-                            addrow[_head[9][10]] = GetUnknow(tb_SAMData.DefaultView[i][166].ToString());
+                            addrow[_head[9][10]] = GetYesNoUnknown(tb_SAMData.DefaultView[i][166].ToString());
 
                             break;
 

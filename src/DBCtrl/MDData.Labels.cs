@@ -29,7 +29,7 @@ namespace DradaRel.DBCtrl
         /// Codes must match exactly, so "01", " 1" or null give the empty label; "0" is no (X), "1"
         /// yes (○).
         /// </summary>
-        private string GetUnknow(string strElement)
+        private string GetYesNoUnknown(string strElement)
         {
             switch (strElement)
             {
