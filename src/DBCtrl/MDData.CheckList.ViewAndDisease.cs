@@ -83,15 +83,15 @@ namespace DradaRel.DBCtrl
             List<string> saveList = new List<string>();
             if (tb_PatientScoreCal.DefaultView.Count > 0)
             {
-                // useArr is read by view position i, so it has to line up with the filtered,
+                // notUsed is read by view position i, so it has to line up with the filtered,
                 // sorted view and hold at least Count entries. An entry of 1 drops that row from
                 // the output.
-                int[] useArr = GetNoUsedData(tb_PatientScoreCal, 2);
+                int[] notUsed = GetNoUsedData(tb_PatientScoreCal, 2);
                 for (int i = 0; i < tb_PatientScoreCal.DefaultView.Count; i++)
                 {
                     DataRow _row = tb_PatientScoreCal.DefaultView[i].Row;
                     object[] _obj = _row.ItemArray;
-                    if (useArr[i] == 1) { continue; }
+                    if (notUsed[i] == 1) { continue; }
                     // The list is reused for each row and cleared here, so values from the
                     // previous patient never carry over.
                     saveList.Clear();
@@ -238,7 +238,7 @@ namespace DradaRel.DBCtrl
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 //컬럼 1이 사용불가
-                int[] useArr = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 returnTable = new DataTable();
                 returnTable.Columns.Clear();
 
@@ -259,7 +259,7 @@ namespace DradaRel.DBCtrl
                 {
                     DataRow _row = tb_SAMData.DefaultView[i].Row;
                     object[] _obj = _row.ItemArray;
-                    if (useArr[i] == 1) { continue; }
+                    if (notUsed[i] == 1) { continue; }
                     // The numbers in the comment below are one-based, while the code indexes are
                     // zero-based: coma 34 is _obj[33], and outer_dressing 63 is _obj[62]. There is
                     // no per-row catch. A null or non-numeric score throws out of the whole
@@ -311,7 +311,7 @@ namespace DradaRel.DBCtrl
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 //컬럼 1이 사용불가
-                int[] useArr = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 returnTable = new DataTable();
 
                 returnTable.Columns.Add("이름");
@@ -323,7 +323,7 @@ namespace DradaRel.DBCtrl
 
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (useArr[i] == 1) { continue; }
+                    if (notUsed[i] == 1) { continue; }
                     if (tb_SAMData.DefaultView[i][101].ToString() == "1" && tb_SAMData.DefaultView[i][95].ToString() == "0" && tb_SAMData.DefaultView[i][96].ToString() == "0" && tb_SAMData.DefaultView[i][97].ToString() == "0") 
                     {
                         DataRow newRow = returnTable.NewRow();
@@ -358,7 +358,7 @@ namespace DradaRel.DBCtrl
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " ASC, " + fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] useArr = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 returnTable = new DataTable();
 
                 returnTable.Columns.Add("이름");
@@ -377,7 +377,7 @@ namespace DradaRel.DBCtrl
                     {
                         // The continue inside try still moves to the next row; the empty catch
                         // only applies when a conversion throws.
-                        if (useArr[i] == 1) { continue; }
+                        if (notUsed[i] == 1) { continue; }
                         if (Convert.ToInt32(tb_SAMData.DefaultView[i][52].ToString()) >= 1)
                         {
                             if (Convert.ToInt32(tb_SAMData.DefaultView[i][67].ToString()) >= 3 && Convert.ToInt32(tb_SAMData.DefaultView[i][68].ToString()) >= 3 &&
@@ -417,7 +417,7 @@ namespace DradaRel.DBCtrl
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 //컬럼 1이 사용불가
-                int[] useArr = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 returnTable = new DataTable();
 
                 returnTable.Columns.Add("이름");
@@ -429,7 +429,7 @@ namespace DradaRel.DBCtrl
 
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (useArr[i] == 1) { continue; }
+                    if (notUsed[i] == 1) { continue; }
                     if (tb_SAMData.DefaultView[i][97].ToString() == "1")
                     {
                         int adl = GetADL(tb_SAMData.DefaultView[i][66].ToString(), tb_SAMData.DefaultView[i][67].ToString(), tb_SAMData.DefaultView[i][69].ToString(), tb_SAMData.DefaultView[i][71].ToString());
@@ -462,7 +462,7 @@ namespace DradaRel.DBCtrl
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 //컬럼 1이 사용불가
-                int[] useArr = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 returnTable = new DataTable();
 
                 returnTable.Columns.Add("이름");
@@ -474,7 +474,7 @@ namespace DradaRel.DBCtrl
 
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (useArr[i] == 1) { continue; }
+                    if (notUsed[i] == 1) { continue; }
                     if (tb_SAMData.DefaultView[i][100].ToString() == "1")
                     {
                         int adl = GetADL(tb_SAMData.DefaultView[i][66].ToString(), tb_SAMData.DefaultView[i][67].ToString(), tb_SAMData.DefaultView[i][69].ToString(), tb_SAMData.DefaultView[i][71].ToString());
@@ -510,7 +510,7 @@ namespace DradaRel.DBCtrl
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 //컬럼 1이 사용불가
-                int[] useArr = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 returnTable = new DataTable();
 
                 returnTable.Columns.Add("이름");
@@ -522,7 +522,7 @@ namespace DradaRel.DBCtrl
 
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (useArr[i] == 1) { continue; }
+                    if (notUsed[i] == 1) { continue; }
                     if (tb_SAMData.DefaultView[i][102].ToString() == "1" || tb_SAMData.DefaultView[i][103].ToString() == "1" ||
                         tb_SAMData.DefaultView[i][105].ToString() == "1" || tb_SAMData.DefaultView[i][106].ToString() == "1" ||
                         tb_SAMData.DefaultView[i][107].ToString() == "1" || tb_SAMData.DefaultView[i][108].ToString() == "1" ||
@@ -568,7 +568,7 @@ namespace DradaRel.DBCtrl
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 //컬럼 1이 사용불가
-                int[] useArr = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 returnTable = new DataTable();
 
                 returnTable.Columns.Add("이름");
@@ -580,7 +580,7 @@ namespace DradaRel.DBCtrl
 
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (useArr[i] == 1) { continue; }
+                    if (notUsed[i] == 1) { continue; }
                     if (tb_SAMData.DefaultView[i][104].ToString() == "1")
                     {
                         int adl = GetADL(tb_SAMData.DefaultView[i][66].ToString(), tb_SAMData.DefaultView[i][67].ToString(), tb_SAMData.DefaultView[i][69].ToString(), tb_SAMData.DefaultView[i][71].ToString());
@@ -616,7 +616,7 @@ namespace DradaRel.DBCtrl
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 //컬럼 1이 사용불가
-                int[] useArr = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 returnTable = new DataTable();
 
                 returnTable.Columns.Add("이름");
@@ -628,7 +628,7 @@ namespace DradaRel.DBCtrl
 
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (useArr[i] == 1) { continue; }
+                    if (notUsed[i] == 1) { continue; }
                     if (tb_SAMData.DefaultView[i][96].ToString() == "1")
                     {
                         int adl = GetADL(tb_SAMData.DefaultView[i][66].ToString(), tb_SAMData.DefaultView[i][67].ToString(), tb_SAMData.DefaultView[i][69].ToString(), tb_SAMData.DefaultView[i][71].ToString());
@@ -664,7 +664,7 @@ namespace DradaRel.DBCtrl
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 //컬럼 1이 사용불가
-                int[] useArr = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 returnTable = new DataTable();
                 returnTable.Columns.Clear();
 
@@ -680,7 +680,7 @@ namespace DradaRel.DBCtrl
 
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (useArr[i] == 1) { continue; }
+                    if (notUsed[i] == 1) { continue; }
                     DataRow row = tb_SAMData.DefaultView[i].Row;
                     object[] _obj = row.ItemArray;
                     // The tests 65 < 66 and 66 > 65 are the same comparison, so removing either

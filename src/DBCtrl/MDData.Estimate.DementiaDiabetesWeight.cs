@@ -175,13 +175,13 @@ namespace DradaRel.DBCtrl
             List<string> strEvalNumber = new List<string>();       //작성번호?
             List<string> strSurgeyState = new List<string>();      //조사자 명
 
-            string CSql = Convert.ToInt32(_year).ToString("0###");
-            string MSql = Convert.ToInt32(_month).ToString("0#");
+            string strYear = Convert.ToInt32(_year).ToString("0###");
+            string strMonth = Convert.ToInt32(_month).ToString("0#");
 
             string strSao = "";
 
             tb_SAMData.DefaultView.RowFilter = "";
-            tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + CSql + MSql + "'";
+            tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + strYear + strMonth + "'";
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " ASC, "
                 + fieldDB.listInfoField_SAM[1][1] + " ASC, "
                 + fieldDB.listInfoField_SAM[2][1] + " ASC, "
@@ -310,15 +310,15 @@ namespace DradaRel.DBCtrl
         {
             string ReturnStr = "";
 
-            String CSql = Convert.ToInt32(_year).ToString("0###");
-            String MSql = Convert.ToInt32(_month).ToString("0#");
+            String strYear = Convert.ToInt32(_year).ToString("0###");
+            String strMonth = Convert.ToInt32(_month).ToString("0#");
 
             int intDia = 0;
             int intDiaHba = 0;
             int intExecp = 0;
 
             ///////////////////////////////////////////////////
-            tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + CSql + MSql + "'";
+            tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + strYear + strMonth + "'";
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " ASC, "
                 + fieldDB.listInfoField_SAM[1][1] + " ASC, "
                 + fieldDB.listInfoField_SAM[2][1] + " ASC, "
@@ -382,8 +382,8 @@ namespace DradaRel.DBCtrl
             DataTable retDT = new DataTable();
 
             int intCnt = 0;
-            String CSql = Convert.ToInt32(_year).ToString("0###");
-            String MSql = Convert.ToInt32(_month).ToString("0#");
+            String strYear = Convert.ToInt32(_year).ToString("0###");
+            String strMonth = Convert.ToInt32(_month).ToString("0#");
             List<string> strName = new List<string>();             //이름
             List<string> strBodDate = new List<string>();          //생년
             List<string> strEvalDivision = new List<string>();     //평가구분
@@ -394,7 +394,7 @@ namespace DradaRel.DBCtrl
             List<string> strEvalDate = new List<string>();         //평가표작성일
 
             tb_SAMData.DefaultView.RowFilter = "";
-            tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + CSql + MSql + "'";
+            tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + strYear + strMonth + "'";
             // Unlike the other methods, this sort puts field 2 before field 1, so table rows
             // follow that order.
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " ASC, "
@@ -526,8 +526,8 @@ namespace DradaRel.DBCtrl
             DataTable retDT = new DataTable();
 
             int intCnt = 0;
-            String CSql = Convert.ToInt32(_year).ToString("0###");
-            String MSql = Convert.ToInt32(_month).ToString("0#");
+            String strYear = Convert.ToInt32(_year).ToString("0###");
+            String strMonth = Convert.ToInt32(_month).ToString("0#");
 
             List<string> strName = new List<string>();             //이름
             List<string> strBodDate = new List<string>();          //생년
@@ -536,7 +536,7 @@ namespace DradaRel.DBCtrl
             List<string> strDiabeCheck = new List<string>();       //당뇨 HbA1c 검사 실시여부
 
             tb_SAMData.DefaultView.RowFilter = "";
-            tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + CSql + MSql + "'";
+            tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + strYear + strMonth + "'";
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " ASC, "
                 + fieldDB.listInfoField_SAM[2][1] + " ASC, "
                 + fieldDB.listInfoField_SAM[1][1] + " ASC, "
@@ -664,12 +664,12 @@ namespace DradaRel.DBCtrl
             // cleared here, and the returned string is always empty.
             string ReturnStr = "";
 
-            String CSql = Convert.ToInt32(_curYear).ToString("0###");
-            String MSql = Convert.ToInt32(_curMonth).ToString("0#");
+            String strYear = Convert.ToInt32(_curYear).ToString("0###");
+            String strMonth = Convert.ToInt32(_curMonth).ToString("0#");
 
             string strSao = "";
 
-            tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + CSql + MSql + "'";
+            tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + strYear + strMonth + "'";
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " ASC, "
                 + fieldDB.listInfoField_SAM[1][1] + " ASC, "
                 + fieldDB.listInfoField_SAM[2][1] + " ASC, "
@@ -741,11 +741,11 @@ namespace DradaRel.DBCtrl
             List<string> strBedState = new List<string>();
             List<string> strWeight = new List<string>();
 
-            String CSql = Convert.ToInt32(curYear).ToString("0###");
-            String MSql = Convert.ToInt32(curMonth).ToString("0#");
+            String strYear = Convert.ToInt32(curYear).ToString("0###");
+            String strMonth = Convert.ToInt32(curMonth).ToString("0#");
 
             tb_SAMData.DefaultView.RowFilter = "";
-            tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + CSql + MSql + "'";
+            tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + strYear + strMonth + "'";
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " ASC, "
                 + fieldDB.listInfoField_SAM[1][1] + " ASC, "
                 + fieldDB.listInfoField_SAM[2][1] + " ASC, "

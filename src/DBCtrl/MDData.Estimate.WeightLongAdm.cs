@@ -36,7 +36,7 @@ namespace DradaRel.DBCtrl
             List<string> list수진자ID = new List<string>();
             List<string> list수진자성명 = new List<string>();
             List<string> list심결번호 = new List<string>();
-            List<int> list체질량지수 = new List<int>();
+            List<int> list체중측정여부 = new List<int>();
             List<decimal> list건강보험체중 = new List<decimal>();
             bool bObese = false;
             bool bTerminal = false;
@@ -83,7 +83,7 @@ namespace DradaRel.DBCtrl
                         list수진자ID.Add(objArr[1].ToString());
                         list수진자성명.Add(objArr[2].ToString());
                         list심결번호.Add(objArr[3].ToString());
-                        list체질량지수.Add(Convert.ToInt32(objArr[145]));
+                        list체중측정여부.Add(Convert.ToInt32(objArr[145]));
                         list건강보험체중.Add(Convert.ToDecimal(objArr[146]));
                     }
                     else // 금월.
@@ -103,7 +103,7 @@ namespace DradaRel.DBCtrl
                                 {
                                     // Both months need column 145 equal to 1. Otherwise the match
                                     // still ends the search with nothing recorded.
-                                    if (objArr[145].ToString() == "1" && list체질량지수[j] == 1)
+                                    if (objArr[145].ToString() == "1" && list체중측정여부[j] == 1)
                                     {
                                         bObese = false;
                                         bTerminal = false;
