@@ -1863,11 +1863,11 @@ namespace DradaRel.DBCtrl
             listMoveOut[idxRow] = Convert.ToInt32(dbJukJung[(int)patscorecardIndex.psidx_pat_move_out].ToString());
             listUseToilet[idxRow] = Convert.ToInt32(dbJukJung[(int)patscorecardIndex.psidx_pat_use_toilet].ToString());
 
-            // strMonthPatScore stays empty until a grade matches. Each lower block runs only while
+            // strPatientClassDec stays empty until a grade matches. Each lower block runs only while
             // it is still empty, so the first matching grade from the top wins. An empty result
             // means no grade matched. These rules repeat those in
             // GetEachPatScoreCal_FromSAMData_ForInsertQuery, and the two have to change together.
-            string strMonthPatScore = "";
+            string strPatientClassDec = "";
             // Each of the four ADL items adds 5 for code 8 and code + 1 otherwise, the same
             // scoring as the insert method.
             int intMonthPatScore = 0;
@@ -1897,7 +1897,7 @@ namespace DradaRel.DBCtrl
             if (intMonthPatScore >= 11 && (val(patscorecardIndex.psidx_pat_coma) == 1 || val(patscorecardIndex.psidx_pat_cvn) == 1 || val(patscorecardIndex.psidx_pat_cpr) == 1))
             {
                 listBest[idxRow] = 1;
-                strMonthPatScore = "의료최고도";
+                strPatientClassDec = "의료최고도";
             }
             else
             {
@@ -1905,7 +1905,7 @@ namespace DradaRel.DBCtrl
             }
 
             //의료고도
-            if (strMonthPatScore == "")
+            if (strPatientClassDec == "")
             {
                 // The grade-4 disease flags need ADL 18 or more. The same diseases at ADL 11–17
                 // are the grade-3 flags below. Below 11, no disease flag applies.
@@ -2004,12 +2004,12 @@ namespace DradaRel.DBCtrl
                     isRareDisease + isAids + isDisseminated + isSkin34 + isHeat + isBurn +
                     isSeriousAche + isIntubation + isTracheostomy + isDiabeteDress + isOxypathy + is10UnderAdl >= 1)
                 {
-                    strMonthPatScore = "의료고도";
+                    strPatientClassDec = "의료고도";
                 }
             }
 
             //의료중도
-            if (strMonthPatScore == "")
+            if (strPatientClassDec == "")
             {
                 // The grade-3 disease flags apply only in the ADL band 11–17. Diplegia has no flag
                 // of its own in this band; here it counts only through the spinal-damage rule.
@@ -2092,12 +2092,12 @@ namespace DradaRel.DBCtrl
                     isRareDisease2 + isAids2 + isDisseminated2 + isSkin2 + isDiabetesInject +
                     isSmAche + isVeinInject + isNebulizer + isOpenSkin + isRuManage + isExcertion + isMidProblem >= 1)
                 {
-                    strMonthPatScore = "의료중도";
+                    strPatientClassDec = "의료중도";
                 }
             }
 
             //의료경도
-            if (strMonthPatScore == "")
+            if (strPatientClassDec == "")
             {
                 int isLowProblem = (val(patscorecardIndex.psidx_pat_dem) == 1 &&
                     val(patscorecardIndex.psidx_pat_dem_drug) == 1 &&
@@ -2116,7 +2116,7 @@ namespace DradaRel.DBCtrl
 
                 if (isLowProblem + isLowRuManage + isSpecialRehab >= 1)
                 {
-                    strMonthPatScore = "의료경도";
+                    strPatientClassDec = "의료경도";
                 }
             }
 
@@ -2196,7 +2196,7 @@ namespace DradaRel.DBCtrl
             }
 
             //의료경도, 선택입원군
-            if (strMonthPatScore != "의료최고도" && strMonthPatScore != "의료고도" && strMonthPatScore != "의료중도")
+            if (strPatientClassDec != "의료최고도" && strPatientClassDec != "의료고도" && strPatientClassDec != "의료중도")
             {
                 // Only rows graded 의료경도 or left ungraded reach this block, so arrLowGrade covers
                 // grade 2 and 선택입원군 together.

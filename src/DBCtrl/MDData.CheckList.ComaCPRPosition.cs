@@ -39,7 +39,7 @@ namespace DradaRel.DBCtrl
             // The flags are indexed by row position in current_tb, so this call must stay after
             // the filter and sort that produce current_tb and before they change at the
             // comparison filter.
-            int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
+            int[] notUsed = GetNoUsedData(tb_SAMData, 1);
 
             // ToTable copies the filtered rows into a new table, so re-filtering the shared view
             // for the comparison window does not alter current_tb.
@@ -74,7 +74,7 @@ namespace DradaRel.DBCtrl
                 {
                     // Only a flag of exactly 1 skips the record here. The other reports skip any
                     // nonzero flag.
-                    if (szIsNotUsed[j] == 1) continue;
+                    if (notUsed[j] == 1) continue;
                     // Only current-month records with the position-145 flag set to "1" are
                     // compared.
                     if (current_tb.Rows[j][145].ToString() == "1")
@@ -197,7 +197,7 @@ namespace DradaRel.DBCtrl
             {
                 // The flags are read by view position, so this call stays after the filter and
                 // sort above.
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("와상상태");
@@ -214,7 +214,7 @@ namespace DradaRel.DBCtrl
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
                     // Any nonzero flag excludes the record.
-                    if (szIsNotUsed[i] != 0) continue;
+                    if (notUsed[i] != 0) continue;
                     // A record is listed when position 72 is "1". The ten activity items at
                     // positions 62 to 71 are shown alongside it.
                     if (tb_SAMData.DefaultView[i][72].ToString() == "1")
@@ -253,14 +253,14 @@ namespace DradaRel.DBCtrl
             tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("혼수");
                 tb.Columns.Add("와상상태");
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (szIsNotUsed[i] != 0) continue;
+                    if (notUsed[i] != 0) continue;
                     // Position 33 must be "1" and position 72 must not be "1". The 와상상태 column
                     // therefore never shows the "1" value.
                     if (tb_SAMData.DefaultView[i][33].ToString() == "1")
@@ -290,14 +290,14 @@ namespace DradaRel.DBCtrl
             tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("혼수");
                 tb.Columns.Add("대변조절");
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (szIsNotUsed[i] != 0) continue;
+                    if (notUsed[i] != 0) continue;
                     // Position 33 must be "1" and position 73 must not be "3".
                     if (tb_SAMData.DefaultView[i][33].ToString() == "1")
                         if (tb_SAMData.DefaultView[i][73].ToString() != "3")
@@ -326,14 +326,14 @@ namespace DradaRel.DBCtrl
             tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("혼수");
                 tb.Columns.Add("통증 발생 빈도");
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (szIsNotUsed[i] != 0) continue;
+                    if (notUsed[i] != 0) continue;
                     // Position 33 must be "1" and position 136 must not be "0".
                     if (tb_SAMData.DefaultView[i][33].ToString() == "1")
                         if (tb_SAMData.DefaultView[i][136].ToString() != "0")
@@ -362,7 +362,7 @@ namespace DradaRel.DBCtrl
             tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("혼수");
@@ -371,7 +371,7 @@ namespace DradaRel.DBCtrl
                 tb.Columns.Add("중심정맥영양");
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (szIsNotUsed[i] != 0) continue;
+                    if (notUsed[i] != 0) continue;
                     // Listed only when positions 152, 153 and 201 are all "0".
                     if (tb_SAMData.DefaultView[i][33].ToString() == "1")
                         if (tb_SAMData.DefaultView[i][152].ToString() == "0" && tb_SAMData.DefaultView[i][153].ToString() == "0" && tb_SAMData.DefaultView[i][201].ToString() == "0")
@@ -401,7 +401,7 @@ namespace DradaRel.DBCtrl
             tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("혼수");
@@ -411,7 +411,7 @@ namespace DradaRel.DBCtrl
                 tb.Columns.Add("칼로리비율");
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (szIsNotUsed[i] != 0) continue;
+                    if (notUsed[i] != 0) continue;
                     // Requires position 152 or 153 to be "1" while 201 is "0". So 중심정맥영양 always
                     // shows the "0" value.
                     if (tb_SAMData.DefaultView[i][33].ToString() == "1")
@@ -451,7 +451,7 @@ namespace DradaRel.DBCtrl
             tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("혼수");
@@ -461,7 +461,7 @@ namespace DradaRel.DBCtrl
                 tb.Columns.Add("수분량");
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (szIsNotUsed[i] != 0) continue;
+                    if (notUsed[i] != 0) continue;
                     // Same feeding-route condition as the calorie report.
                     if (tb_SAMData.DefaultView[i][33].ToString() == "1")
                         if ((tb_SAMData.DefaultView[i][152].ToString() == "1" || tb_SAMData.DefaultView[i][153].ToString() == "1") && tb_SAMData.DefaultView[i][201].ToString() == "0")
@@ -500,14 +500,14 @@ namespace DradaRel.DBCtrl
             tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("인공호흡기");
                 tb.Columns.Add("단기기억력");
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (szIsNotUsed[i] != 0) continue;
+                    if (notUsed[i] != 0) continue;
                     // Position 198 must be "1" and position 35 must be "0".
                     if (tb_SAMData.DefaultView[i][198].ToString() == "1")
                         if (tb_SAMData.DefaultView[i][35].ToString() == "0")
@@ -536,14 +536,14 @@ namespace DradaRel.DBCtrl
             tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("인공호흡기");
                 tb.Columns.Add("인식기술");
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (szIsNotUsed[i] != 0) continue;
+                    if (notUsed[i] != 0) continue;
                     // Listed when position 36 is one of the strings "0", "1" or "2". Any other
                     // text, including an empty cell, is skipped without error.
                     if (tb_SAMData.DefaultView[i][198].ToString() == "1")
@@ -573,14 +573,14 @@ namespace DradaRel.DBCtrl
             tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("인공호흡기");
                 tb.Columns.Add("이해시키는 능력");
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (szIsNotUsed[i] != 0) continue;
+                    if (notUsed[i] != 0) continue;
                     // Same 0-to-2 rule, applied to position 37.
                     if (tb_SAMData.DefaultView[i][198].ToString() == "1")
                         if ((tb_SAMData.DefaultView[i][37].ToString() == "0" || tb_SAMData.DefaultView[i][37].ToString() == "1" || tb_SAMData.DefaultView[i][37].ToString() == "2"))
@@ -609,14 +609,14 @@ namespace DradaRel.DBCtrl
             tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("인공호흡기");
                 tb.Columns.Add("의사표현");
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (szIsNotUsed[i] != 0) continue;
+                    if (notUsed[i] != 0) continue;
                     // Position 198 and position 38 must both be "1".
                     if (tb_SAMData.DefaultView[i][198].ToString() == "1")
                         if (tb_SAMData.DefaultView[i][38].ToString() == "1")
@@ -645,14 +645,14 @@ namespace DradaRel.DBCtrl
             tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("체위변경하기");
                 tb.Columns.Add("옮겨앉기");
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (szIsNotUsed[i] != 0) continue;
+                    if (notUsed[i] != 0) continue;
                     // This is parsed for every record that is not skipped, so a single empty or
                     // non-numeric cell at position 67 throws and aborts the report. Position 69 is
                     // parsed only when position 67 is 4 or more, because && short-circuits.
@@ -682,14 +682,14 @@ namespace DradaRel.DBCtrl
             tb_SAMData.DefaultView.Sort = this.fieldDB.listInfoField_SAM[211][1] + " ASC, " + this.fieldDB.listInfoField_SAM[1][1] + " ASC";
             if (tb_SAMData.DefaultView.Count > 0)
             {
-                int[] szIsNotUsed = GetNoUsedData(tb_SAMData, 1);
+                int[] notUsed = GetNoUsedData(tb_SAMData, 1);
                 tb = new System.Data.DataTable();
                 tb.Columns.Add("이름");
                 tb.Columns.Add("체위변경하기");
                 tb.Columns.Add("일어나앉기");
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
                 {
-                    if (szIsNotUsed[i] != 0) continue;
+                    if (notUsed[i] != 0) continue;
                     // Same rule as the transfer report, with position 68 in place of 69.
                     if (Convert.ToInt32(tb_SAMData.DefaultView[i][67].ToString()) >= 4 && Convert.ToInt32(tb_SAMData.DefaultView[i][68].ToString()) <= 3)
                     {

@@ -323,11 +323,11 @@ namespace DradaRel.DBCtrl
                     DataRow dr = this.tb_PatientScoreCal.DefaultView[i].Row;
                     
                     
-                    DataRow vNerRow = vReturn.NewRow();
+                    DataRow vNewRow = vReturn.NewRow();
 
-                    vNerRow[0] = dr[this.fieldDB.listInfoField_PatScoreCal[1][1].Trim()].ToString().Trim();       // 진료기록번호+이름
-                    vNerRow[1] = dr[this.fieldDB.listInfoField_PatScoreCal[2][1].Trim()].ToString().Trim();       // 아이디 : 주민번호만
-                    vNerRow[2] = dr[this.fieldDB.listInfoField_PatScoreCal[3][1].Trim()].ToString().Trim();       // 명세서 ID : 명세서ID
+                    vNewRow[0] = dr[this.fieldDB.listInfoField_PatScoreCal[1][1].Trim()].ToString().Trim();       // 진료기록번호+이름
+                    vNewRow[1] = dr[this.fieldDB.listInfoField_PatScoreCal[2][1].Trim()].ToString().Trim();       // 아이디 : 주민번호만
+                    vNewRow[2] = dr[this.fieldDB.listInfoField_PatScoreCal[3][1].Trim()].ToString().Trim();       // 명세서 ID : 명세서ID
 
                     // These are the same six characters the filter reads. They are matched against
                     // the month column names to pick the cell.
@@ -340,7 +340,7 @@ namespace DradaRel.DBCtrl
                             object[] objs = dr.ItemArray;
                             this.fieldDB.PatClassDec(objs, ref listModel);
 
-                            vNerRow[4 + j] = listModel;
+                            vNewRow[4 + j] = listModel;
 
                             break;
                         }
@@ -364,16 +364,16 @@ namespace DradaRel.DBCtrl
                         //진료기록번호가 변경되거나, 비교군이 한명인 경우
                     {
                         //명세서 처리 일자
-                        vNerRow[3] = dr[this.fieldDB.listInfoField_PatScoreCal[4][1].Trim()].ToString().Trim().Insert(4, ".").Insert(7, ".");
+                        vNewRow[3] = dr[this.fieldDB.listInfoField_PatScoreCal[4][1].Trim()].ToString().Trim().Insert(4, ".").Insert(7, ".");
                     }
                     else
                     {
-                        vNerRow[3] = "";   // 입원일자        
+                        vNewRow[3] = "";   // 입원일자        
                     }
 
                     prevResident = dr[this.fieldDB.listInfoField_PatScoreCal[2][1].Trim()].ToString().Trim();
 
-                    vReturn.Rows.Add(vNerRow);
+                    vReturn.Rows.Add(vNewRow);
                 }
             }
 
@@ -569,12 +569,12 @@ namespace DradaRel.DBCtrl
                     if (vReturn.Rows.Count == 0)
                     {
                         // 첫 명세서의 행 추가       
-                        DataRow vNerRow = vReturn.NewRow();
+                        DataRow vNewRow = vReturn.NewRow();
 
                         //기본 정보
-                        vNerRow[0] = dr[this.fieldDB.listInfoField_PatScoreCal[1][1].Trim()].ToString().Trim();       // 진료기록번호+이름
-                        vNerRow[1] = dr[this.fieldDB.listInfoField_PatScoreCal[2][1].Trim()].ToString().Trim();       // 아이디 : 주민번호만
-                        vNerRow[2] = dr[this.fieldDB.listInfoField_PatScoreCal[3][1].Trim()].ToString().Trim();       // 명세서 ID : 명세서ID
+                        vNewRow[0] = dr[this.fieldDB.listInfoField_PatScoreCal[1][1].Trim()].ToString().Trim();       // 진료기록번호+이름
+                        vNewRow[1] = dr[this.fieldDB.listInfoField_PatScoreCal[2][1].Trim()].ToString().Trim();       // 아이디 : 주민번호만
+                        vNewRow[2] = dr[this.fieldDB.listInfoField_PatScoreCal[3][1].Trim()].ToString().Trim();       // 명세서 ID : 명세서ID
 
                         temp_month = dr[this.fieldDB.listInfoField_PatScoreCal[3][1].Trim()].ToString().Trim().Substring(9, 6);
 
@@ -586,12 +586,12 @@ namespace DradaRel.DBCtrl
                                 object[] objs = dr.ItemArray;
                                 this.fieldDB.PatClassDec(objs, ref listModel);
 
-                                vNerRow[3 + j] = listModel;
+                                vNewRow[3 + j] = listModel;
                                 break;
                             }
                         }
 
-                        vReturn.Rows.Add(vNerRow);
+                        vReturn.Rows.Add(vNewRow);
                     }
                     else
                     {

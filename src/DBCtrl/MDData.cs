@@ -362,7 +362,7 @@ namespace DradaRel.DBCtrl
 		/// </summary>
 		public int[] GetNoUsedData(DataTable dt, int kind)//SAMData에서 불필요 데이터 찾기 
 		{
-			string EqPageSeq, EqAssessDate;
+			string prevResident, prevMonth;
 			int prevPOS;
 			string prev12Code;
 			int[] nouseData = new int[dt.DefaultView.Count];
@@ -372,8 +372,8 @@ namespace DradaRel.DBCtrl
 
 			if (dt.DefaultView.Count > 0)
 			{
-				EqPageSeq = "";
-				EqAssessDate = "13"; //  
+				prevResident = "";
+				prevMonth = "13"; //  
 				prevPOS = 0;
 				prev12Code = "";
 				for (int i = 0; i < dt.DefaultView.Count; i++)
@@ -385,9 +385,9 @@ namespace DradaRel.DBCtrl
 					// kind = 1. 표준화된 SAM CL //
 					if (kind == 1)
 					{
-						if (EqPageSeq == objRow[2].ToString().Trim())
+						if (prevResident == objRow[2].ToString().Trim())
 						{
-							if (EqAssessDate == objRow[211].ToString().Substring(13, 2))
+							if (prevMonth == objRow[211].ToString().Substring(13, 2))
 							{
 								if (int.Parse(objRow[4].ToString()) > prevPOS)
 								{
@@ -409,17 +409,17 @@ namespace DradaRel.DBCtrl
 								}
 							}
 						}
-						EqPageSeq = objRow[2].ToString().Trim();
-						EqAssessDate = objRow[211].ToString().Substring(13, 2);
+						prevResident = objRow[2].ToString().Trim();
+						prevMonth = objRow[211].ToString().Substring(13, 2);
 						prevPOS = int.Parse(objRow[4].ToString().Trim());
 						prev12Code = objRow[5].ToString();
 					}
 					//  SAM CL Cost //
 					else if (kind == 2)
 					{
-						if (EqPageSeq == objRow[2].ToString().Trim())
+						if (prevResident == objRow[2].ToString().Trim())
 						{
-							if (EqAssessDate == objRow[3].ToString().Substring(13, 2)) // (평가일자)
+							if (prevMonth == objRow[3].ToString().Substring(13, 2)) // (평가일자)
 							{
 								if (int.Parse(objRow[4].ToString()) > prevPOS)
 								{
@@ -441,8 +441,8 @@ namespace DradaRel.DBCtrl
 								}
 							}
 						}
-						EqPageSeq = objRow[2].ToString().Trim();
-						EqAssessDate = objRow[3].ToString().Substring(13, 2);
+						prevResident = objRow[2].ToString().Trim();
+						prevMonth = objRow[3].ToString().Substring(13, 2);
 						prevPOS = int.Parse(objRow[4].ToString().Trim());
 						prev12Code = objRow[5].ToString();
 					}
