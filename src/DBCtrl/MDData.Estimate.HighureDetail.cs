@@ -44,11 +44,9 @@ namespace DradaRel.DBCtrl
 
             // 문자열 변수
             string _inputDateString = "";
-            string _inputDate = "";
 
             // 입력날짜 처리
             _inputDateString = Convert.ToInt32(_year).ToString("0###") + Convert.ToInt32(_month).ToString("0#");
-            _inputDate = Convert.ToInt32(_year).ToString("0###") + Convert.ToInt32(_month).ToString("0#");
 
             // 환자정보 데이터 선택
             tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) = '" + _inputDateString + "'";
