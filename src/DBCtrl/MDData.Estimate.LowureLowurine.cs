@@ -26,7 +26,6 @@ namespace DradaRel.DBCtrl
             // o[73], paralysis or pressure-ulcer checks are added to no list at all.
             string nResult = "";
 
-            string mYear = _year;
             // "0###" pads the year to four digits and "0#" pads the month to two, so year 24 and
             // month 3 give "0024" and "03". Together they form the six-character yyyyMM key the
             // filter compares. Non-numeric input makes Convert.ToInt32 throw.
@@ -36,8 +35,6 @@ namespace DradaRel.DBCtrl
             int nUrethralCount = 0;
             int nExcepCount = 0;
 
-            string strDate = "";
-            string strCurName = "";
             // The filter expression's Substring is one-based, so positions 10 to 15 here are the
             // same characters as zero-based indexes 9 to 14 in the C# Substring calls below.
             tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6)" + " = '" + mYear4 + mMonth + "'";
@@ -141,11 +138,10 @@ namespace DradaRel.DBCtrl
             // with the one before it, not through GetNoUsedData. When nothing qualifies, it
             // returns an empty table that still has all its columns.
             DataTable dtMale = new DataTable();
-            int j = 0;
 
             List<string> strName = new List<string>();
             List<string> strBirth = new List<string>();
-            List<string> strWDst = new List<string>();
+            List<string> str평가구분 = new List<string>();
             List<string> str혼수 = new List<string>();
             List<string> str옷벗고입기 = new List<string>();
             List<string> str세수하기 = new List<string>();
@@ -164,8 +160,8 @@ namespace DradaRel.DBCtrl
             List<int> 압박_3 = new List<int>();
             List<int> 압박_4 = new List<int>();
             List<string> str기 = new List<string>();
-            string strCurName = "";
-            string strCurDay = "";
+            string strCurRegNo = "";
+            string strCurMonth = "";
 
             string mYear4 = Convert.ToInt32(_year).ToString("0###");
             string mMonth = Convert.ToInt32(_month).ToString("0#");
@@ -207,10 +203,10 @@ namespace DradaRel.DBCtrl
                     // Only the immediately preceding row is compared, so a repeat is skipped only
                     // when the sort above places it next to its match. Field 211 needs at least 15
                     // characters for Substring(13, 2).
-                    if (strCurName == o[2].ToString().Trim() && strCurDay == o[211].ToString().Substring(13, 2))
+                    if (strCurRegNo == o[2].ToString().Trim() && strCurMonth == o[211].ToString().Substring(13, 2))
                         continue;
-                    strCurName = o[2].ToString().Trim();
-                    strCurDay = o[211].ToString().Substring(13, 2);
+                    strCurRegNo = o[2].ToString().Trim();
+                    strCurMonth = o[211].ToString().Substring(13, 2);
 
                     // The bowel-control exclusion matches the count method. Here the row is simply
                     // dropped, with no excluded list.
@@ -247,7 +243,7 @@ namespace DradaRel.DBCtrl
                                         // list.
                                         switch (Convert.ToInt32(o[5]))
                                         {
-                                            case 1: strWDst.Add("입원평가"); break; case 2: strWDst.Add("계속입원평가"); break; case 3: strWDst.Add("이전환자평가표적용"); break; default: strWDst.Add(o[5].ToString()); break;
+                                            case 1: str평가구분.Add("입원평가"); break; case 2: str평가구분.Add("계속입원평가"); break; case 3: str평가구분.Add("이전환자평가표적용"); break; default: str평가구분.Add(o[5].ToString()); break;
                                         }
                                         switch (Convert.ToInt32(o[33]))
                                         {
@@ -317,14 +313,13 @@ namespace DradaRel.DBCtrl
                                         // blank value throws FormatException.
                                         압박_3.Add(Convert.ToInt32(o[158].ToString()));
                                         압박_4.Add(Convert.ToInt32(o[159].ToString()));
-                                        j++;
 
                                         // The lists keep every earlier patient's values. Only the
                                         // newest entry of each list is copied into this row.
                                         DataRow drM = dtMale.NewRow();
                                         drM["이름"] = strName[strName.Count - 1];
                                         drM["생년"] = strBirth[strBirth.Count - 1];
-                                        drM["평가구분"] = strWDst[strWDst.Count - 1];
+                                        drM["평가구분"] = str평가구분[str평가구분.Count - 1];
                                         drM["혼수"] = str혼수[str혼수.Count - 1];
                                         drM["옷벗고입기"] = str옷벗고입기[str옷벗고입기.Count - 1];
                                         drM["세수하기"] = str세수하기[str세수하기.Count - 1];
@@ -377,15 +372,14 @@ namespace DradaRel.DBCtrl
             // returned string is always empty.
             string nResult = "";
 
-            string mYear = _year;
             string mYear4 = Convert.ToInt32(_year).ToString("0###");
             string mMonth = Convert.ToInt32(_month).ToString("0#");
             int nNormalCount = 0;
             int nUrethralCount = 0;
             int nExcepCount = 0;
            
-            string strDate = "";
-            string strCurName = "";
+            string strCurMonth = "";
+            string strCurRegNo = "";
             tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6)" + " = '" + mYear4 + mMonth + "'";
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " ASC, " + fieldDB.listInfoField_SAM[1][1] + " ASC, " + fieldDB.listInfoField_SAM[2][1] + " ASC, " + fieldDB.listInfoField_SAM[4][1] + " DESC";
             string mDay = "";
@@ -400,10 +394,10 @@ namespace DradaRel.DBCtrl
                     // This is the same adjacent-row duplicate check as in the detail method. It
                     // runs before every exclusion, so a skipped duplicate never reaches the
                     // excluded list either.
-                    if (strCurName == o[2].ToString().Trim() && strDate == o[211].ToString().Substring(13, 2))
+                    if (strCurRegNo == o[2].ToString().Trim() && strCurMonth == o[211].ToString().Substring(13, 2))
                         continue;
-                    strCurName = o[2].ToString().Trim();
-                    strDate = o[211].ToString().Substring(13, 2);
+                    strCurRegNo = o[2].ToString().Trim();
+                    strCurMonth = o[211].ToString().Substring(13, 2);
 
                     if (o[5].ToString().Trim() != "1")
                     {
