@@ -20,8 +20,6 @@ namespace DradaRel.DBCtrl
             // the labels shown on the report.
             DataTable tb = new DataTable();
 
-            int iYes = 0;
-
             List<string> listName = new List<string>();
             List<string> listBirthDay = new List<string>();
             List<string> listType = new List<string>();
@@ -42,8 +40,8 @@ namespace DradaRel.DBCtrl
             List<string> listToiletOrCatheterInsertCode = new List<string>();
             List<string> listBladderOrCatheterManageCode = new List<string>();
 
-            string beforeName = "";
-            string beforeToice = "";
+            string beforeRegistrationNumber = "";
+            string beforeMonth = "";
 
             // "0###" pads to at least four digits and "0#" to two. For example, 2014 and 6 become
             // "2014" and "06", matching the yyyyMM text in the visit-date field.
@@ -94,8 +92,8 @@ namespace DradaRel.DBCtrl
                     // Only the immediately preceding view row is compared. A duplicate is dropped
                     // only when the sort puts it next to its twin. Because ta[4] is sorted DESC as
                     // the last key, the row kept among adjacent twins is the one with the highest
-                    // value there. Despite its name, beforeName holds ta[2], not ta[1].
-                    if ((beforeName == ta[2].ToString().Trim()) && (beforeToice == ta[211].ToString().Substring(13, 2)))
+                    // value there.
+                    if ((beforeRegistrationNumber == ta[2].ToString().Trim()) && (beforeMonth == ta[211].ToString().Substring(13, 2)))
                     {
                         continue;
                     }
@@ -103,8 +101,8 @@ namespace DradaRel.DBCtrl
                     // These are updated before the exclusion checks below. A row that is later
                     // excluded still counts as seen, so an adjacent duplicate of it is skipped too
                     // and never gets a second chance.
-                    beforeName = ta[2].ToString().Trim();
-                    beforeToice = ta[211].ToString().Substring(13, 2);
+                    beforeRegistrationNumber = ta[2].ToString().Trim();
+                    beforeMonth = ta[211].ToString().Substring(13, 2);
 
                     // These exclusions compare the raw text before any Convert.ToInt32 runs. Rows
                     // dropped here are never parsed, so non-numeric content in their other fields
@@ -512,8 +510,6 @@ namespace DradaRel.DBCtrl
                             listBladderOrCatheterManageCode.Add(ta[188].ToString());
                             break;
                     }
-                    // iYes ends equal to tb.Rows.Count.
-                    iYes++;
 
                     DataRow dr_insert = tb.NewRow();
                     // Each list holds one entry per kept row in the same order, so the last entry
