@@ -583,13 +583,13 @@ namespace DradaRel.DBCtrl
             List<string> listName_pre = new List<string>();
             List<string> listRegistrationNumber_pre = new List<string>();
             List<int> listTransferBedridden_pre = new List<int>();
-            List<int> listTransferWine_pre = new List<int>();
-            List<int> listTranslationImabitation_pre = new List<int>();
-            List<int> listFailure_pre = new List<int>();
-            List<int> listSaveRat_pre = new List<int>();
+            List<int> listGetUpSit_pre = new List<int>();
+            List<int> listMoveSit_pre = new List<int>();
             List<int> listRoomOut_pre = new List<int>();
-            List<int> listNotSaveRat_pre = new List<int>();
-            List<int> listNotRoomOut_pre = new List<int>();
+            List<int> listUlcerStage1_pre = new List<int>();
+            List<int> listUlcerStage2_pre = new List<int>();
+            List<int> listUlcerStage3_pre = new List<int>();
+            List<int> listUlcerStage4_pre = new List<int>();
             List<string> listVisitType_pre = new List<string>();
 
             // Both bounds are fixed-width yyyyMM strings, so comparing them as strings gives
@@ -636,13 +636,13 @@ namespace DradaRel.DBCtrl
                         listRegistrationNumber_pre.Add(ta[2].ToString());//@주민등록번호
                         listVisitType_pre.Add(ta[3].ToString());//@방문구분
                         listTransferBedridden_pre.Add(Convert.ToInt32(ta[67]));//체위변경하기
-                        listTransferWine_pre.Add(Convert.ToInt32(ta[68]));//일어나 앉기
-                        listTranslationImabitation_pre.Add(Convert.ToInt32(ta[69]));//옮겨 앉기
-                        listFailure_pre.Add(Convert.ToInt32(ta[70]));//방 밖으로 나오기
-                        listSaveRat_pre.Add(Convert.ToInt32(ta[156]));//압박궤양1단계
-                        listRoomOut_pre.Add(Convert.ToInt32(ta[157]));//압박궤양2단계
-                        listNotSaveRat_pre.Add(Convert.ToInt32(ta[158]));//압박궤양3단계
-                        listNotRoomOut_pre.Add(Convert.ToInt32(ta[159]));//압박궤양4단계
+                        listGetUpSit_pre.Add(Convert.ToInt32(ta[68]));//일어나 앉기
+                        listMoveSit_pre.Add(Convert.ToInt32(ta[69]));//옮겨 앉기
+                        listRoomOut_pre.Add(Convert.ToInt32(ta[70]));//방 밖으로 나오기
+                        listUlcerStage1_pre.Add(Convert.ToInt32(ta[156]));//압박궤양1단계
+                        listUlcerStage2_pre.Add(Convert.ToInt32(ta[157]));//압박궤양2단계
+                        listUlcerStage3_pre.Add(Convert.ToInt32(ta[158]));//압박궤양3단계
+                        listUlcerStage4_pre.Add(Convert.ToInt32(ta[159]));//압박궤양4단계
                         new_sum_high++;
 
                         continue;
@@ -681,9 +681,9 @@ namespace DradaRel.DBCtrl
 
                             // 전월과 당월 모두 체위변경, 일어나앉기, 옮겨앉기, 방 밖으로 나오기 중 하나 이상이 상당한 도움 이상
                             if ((Convert.ToInt32(listTransferBedridden_pre[idx]) >= 3
-                                || Convert.ToInt32(listTransferWine_pre[idx]) >= 3
-                                || Convert.ToInt32(listTranslationImabitation_pre[idx]) >= 3
-                                || Convert.ToInt32(listFailure_pre[idx]) >= 3
+                                || Convert.ToInt32(listGetUpSit_pre[idx]) >= 3
+                                || Convert.ToInt32(listMoveSit_pre[idx]) >= 3
+                                || Convert.ToInt32(listRoomOut_pre[idx]) >= 3
                                 )
                                 &&
                                 (Convert.ToInt32(ta[67]) >= 3
@@ -702,10 +702,10 @@ namespace DradaRel.DBCtrl
                                 FileLog.write("고위험군분모.txt", "세부고위험군분모", ta[2].ToString());
 
                                 // 전월 압박궤양이 없고 당월 압박궤양이 생긴 경우 신규
-                                if (listSaveRat_pre[idx]
-                                    + listRoomOut_pre[idx]
-                                    + listNotSaveRat_pre[idx]
-                                    + listNotRoomOut_pre[idx]
+                                if (listUlcerStage1_pre[idx]
+                                    + listUlcerStage2_pre[idx]
+                                    + listUlcerStage3_pre[idx]
+                                    + listUlcerStage4_pre[idx]
                                      == 0
                                     &&
                                     Convert.ToInt32(ta[156].ToString())
@@ -777,13 +777,13 @@ namespace DradaRel.DBCtrl
             List<string> listRegistrationNumber_pre = new List<string>();
             List<string> listVisitType_pre = new List<string>();
             List<int> listTransferBedridden_pre = new List<int>();
-            List<int> listTransferWine_pre = new List<int>();
-            List<int> listTranslationImabitation_pre = new List<int>();
-            List<int> listFailure_pre = new List<int>();
-            List<int> listSaveRat_pre = new List<int>();
+            List<int> listGetUpSit_pre = new List<int>();
+            List<int> listMoveSit_pre = new List<int>();
             List<int> listRoomOut_pre = new List<int>();
-            List<int> listNotSaveRat_pre = new List<int>();
-            List<int> listNotRoomOut_pre = new List<int>();
+            List<int> listUlcerStage1_pre = new List<int>();
+            List<int> listUlcerStage2_pre = new List<int>();
+            List<int> listUlcerStage3_pre = new List<int>();
+            List<int> listUlcerStage4_pre = new List<int>();
 
             // Same two-month window as GetProprietyEstimate_newhigh, for example "201412" to
             // "201501" for _year "2015" and _month "1".
@@ -835,13 +835,13 @@ namespace DradaRel.DBCtrl
                         listRegistrationNumber_pre.Add(ta[2].ToString());//@주민등록번호
                         listVisitType_pre.Add(ta[3].ToString());//@방문구분
                         listTransferBedridden_pre.Add(Convert.ToInt32(ta[67]));//체위변경하기
-                        listTransferWine_pre.Add(Convert.ToInt32(ta[68]));//일어나 앉기
-                        listTranslationImabitation_pre.Add(Convert.ToInt32(ta[69]));//옮겨 앉기
-                        listFailure_pre.Add(Convert.ToInt32(ta[70]));//방 밖으로 나오기
-                        listSaveRat_pre.Add(Convert.ToInt32(ta[156]));//압박궤양1단계
-                        listRoomOut_pre.Add(Convert.ToInt32(ta[157]));//압박궤양2단계
-                        listNotSaveRat_pre.Add(Convert.ToInt32(ta[158]));//압박궤양3단계
-                        listNotRoomOut_pre.Add(Convert.ToInt32(ta[159]));//압박궤양4단계
+                        listGetUpSit_pre.Add(Convert.ToInt32(ta[68]));//일어나 앉기
+                        listMoveSit_pre.Add(Convert.ToInt32(ta[69]));//옮겨 앉기
+                        listRoomOut_pre.Add(Convert.ToInt32(ta[70]));//방 밖으로 나오기
+                        listUlcerStage1_pre.Add(Convert.ToInt32(ta[156]));//압박궤양1단계
+                        listUlcerStage2_pre.Add(Convert.ToInt32(ta[157]));//압박궤양2단계
+                        listUlcerStage3_pre.Add(Convert.ToInt32(ta[158]));//압박궤양3단계
+                        listUlcerStage4_pre.Add(Convert.ToInt32(ta[159]));//압박궤양4단계
 
                         continue;
                     }
@@ -871,9 +871,9 @@ namespace DradaRel.DBCtrl
                             if (
                                 (
                                 Convert.ToInt32(listTransferBedridden_pre[idx]) >= 3
-                                || Convert.ToInt32(listTransferWine_pre[idx]) >= 3
-                                || Convert.ToInt32(listTranslationImabitation_pre[idx]) >= 3
-                                || Convert.ToInt32(listFailure_pre[idx]) >= 3
+                                || Convert.ToInt32(listGetUpSit_pre[idx]) >= 3
+                                || Convert.ToInt32(listMoveSit_pre[idx]) >= 3
+                                || Convert.ToInt32(listRoomOut_pre[idx]) >= 3
                                 )
                                 &&
                                 (
@@ -886,10 +886,10 @@ namespace DradaRel.DBCtrl
                             {
                                 // 전월 압박궤양이 없고 당월 압박궤양이 생긴 경우
                                 if (
-                                    listSaveRat_pre[idx]
-                                    + listRoomOut_pre[idx]
-                                    + listNotSaveRat_pre[idx]
-                                    + listNotRoomOut_pre[idx]
+                                    listUlcerStage1_pre[idx]
+                                    + listUlcerStage2_pre[idx]
+                                    + listUlcerStage3_pre[idx]
+                                    + listUlcerStage4_pre[idx]
                                      == 0
                                     &&
                                     Convert.ToInt32(ta[156].ToString())
@@ -1040,7 +1040,7 @@ namespace DradaRel.DBCtrl
                                             listpreMonth_temp.Add(listTransferBedridden_pre[idx].ToString());
                                             break;
                                     }
-                                    switch (Convert.ToInt32(listTransferWine_pre[idx]))
+                                    switch (Convert.ToInt32(listGetUpSit_pre[idx]))
                                     {
                                         case 0:
                                             listpreMonth_temp.Add("완전 자립");
@@ -1061,10 +1061,10 @@ namespace DradaRel.DBCtrl
                                             listpreMonth_temp.Add("행위 발생안함");
                                             break;
                                         default:
-                                            listpreMonth_temp.Add(listTransferWine_pre[idx].ToString());
+                                            listpreMonth_temp.Add(listGetUpSit_pre[idx].ToString());
                                             break;
                                     }
-                                    switch (Convert.ToInt32(listTranslationImabitation_pre[idx]))
+                                    switch (Convert.ToInt32(listMoveSit_pre[idx]))
                                     {
                                         case 0:
                                             listpreMonth_temp.Add("완전 자립");
@@ -1085,10 +1085,10 @@ namespace DradaRel.DBCtrl
                                             listpreMonth_temp.Add("행위 발생안함");
                                             break;
                                         default:
-                                            listpreMonth_temp.Add(listTranslationImabitation_pre[idx].ToString());
+                                            listpreMonth_temp.Add(listMoveSit_pre[idx].ToString());
                                             break;
                                     }
-                                    switch (Convert.ToInt32(listFailure_pre[idx]))
+                                    switch (Convert.ToInt32(listRoomOut_pre[idx]))
                                     {
                                         case 0:
                                             listpreMonth_temp.Add("완전 자립");
@@ -1109,7 +1109,7 @@ namespace DradaRel.DBCtrl
                                             listpreMonth_temp.Add("행위 발생안함");
                                             break;
                                         default:
-                                            listpreMonth_temp.Add(listFailure_pre[idx].ToString());
+                                            listpreMonth_temp.Add(listRoomOut_pre[idx].ToString());
                                             break;
                                     }
 
@@ -1119,10 +1119,10 @@ namespace DradaRel.DBCtrl
                                     listpreInHospitalizationYear_temp.Add(ta[157].ToString());
                                     listpreInHospitalizationYear_temp.Add(ta[158].ToString());
                                     listpreInHospitalizationYear_temp.Add(ta[159].ToString());
-                                    listpreMonth_temp.Add(listSaveRat_pre[idx].ToString());
-                                    listpreMonth_temp.Add(listRoomOut_pre[idx].ToString());
-                                    listpreMonth_temp.Add(listNotSaveRat_pre[idx].ToString());
-                                    listpreMonth_temp.Add(listNotRoomOut_pre[idx].ToString());
+                                    listpreMonth_temp.Add(listUlcerStage1_pre[idx].ToString());
+                                    listpreMonth_temp.Add(listUlcerStage2_pre[idx].ToString());
+                                    listpreMonth_temp.Add(listUlcerStage3_pre[idx].ToString());
+                                    listpreMonth_temp.Add(listUlcerStage4_pre[idx].ToString());
                                     new_sum_high++;
 
                                     DataRow dr_insert = tb.NewRow();
