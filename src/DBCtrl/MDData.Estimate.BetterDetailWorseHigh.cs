@@ -25,7 +25,6 @@ namespace DradaRel.DBCtrl
             // month to the requested one. Each patient gets two rows: previous month first, then
             // current month. A patient is included only if both months pass the activity threshold
             // and the previous month had at least one ulcer.
-            string workyear = _year;
 
             //급여일자에 대해 SAM 테이블에서 정보를 가져옴
             //정보들을 기초로 해당월 , 저번달에 대해 상중하 에 대해서 비교 검출
@@ -63,7 +62,7 @@ namespace DradaRel.DBCtrl
             int _OnetopB;
 
             //문자열 변수대입
-            string aaa, bbb;
+            string patientName, birthDate;
 
 
             string ONEGrade = "";
@@ -209,11 +208,11 @@ namespace DradaRel.DBCtrl
                                             List<string> _listMonthBackF = new List<string>();
                                             List<string> _listMonthF2 = new List<string>();
 
-                                            aaa = rowData[1].ToString();
+                                            patientName = rowData[1].ToString();
                                             // The second column takes the first six characters of
                                             // field 2, not field 3. A value shorter than six
                                             // characters throws ArgumentOutOfRangeException.
-                                            bbb = rowData[2].ToString().Substring(0, 6);
+                                            birthDate = rowData[2].ToString().Substring(0, 6);
 
 
                                             // The month label is not padded, so March gives "3월".
@@ -250,8 +249,8 @@ namespace DradaRel.DBCtrl
 
                                             DataRow insRow;
                                             insRow = workTable.NewRow();
-                                            insRow[0] = aaa;
-                                            insRow[1] = bbb;
+                                            insRow[0] = patientName;
+                                            insRow[1] = birthDate;
                                             // Index qq + 2 maps the nine list items to columns 2
                                             // to 10: the month label to "달", fields 67 to 70 to
                                             // the four activity columns, and fields 156 to 159 to
@@ -268,8 +267,8 @@ namespace DradaRel.DBCtrl
                                             workTable.Rows.Add(insRow);
 
                                             insRow = workTable.NewRow();
-                                            insRow[0] = aaa;
-                                            insRow[1] = bbb;
+                                            insRow[0] = patientName;
+                                            insRow[1] = birthDate;
                                             for (int qq = 0; qq < _listMonthBackF.Count; qq++)
                                             {
                                                 insRow[qq + 2] = _listMonthBackF[qq];
@@ -307,8 +306,6 @@ namespace DradaRel.DBCtrl
             // Fills the two ref lists and returns result. Nothing in the method assigns result
             // after this line, so the return value is always "".
             string result = "";
-
-            string workyearDmE = _year;
 
             //급여일자에 대해 SAM 테이블에서 정보를 가져옴
             //정보들을 기초로 해당월 , 저번달에 대해 상중하 에 대해서 비교 검출
@@ -406,7 +403,6 @@ namespace DradaRel.DBCtrl
                                     // supplies empty ones. Names are trimmed.
                                     _listHighName.Add(rowData[1].ToString().Trim());
 
-                                    _OnetopB = 0;
                                     _OnetopB = _listOnebottom[rowWork] + _listSitedown[rowWork] +
                                                             _listWalkdown[rowWork] + _listWhatoutdown[rowWork];
                                     // Patients with no previous-month ulcers end here, named in
@@ -479,7 +475,6 @@ namespace DradaRel.DBCtrl
             // cases. A case is worse if the total ulcer count rose, or if the total did not rise
             // but the highest stage did. Unlike the improved check, a falling total does not
             // cancel a rising stage.
-            string workyear = _year;
 
             //급여일자에 대해 SAM 테이블에서 정보를 가져옴
             //정보들을 기초로 해당월 , 저번달에 대해 상중하 에 대해서 비교 검출
@@ -516,7 +511,7 @@ namespace DradaRel.DBCtrl
             int _OnetopB;
 
             //문자열 변수대입
-            string aaa, bbb;
+            string patientName, birthDate;
             string ONEGrade = "";
             string SiteGrade = "";
 
@@ -593,7 +588,6 @@ namespace DradaRel.DBCtrl
                                 if ((_listOnetop[rowWork] >= 3 || _listSiteup[rowWork] >= 3 || _listWalkup[rowWork] >= 3 || _listWhatoutup[rowWork] >= 3) &&
                                             (Convert.ToInt32(rowData[67]) >= 3 || Convert.ToInt32(rowData[68]) >= 3 || Convert.ToInt32(rowData[69]) >= 3 || Convert.ToInt32(rowData[70]) >= 3))//체위변경 일어나 앉기 옮겨 앉기 방밖으로 나오기 박스플랏 최소 3-3인 경우에 대해서만 차이 검출
                                 {
-                                    _OnetopB = 0;
                                     _OnetopB = _listOnebottom[rowWork] + _listSitedown[rowWork] +
                                                             _listWalkdown[rowWork] + _listWhatoutdown[rowWork];
                                     // Same rule as the improved table: without a previous-month
@@ -610,8 +604,8 @@ namespace DradaRel.DBCtrl
                                             List<string> _listMonthBackF = new List<string>();
                                             List<string> _listMonthF2 = new List<string>();
 
-                                            aaa = rowData[1].ToString();
-                                            bbb = rowData[2].ToString().Substring(0, 6);
+                                            patientName = rowData[1].ToString();
+                                            birthDate = rowData[2].ToString().Substring(0, 6);
 
 
                                             _listMonthBackF.Add(Convert.ToInt32(_month).ToString() + "월");
@@ -641,8 +635,8 @@ namespace DradaRel.DBCtrl
 
                                             DataRow insRow;
                                             insRow = workTable.NewRow();
-                                            insRow[0] = aaa;
-                                            insRow[1] = bbb;
+                                            insRow[0] = patientName;
+                                            insRow[1] = birthDate;
                                             for (int qq = 0; qq < _listMonthF2.Count; qq++)
                                             {
                                                 insRow[qq + 2] = _listMonthF2[qq];
@@ -650,8 +644,8 @@ namespace DradaRel.DBCtrl
                                             workTable.Rows.Add(insRow);
 
                                             insRow = workTable.NewRow();
-                                            insRow[0] = aaa;
-                                            insRow[1] = bbb;
+                                            insRow[0] = patientName;
+                                            insRow[1] = birthDate;
                                             for (int qq = 0; qq < _listMonthBackF.Count; qq++)
                                             {
                                                 insRow[qq + 2] = _listMonthBackF[qq];
@@ -691,8 +685,8 @@ namespace DradaRel.DBCtrl
                                                 List<string> _listMonthBackF = new List<string>();
                                                 List<string> _listMonthF2 = new List<string>();
 
-                                                aaa = rowData[1].ToString();
-                                                bbb = rowData[2].ToString().Substring(0, 6);
+                                                patientName = rowData[1].ToString();
+                                                birthDate = rowData[2].ToString().Substring(0, 6);
 
 
                                                 _listMonthBackF.Add(Convert.ToInt32(_month).ToString() + "월");
@@ -722,8 +716,8 @@ namespace DradaRel.DBCtrl
 
                                                 DataRow insRow;
                                                 insRow = workTable.NewRow();
-                                                insRow[0] = aaa;
-                                                insRow[1] = bbb;
+                                                insRow[0] = patientName;
+                                                insRow[1] = birthDate;
                                                 for (int qq = 0; qq < _listMonthF2.Count; qq++)
                                                 {
                                                     insRow[qq + 2] = _listMonthF2[qq];
@@ -731,8 +725,8 @@ namespace DradaRel.DBCtrl
                                                 workTable.Rows.Add(insRow);
 
                                                 insRow = workTable.NewRow();
-                                                insRow[0] = aaa;
-                                                insRow[1] = bbb;
+                                                insRow[0] = patientName;
+                                                insRow[1] = birthDate;
                                                 for (int qq = 0; qq < _listMonthBackF.Count; qq++)
                                                 {
                                                     insRow[qq + 2] = _listMonthBackF[qq];
