@@ -47,8 +47,6 @@ namespace DradaRel.DBCtrl
             arrCBDS1SCORE3 = new List<int>();
             arrCBDS1SCORE4 = new List<int>();
 
-            String sPersonName = "", bPersonName = "";
-
             DataView dv = tb_SAMData.DefaultView;
             // DataView Substring is 1-based, so characters 10 to 15 are read. That is the same
             // span as Substring(9, 4) for the year plus Substring(13, 2) for the month below. Both
@@ -408,8 +406,6 @@ namespace DradaRel.DBCtrl
             List<String> arrPSN_FNM = new List<string>(), arrPSNNUM = new List<string>(), arrHNGL = new List<string>();
             List<int> arrBDG1SCORE1 = new List<int>(), arrBDG1SCORE2 = new List<int>(), arrBDG1SCORE3 = new List<int>(), arrBDG1SCORE4 = new List<int>();
             List<int> arrCBDS1SCORE1 = new List<int>(), arrCBDS1SCORE2 = new List<int>(), arrCBDS1SCORE3 = new List<int>(), arrCBDS1SCORE4 = new List<int>();
-
-            string max욕창단계 = "", grade = "";
 
             DataView dv = tb_SAMData.DefaultView;
             dv.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6) >= '" + startYear + startMonth +
