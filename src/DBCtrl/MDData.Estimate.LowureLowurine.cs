@@ -42,7 +42,7 @@ namespace DradaRel.DBCtrl
             // field-4 value comes first. RowFilter and Sort are set on the shared DefaultView, so
             // every other reader of that view sees this month's filter and order afterwards.
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " ASC, " + fieldDB.listInfoField_SAM[1][1] + " ASC, " + fieldDB.listInfoField_SAM[2][1] + " ASC, " + fieldDB.listInfoField_SAM[4][1] + " DESC";
-            string mDay = "";
+            string mRowYear = "";
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 // mSkip is read by view position i, so it has to line up with the filter and sort
@@ -55,7 +55,7 @@ namespace DradaRel.DBCtrl
 
                     // This runs before the skip check, so even skipped rows need at least 13
                     // characters in field 211 or Substring throws.
-                    mDay = o[211].ToString().Substring(9, 4);
+                    mRowYear = o[211].ToString().Substring(9, 4);
                     if (mSkip[i] == 1) continue;
                     // A bowel-control code of "3" ("조절 못함" in the detail table) keeps the row out
                     // of every list.
@@ -382,7 +382,7 @@ namespace DradaRel.DBCtrl
             string strCurRegNo = "";
             tb_SAMData.DefaultView.RowFilter = "Substring(" + fieldDB.listInfoField_SAM[211][1] + ", 10, 6)" + " = '" + mYear4 + mMonth + "'";
             tb_SAMData.DefaultView.Sort = fieldDB.listInfoField_SAM[211][1] + " ASC, " + fieldDB.listInfoField_SAM[1][1] + " ASC, " + fieldDB.listInfoField_SAM[2][1] + " ASC, " + fieldDB.listInfoField_SAM[4][1] + " DESC";
-            string mDay = "";
+            string mRowYear = "";
             if (tb_SAMData.DefaultView.Count > 0)
             {
                 for (int i = 0; i < tb_SAMData.DefaultView.Count; i++)
@@ -390,7 +390,7 @@ namespace DradaRel.DBCtrl
                     DataRow dr = tb_SAMData.DefaultView[i].Row;
                     object[] o = dr.ItemArray;
 
-                    mDay = o[211].ToString().Substring(9, 4);
+                    mRowYear = o[211].ToString().Substring(9, 4);
                     // This is the same adjacent-row duplicate check as in the detail method. It
                     // runs before every exclusion, so a skipped duplicate never reaches the
                     // excluded list either.
