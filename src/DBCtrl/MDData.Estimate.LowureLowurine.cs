@@ -137,7 +137,7 @@ namespace DradaRel.DBCtrl
             // and turns the codes into Korean labels. Duplicates are dropped by comparing each row
             // with the one before it, not through GetNoUsedData. When nothing qualifies, it
             // returns an empty table that still has all its columns.
-            DataTable dtMale = new DataTable();
+            DataTable resultView = new DataTable();
 
             List<string> strName = new List<string>();
             List<string> strBirth = new List<string>();
@@ -171,27 +171,27 @@ namespace DradaRel.DBCtrl
 
             // Columns added by name alone are string-typed, so the integer ulcer counts in the two
             // 압박궤양 columns are stored as text.
-            dtMale.Columns.Add("이름");
-            dtMale.Columns.Add("생년");
-            dtMale.Columns.Add("평가구분");
-            dtMale.Columns.Add("혼수");
-            dtMale.Columns.Add("옷벗고입기");
-            dtMale.Columns.Add("세수하기");
-            dtMale.Columns.Add("양치질하기");
-            dtMale.Columns.Add("목욕하기");
-            dtMale.Columns.Add("식사하기");
-            dtMale.Columns.Add("체위변경하기");
-            dtMale.Columns.Add("일어나앉기");
-            dtMale.Columns.Add("옮겨앉기");
-            dtMale.Columns.Add("방밖으로나오기");
-            dtMale.Columns.Add("화장실사용하기");
-            dtMale.Columns.Add("대변조절");
-            dtMale.Columns.Add("사지마비");
-            dtMale.Columns.Add("하지마비");
-            dtMale.Columns.Add("척수손상");
-            dtMale.Columns.Add("압박궤양3단계");
-            dtMale.Columns.Add("압박궤양4단계");
-            dtMale.Columns.Add("유치도뇨관삽입");
+            resultView.Columns.Add("이름");
+            resultView.Columns.Add("생년");
+            resultView.Columns.Add("평가구분");
+            resultView.Columns.Add("혼수");
+            resultView.Columns.Add("옷벗고입기");
+            resultView.Columns.Add("세수하기");
+            resultView.Columns.Add("양치질하기");
+            resultView.Columns.Add("목욕하기");
+            resultView.Columns.Add("식사하기");
+            resultView.Columns.Add("체위변경하기");
+            resultView.Columns.Add("일어나앉기");
+            resultView.Columns.Add("옮겨앉기");
+            resultView.Columns.Add("방밖으로나오기");
+            resultView.Columns.Add("화장실사용하기");
+            resultView.Columns.Add("대변조절");
+            resultView.Columns.Add("사지마비");
+            resultView.Columns.Add("하지마비");
+            resultView.Columns.Add("척수손상");
+            resultView.Columns.Add("압박궤양3단계");
+            resultView.Columns.Add("압박궤양4단계");
+            resultView.Columns.Add("유치도뇨관삽입");
             
             if (tb_SAMData.DefaultView.Count > 0)
             {
@@ -316,29 +316,29 @@ namespace DradaRel.DBCtrl
 
                                         // The lists keep every earlier patient's values. Only the
                                         // newest entry of each list is copied into this row.
-                                        DataRow drM = dtMale.NewRow();
-                                        drM["이름"] = strName[strName.Count - 1];
-                                        drM["생년"] = strBirth[strBirth.Count - 1];
-                                        drM["평가구분"] = str평가구분[str평가구분.Count - 1];
-                                        drM["혼수"] = str혼수[str혼수.Count - 1];
-                                        drM["옷벗고입기"] = str옷벗고입기[str옷벗고입기.Count - 1];
-                                        drM["세수하기"] = str세수하기[str세수하기.Count - 1];
-                                        drM["양치질하기"] = str양치질하기[str양치질하기.Count - 1];
-                                        drM["목욕하기"] = str목욕하기[str목욕하기.Count - 1];
-                                        drM["식사하기"] = str식사하기[str식사하기.Count - 1];
-                                        drM["체위변경하기"] = str체위변경하기[str체위변경하기.Count - 1];
-                                        drM["일어나앉기"] = str일어나앉기[str일어나앉기.Count - 1];
-                                        drM["옮겨앉기"] = str옮겨앉기[str옮겨앉기.Count - 1];
-                                        drM["방밖으로나오기"] = str방밖으로나오기[str방밖으로나오기.Count - 1];
-                                        drM["화장실사용하기"] = str화장실사용하기[str화장실사용하기.Count - 1];
-                                        drM["대변조절"] = str대변조절[str대변조절.Count - 1];
-                                        drM["사지마비"] = str사지마비[str사지마비.Count - 1];
-                                        drM["하지마비"] = str하지마비[str하지마비.Count - 1];
-                                        drM["척수손상"] = str척수손상[str척수손상.Count - 1];
-                                        drM["압박궤양3단계"] = 압박_3[압박_3.Count - 1];
-                                        drM["압박궤양4단계"] = 압박_4[압박_4.Count - 1];
-                                        drM["유치도뇨관삽입"] = str기[str기.Count - 1];
-                                        dtMale.Rows.Add(drM);
+                                        DataRow newRow = resultView.NewRow();
+                                        newRow["이름"] = strName[strName.Count - 1];
+                                        newRow["생년"] = strBirth[strBirth.Count - 1];
+                                        newRow["평가구분"] = str평가구분[str평가구분.Count - 1];
+                                        newRow["혼수"] = str혼수[str혼수.Count - 1];
+                                        newRow["옷벗고입기"] = str옷벗고입기[str옷벗고입기.Count - 1];
+                                        newRow["세수하기"] = str세수하기[str세수하기.Count - 1];
+                                        newRow["양치질하기"] = str양치질하기[str양치질하기.Count - 1];
+                                        newRow["목욕하기"] = str목욕하기[str목욕하기.Count - 1];
+                                        newRow["식사하기"] = str식사하기[str식사하기.Count - 1];
+                                        newRow["체위변경하기"] = str체위변경하기[str체위변경하기.Count - 1];
+                                        newRow["일어나앉기"] = str일어나앉기[str일어나앉기.Count - 1];
+                                        newRow["옮겨앉기"] = str옮겨앉기[str옮겨앉기.Count - 1];
+                                        newRow["방밖으로나오기"] = str방밖으로나오기[str방밖으로나오기.Count - 1];
+                                        newRow["화장실사용하기"] = str화장실사용하기[str화장실사용하기.Count - 1];
+                                        newRow["대변조절"] = str대변조절[str대변조절.Count - 1];
+                                        newRow["사지마비"] = str사지마비[str사지마비.Count - 1];
+                                        newRow["하지마비"] = str하지마비[str하지마비.Count - 1];
+                                        newRow["척수손상"] = str척수손상[str척수손상.Count - 1];
+                                        newRow["압박궤양3단계"] = 압박_3[압박_3.Count - 1];
+                                        newRow["압박궤양4단계"] = 압박_4[압박_4.Count - 1];
+                                        newRow["유치도뇨관삽입"] = str기[str기.Count - 1];
+                                        resultView.Rows.Add(newRow);
 
 
 
@@ -353,7 +353,7 @@ namespace DradaRel.DBCtrl
                 }
             }
 
-            return dtMale;
+            return resultView;
         }
 
         /// <summary>

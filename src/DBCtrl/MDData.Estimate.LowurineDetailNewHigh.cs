@@ -899,12 +899,12 @@ namespace DradaRel.DBCtrl
                                      >= 1
                                     )
                                 {
-                                    // Despite their names, listpreMonth_temp collects the
-                                    // previous-month row and listpreInHospitalizationYear_temp the
-                                    // current-month row. Each ends with nine values: a month
-                                    // label, four activity labels and four stage values.
+                                    // listpreMonth_temp collects the previous-month row and
+                                    // listcurMonth_temp the current-month row. Each ends with nine
+                                    // values: a month label, four activity labels and four stage
+                                    // values.
                                     List<string> listpreMonth_temp = new List<string>();
-                                    List<string> listpreInHospitalizationYear_temp = new List<string>();
+                                    List<string> listcurMonth_temp = new List<string>();
 
                                     string preName = ta[1].ToString().Trim();
                                     // The first six characters of ta[2] are used, and a shorter
@@ -914,7 +914,7 @@ namespace DradaRel.DBCtrl
                                     // The labels carry no padding. _month "07" gives "7월" for the
                                     // current row and "6월" for the previous row, and _month "1"
                                     // gives "1월" and "12월".
-                                    listpreInHospitalizationYear_temp.Add(Convert.ToInt32(_month).ToString() + "월");
+                                    listcurMonth_temp.Add(Convert.ToInt32(_month).ToString() + "월");
                                     if (Convert.ToInt32(_month) == 1) listpreMonth_temp.Add("12월");
                                     else listpreMonth_temp.Add((Convert.ToInt32(_month) - 1).ToString() + "월");
 
@@ -922,97 +922,97 @@ namespace DradaRel.DBCtrl
                                     switch (Convert.ToInt32(ta[67]))
                                     {
                                         case 0:
-                                            listpreInHospitalizationYear_temp.Add("완전 자립");
+                                            listcurMonth_temp.Add("완전 자립");
                                             break;
                                         case 1:
-                                            listpreInHospitalizationYear_temp.Add("감독 필요");
+                                            listcurMonth_temp.Add("감독 필요");
                                             break;
                                         case 2:
-                                            listpreInHospitalizationYear_temp.Add("약간의 도움");
+                                            listcurMonth_temp.Add("약간의 도움");
                                             break;
                                         case 3:
-                                            listpreInHospitalizationYear_temp.Add("상당한 도움");
+                                            listcurMonth_temp.Add("상당한 도움");
                                             break;
                                         case 4:
-                                            listpreInHospitalizationYear_temp.Add("전적인 도움");
+                                            listcurMonth_temp.Add("전적인 도움");
                                             break;
                                         case 8:
-                                            listpreInHospitalizationYear_temp.Add("행위 발생안함");
+                                            listcurMonth_temp.Add("행위 발생안함");
                                             break;
                                         default:
-                                            listpreInHospitalizationYear_temp.Add(ta[67].ToString());
+                                            listcurMonth_temp.Add(ta[67].ToString());
                                             break;
                                     }
                                     switch (Convert.ToInt32(ta[68]))
                                     {
                                         case 0:
-                                            listpreInHospitalizationYear_temp.Add("완전 자립");
+                                            listcurMonth_temp.Add("완전 자립");
                                             break;
                                         case 1:
-                                            listpreInHospitalizationYear_temp.Add("감독 필요");
+                                            listcurMonth_temp.Add("감독 필요");
                                             break;
                                         case 2:
-                                            listpreInHospitalizationYear_temp.Add("약간의 도움");
+                                            listcurMonth_temp.Add("약간의 도움");
                                             break;
                                         case 3:
-                                            listpreInHospitalizationYear_temp.Add("상당한 도움");
+                                            listcurMonth_temp.Add("상당한 도움");
                                             break;
                                         case 4:
-                                            listpreInHospitalizationYear_temp.Add("전적인 도움");
+                                            listcurMonth_temp.Add("전적인 도움");
                                             break;
                                         case 8:
-                                            listpreInHospitalizationYear_temp.Add("행위 발생안함");
+                                            listcurMonth_temp.Add("행위 발생안함");
                                             break;
                                         default:
-                                            listpreInHospitalizationYear_temp.Add(ta[68].ToString());
+                                            listcurMonth_temp.Add(ta[68].ToString());
                                             break;
                                     }
                                     switch (Convert.ToInt32(ta[69]))
                                     {
                                         case 0:
-                                            listpreInHospitalizationYear_temp.Add("완전 자립");
+                                            listcurMonth_temp.Add("완전 자립");
                                             break;
                                         case 1:
-                                            listpreInHospitalizationYear_temp.Add("감독 필요");
+                                            listcurMonth_temp.Add("감독 필요");
                                             break;
                                         case 2:
-                                            listpreInHospitalizationYear_temp.Add("약간의 도움");
+                                            listcurMonth_temp.Add("약간의 도움");
                                             break;
                                         case 3:
-                                            listpreInHospitalizationYear_temp.Add("상당한 도움");
+                                            listcurMonth_temp.Add("상당한 도움");
                                             break;
                                         case 4:
-                                            listpreInHospitalizationYear_temp.Add("전적인 도움");
+                                            listcurMonth_temp.Add("전적인 도움");
                                             break;
                                         case 8:
-                                            listpreInHospitalizationYear_temp.Add("행위 발생안함");
+                                            listcurMonth_temp.Add("행위 발생안함");
                                             break;
                                         default:
-                                            listpreInHospitalizationYear_temp.Add(ta[69].ToString());
+                                            listcurMonth_temp.Add(ta[69].ToString());
                                             break;
                                     }
                                     switch (Convert.ToInt32(ta[70]))
                                     {
                                         case 0:
-                                            listpreInHospitalizationYear_temp.Add("완전 자립");
+                                            listcurMonth_temp.Add("완전 자립");
                                             break;
                                         case 1:
-                                            listpreInHospitalizationYear_temp.Add("감독 필요");
+                                            listcurMonth_temp.Add("감독 필요");
                                             break;
                                         case 2:
-                                            listpreInHospitalizationYear_temp.Add("약간의 도움");
+                                            listcurMonth_temp.Add("약간의 도움");
                                             break;
                                         case 3:
-                                            listpreInHospitalizationYear_temp.Add("상당한 도움");
+                                            listcurMonth_temp.Add("상당한 도움");
                                             break;
                                         case 4:
-                                            listpreInHospitalizationYear_temp.Add("전적인 도움");
+                                            listcurMonth_temp.Add("전적인 도움");
                                             break;
                                         case 8:
-                                            listpreInHospitalizationYear_temp.Add("행위 발생안함");
+                                            listcurMonth_temp.Add("행위 발생안함");
                                             break;
                                         default:
-                                            listpreInHospitalizationYear_temp.Add(ta[70].ToString());
+                                            listcurMonth_temp.Add(ta[70].ToString());
                                             break;
                                     }
 
@@ -1115,10 +1115,10 @@ namespace DradaRel.DBCtrl
 
                                     // Stage values are copied as their text, unlike the activity
                                     // codes, which are converted to labels.
-                                    listpreInHospitalizationYear_temp.Add(ta[156].ToString());
-                                    listpreInHospitalizationYear_temp.Add(ta[157].ToString());
-                                    listpreInHospitalizationYear_temp.Add(ta[158].ToString());
-                                    listpreInHospitalizationYear_temp.Add(ta[159].ToString());
+                                    listcurMonth_temp.Add(ta[156].ToString());
+                                    listcurMonth_temp.Add(ta[157].ToString());
+                                    listcurMonth_temp.Add(ta[158].ToString());
+                                    listcurMonth_temp.Add(ta[159].ToString());
                                     listpreMonth_temp.Add(listUlcerStage1_pre[idx].ToString());
                                     listpreMonth_temp.Add(listUlcerStage2_pre[idx].ToString());
                                     listpreMonth_temp.Add(listUlcerStage3_pre[idx].ToString());
@@ -1146,9 +1146,9 @@ namespace DradaRel.DBCtrl
                                     dr_insert = tb.NewRow();
                                     dr_insert["이름"] = preName;
                                     dr_insert["생년월일"] = preBirthDay;
-                                    for (int iIndex = 0; iIndex < listpreInHospitalizationYear_temp.Count; iIndex++)
+                                    for (int iIndex = 0; iIndex < listcurMonth_temp.Count; iIndex++)
                                     {
-                                        dr_insert[iIndex+2] = listpreInHospitalizationYear_temp[iIndex];
+                                        dr_insert[iIndex+2] = listcurMonth_temp[iIndex];
                                     }
                                     
                                     tb.Rows.Add(dr_insert);
