@@ -205,8 +205,8 @@ namespace DradaRel.DBCtrl
                                         // values never carry into the next patient's rows.
                                         if (isBetter && !isWorse)
                                         {
-                                            List<string> _listMonthBackF = new List<string>();
-                                            List<string> _listMonthF2 = new List<string>();
+                                            List<string> _listCurMonth = new List<string>();
+                                            List<string> _listPreMonth = new List<string>();
 
                                             patientName = rowData[1].ToString();
                                             // The second column takes the first six characters of
@@ -219,33 +219,33 @@ namespace DradaRel.DBCtrl
                                             // For month 1 the previous label is fixed at "12월"
                                             // rather than computed, because subtracting one would
                                             // give 0.
-                                            _listMonthBackF.Add(Convert.ToInt32(_month).ToString() + "월");
+                                            _listCurMonth.Add(Convert.ToInt32(_month).ToString() + "월");
 
                                             if (Convert.ToInt32(_month) == 1)
-                                                _listMonthF2.Add("12월");
+                                                _listPreMonth.Add("12월");
                                             else
-                                                _listMonthF2.Add((Convert.ToInt32(_month) - 1).ToString() + "월");
+                                                _listPreMonth.Add((Convert.ToInt32(_month) - 1).ToString() + "월");
 
-                                            _listMonthBackF.Add(BodFunction( rowData[67].ToString()));
-                                            _listMonthBackF.Add(BodFunction(rowData[68].ToString()));
-                                            _listMonthBackF.Add(BodFunction(rowData[69].ToString()));
-                                            _listMonthBackF.Add(BodFunction(rowData[70].ToString()));
+                                            _listCurMonth.Add(BodFunction( rowData[67].ToString()));
+                                            _listCurMonth.Add(BodFunction(rowData[68].ToString()));
+                                            _listCurMonth.Add(BodFunction(rowData[69].ToString()));
+                                            _listCurMonth.Add(BodFunction(rowData[70].ToString()));
 
 
-                                            _listMonthBackF.Add(rowData[156].ToString());
-                                            _listMonthBackF.Add(rowData[157].ToString());
-                                            _listMonthBackF.Add(rowData[158].ToString());
-                                            _listMonthBackF.Add(rowData[159].ToString());
+                                            _listCurMonth.Add(rowData[156].ToString());
+                                            _listCurMonth.Add(rowData[157].ToString());
+                                            _listCurMonth.Add(rowData[158].ToString());
+                                            _listCurMonth.Add(rowData[159].ToString());
 
-                                            _listMonthF2.Add(BodFunction(_listOnetop[rowWork].ToString()));
-                                            _listMonthF2.Add(BodFunction(_listSiteup[rowWork].ToString()));
-                                            _listMonthF2.Add(BodFunction(_listWalkup[rowWork].ToString()));
-                                            _listMonthF2.Add(BodFunction(_listWhatoutup[rowWork].ToString()));
+                                            _listPreMonth.Add(BodFunction(_listOnetop[rowWork].ToString()));
+                                            _listPreMonth.Add(BodFunction(_listSiteup[rowWork].ToString()));
+                                            _listPreMonth.Add(BodFunction(_listWalkup[rowWork].ToString()));
+                                            _listPreMonth.Add(BodFunction(_listWhatoutup[rowWork].ToString()));
 
-                                            _listMonthF2.Add(_listOnebottom[rowWork].ToString());
-                                            _listMonthF2.Add(_listSitedown[rowWork].ToString());
-                                            _listMonthF2.Add(_listWalkdown[rowWork].ToString());
-                                            _listMonthF2.Add(_listWhatoutdown[rowWork].ToString());
+                                            _listPreMonth.Add(_listOnebottom[rowWork].ToString());
+                                            _listPreMonth.Add(_listSitedown[rowWork].ToString());
+                                            _listPreMonth.Add(_listWalkdown[rowWork].ToString());
+                                            _listPreMonth.Add(_listWhatoutdown[rowWork].ToString());
 
                                             DataRow insRow;
                                             insRow = workTable.NewRow();
@@ -257,9 +257,9 @@ namespace DradaRel.DBCtrl
                                             // the four ulcer stage columns. Changing the order of
                                             // Add calls above changes the column each value lands
                                             // in.
-                                            for (int qq = 0; qq < _listMonthF2.Count; qq++)
+                                            for (int qq = 0; qq < _listPreMonth.Count; qq++)
                                             {
-                                                insRow[qq + 2] = _listMonthF2[qq];
+                                                insRow[qq + 2] = _listPreMonth[qq];
                                             }
                                             // The previous-month row is added before the
                                             // current-month row, so each patient appears as an
@@ -269,9 +269,9 @@ namespace DradaRel.DBCtrl
                                             insRow = workTable.NewRow();
                                             insRow[0] = patientName;
                                             insRow[1] = birthDate;
-                                            for (int qq = 0; qq < _listMonthBackF.Count; qq++)
+                                            for (int qq = 0; qq < _listCurMonth.Count; qq++)
                                             {
-                                                insRow[qq + 2] = _listMonthBackF[qq];
+                                                insRow[qq + 2] = _listCurMonth[qq];
                                             }
                                             workTable.Rows.Add(insRow);
                                         }
@@ -601,54 +601,54 @@ namespace DradaRel.DBCtrl
                                         // branch is not needed for this patient.
                                         if (_OnetopF > _OnetopB)
                                         {
-                                            List<string> _listMonthBackF = new List<string>();
-                                            List<string> _listMonthF2 = new List<string>();
+                                            List<string> _listCurMonth = new List<string>();
+                                            List<string> _listPreMonth = new List<string>();
 
                                             patientName = rowData[1].ToString();
                                             birthDate = rowData[2].ToString().Substring(0, 6);
 
 
-                                            _listMonthBackF.Add(Convert.ToInt32(_month).ToString() + "월");
+                                            _listCurMonth.Add(Convert.ToInt32(_month).ToString() + "월");
 
                                             if (Convert.ToInt32(_month) == 1)
-                                                _listMonthF2.Add("12월");
+                                                _listPreMonth.Add("12월");
                                             else
-                                                _listMonthF2.Add((Convert.ToInt32(_month) - 1).ToString() + "월");
+                                                _listPreMonth.Add((Convert.ToInt32(_month) - 1).ToString() + "월");
 
-                                            _listMonthBackF.Add(BodFunction( rowData[67].ToString()));
-                                            _listMonthBackF.Add(BodFunction(rowData[68].ToString()));
-                                            _listMonthBackF.Add(BodFunction(rowData[69].ToString()));
-                                            _listMonthBackF.Add(BodFunction(rowData[70].ToString()));
-                                            _listMonthBackF.Add(rowData[156].ToString());
-                                            _listMonthBackF.Add(rowData[157].ToString());
-                                            _listMonthBackF.Add(rowData[158].ToString());
-                                            _listMonthBackF.Add(rowData[159].ToString());
+                                            _listCurMonth.Add(BodFunction( rowData[67].ToString()));
+                                            _listCurMonth.Add(BodFunction(rowData[68].ToString()));
+                                            _listCurMonth.Add(BodFunction(rowData[69].ToString()));
+                                            _listCurMonth.Add(BodFunction(rowData[70].ToString()));
+                                            _listCurMonth.Add(rowData[156].ToString());
+                                            _listCurMonth.Add(rowData[157].ToString());
+                                            _listCurMonth.Add(rowData[158].ToString());
+                                            _listCurMonth.Add(rowData[159].ToString());
 
-                                            _listMonthF2.Add(BodFunction(_listOnetop[rowWork].ToString()));
-                                            _listMonthF2.Add(BodFunction(_listSiteup[rowWork].ToString()));
-                                            _listMonthF2.Add(BodFunction(_listWalkup[rowWork].ToString()));
-                                            _listMonthF2.Add(BodFunction(_listWhatoutup[rowWork].ToString()));
-                                            _listMonthF2.Add(_listOnebottom[rowWork].ToString());
-                                            _listMonthF2.Add(_listSitedown[rowWork].ToString());
-                                            _listMonthF2.Add(_listWalkdown[rowWork].ToString());
-                                            _listMonthF2.Add(_listWhatoutdown[rowWork].ToString());
+                                            _listPreMonth.Add(BodFunction(_listOnetop[rowWork].ToString()));
+                                            _listPreMonth.Add(BodFunction(_listSiteup[rowWork].ToString()));
+                                            _listPreMonth.Add(BodFunction(_listWalkup[rowWork].ToString()));
+                                            _listPreMonth.Add(BodFunction(_listWhatoutup[rowWork].ToString()));
+                                            _listPreMonth.Add(_listOnebottom[rowWork].ToString());
+                                            _listPreMonth.Add(_listSitedown[rowWork].ToString());
+                                            _listPreMonth.Add(_listWalkdown[rowWork].ToString());
+                                            _listPreMonth.Add(_listWhatoutdown[rowWork].ToString());
 
                                             DataRow insRow;
                                             insRow = workTable.NewRow();
                                             insRow[0] = patientName;
                                             insRow[1] = birthDate;
-                                            for (int qq = 0; qq < _listMonthF2.Count; qq++)
+                                            for (int qq = 0; qq < _listPreMonth.Count; qq++)
                                             {
-                                                insRow[qq + 2] = _listMonthF2[qq];
+                                                insRow[qq + 2] = _listPreMonth[qq];
                                             }
                                             workTable.Rows.Add(insRow);
 
                                             insRow = workTable.NewRow();
                                             insRow[0] = patientName;
                                             insRow[1] = birthDate;
-                                            for (int qq = 0; qq < _listMonthBackF.Count; qq++)
+                                            for (int qq = 0; qq < _listCurMonth.Count; qq++)
                                             {
-                                                insRow[qq + 2] = _listMonthBackF[qq];
+                                                insRow[qq + 2] = _listCurMonth[qq];
                                             }
                                             workTable.Rows.Add(insRow);
                                         }
@@ -682,54 +682,54 @@ namespace DradaRel.DBCtrl
                                             // two-row layout.
                                             if (iExistF > iExistB)
                                             {
-                                                List<string> _listMonthBackF = new List<string>();
-                                                List<string> _listMonthF2 = new List<string>();
+                                                List<string> _listCurMonth = new List<string>();
+                                                List<string> _listPreMonth = new List<string>();
 
                                                 patientName = rowData[1].ToString();
                                                 birthDate = rowData[2].ToString().Substring(0, 6);
 
 
-                                                _listMonthBackF.Add(Convert.ToInt32(_month).ToString() + "월");
+                                                _listCurMonth.Add(Convert.ToInt32(_month).ToString() + "월");
 
                                                 if (Convert.ToInt32(_month) == 1)
-                                                    _listMonthF2.Add("12월");
+                                                    _listPreMonth.Add("12월");
                                                 else
-                                                    _listMonthF2.Add((Convert.ToInt32(_month) - 1).ToString() + "월");
+                                                    _listPreMonth.Add((Convert.ToInt32(_month) - 1).ToString() + "월");
 
-                                                _listMonthBackF.Add(BodFunction(rowData[67].ToString()));
-                                                _listMonthBackF.Add(BodFunction(rowData[68].ToString()));
-                                                _listMonthBackF.Add(BodFunction(rowData[69].ToString()));
-                                                _listMonthBackF.Add(BodFunction(rowData[70].ToString()));
-                                                _listMonthBackF.Add(rowData[156].ToString());
-                                                _listMonthBackF.Add(rowData[157].ToString());
-                                                _listMonthBackF.Add(rowData[158].ToString());
-                                                _listMonthBackF.Add(rowData[159].ToString());
+                                                _listCurMonth.Add(BodFunction(rowData[67].ToString()));
+                                                _listCurMonth.Add(BodFunction(rowData[68].ToString()));
+                                                _listCurMonth.Add(BodFunction(rowData[69].ToString()));
+                                                _listCurMonth.Add(BodFunction(rowData[70].ToString()));
+                                                _listCurMonth.Add(rowData[156].ToString());
+                                                _listCurMonth.Add(rowData[157].ToString());
+                                                _listCurMonth.Add(rowData[158].ToString());
+                                                _listCurMonth.Add(rowData[159].ToString());
 
-                                                _listMonthF2.Add(BodFunction(_listOnetop[rowWork].ToString()));
-                                                _listMonthF2.Add(BodFunction(_listSiteup[rowWork].ToString()));
-                                                _listMonthF2.Add(BodFunction(_listWalkup[rowWork].ToString()));
-                                                _listMonthF2.Add(BodFunction(_listWhatoutup[rowWork].ToString()));
-                                                _listMonthF2.Add(_listOnebottom[rowWork].ToString());
-                                                _listMonthF2.Add(_listSitedown[rowWork].ToString());
-                                                _listMonthF2.Add(_listWalkdown[rowWork].ToString());
-                                                _listMonthF2.Add(_listWhatoutdown[rowWork].ToString());
+                                                _listPreMonth.Add(BodFunction(_listOnetop[rowWork].ToString()));
+                                                _listPreMonth.Add(BodFunction(_listSiteup[rowWork].ToString()));
+                                                _listPreMonth.Add(BodFunction(_listWalkup[rowWork].ToString()));
+                                                _listPreMonth.Add(BodFunction(_listWhatoutup[rowWork].ToString()));
+                                                _listPreMonth.Add(_listOnebottom[rowWork].ToString());
+                                                _listPreMonth.Add(_listSitedown[rowWork].ToString());
+                                                _listPreMonth.Add(_listWalkdown[rowWork].ToString());
+                                                _listPreMonth.Add(_listWhatoutdown[rowWork].ToString());
 
                                                 DataRow insRow;
                                                 insRow = workTable.NewRow();
                                                 insRow[0] = patientName;
                                                 insRow[1] = birthDate;
-                                                for (int qq = 0; qq < _listMonthF2.Count; qq++)
+                                                for (int qq = 0; qq < _listPreMonth.Count; qq++)
                                                 {
-                                                    insRow[qq + 2] = _listMonthF2[qq];
+                                                    insRow[qq + 2] = _listPreMonth[qq];
                                                 }
                                                 workTable.Rows.Add(insRow);
 
                                                 insRow = workTable.NewRow();
                                                 insRow[0] = patientName;
                                                 insRow[1] = birthDate;
-                                                for (int qq = 0; qq < _listMonthBackF.Count; qq++)
+                                                for (int qq = 0; qq < _listCurMonth.Count; qq++)
                                                 {
-                                                    insRow[qq + 2] = _listMonthBackF[qq];
+                                                    insRow[qq + 2] = _listCurMonth[qq];
                                                 }
                                                 workTable.Rows.Add(insRow);
                                             }
