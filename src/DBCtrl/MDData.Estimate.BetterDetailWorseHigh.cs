@@ -43,14 +43,14 @@ namespace DradaRel.DBCtrl
                 backYear = Convert.ToInt32(_year).ToString("0###");
 
             List<string> _listBirth = new List<string>();
-            List<int> _listOnetop = new List<int>();
-            List<int> _listSiteup = new List<int>();
-            List<int> _listWalkup = new List<int>();
-            List<int> _listWhatoutup = new List<int>();
-            List<int> _listOnebottom = new List<int>();
-            List<int> _listSitedown = new List<int>();
-            List<int> _listWalkdown = new List<int>();
-            List<int> _listWhatoutdown = new List<int>();
+            List<int> _listBodyPosition = new List<int>();
+            List<int> _listGetUpSit = new List<int>();
+            List<int> _listMoveSit = new List<int>();
+            List<int> _listRoomOut = new List<int>();
+            List<int> _listUlcerStage1 = new List<int>();
+            List<int> _listUlcerStage2 = new List<int>();
+            List<int> _listUlcerStage3 = new List<int>();
+            List<int> _listUlcerStage4 = new List<int>();
             List<string> _listNo = new List<string>();//사회보장번호에 대한 표준
             List<string> _listInst = new List<string>();
 
@@ -58,8 +58,8 @@ namespace DradaRel.DBCtrl
             List<string> _listMonthB = new List<string>();//해당월 전월 상하 검출
 
             //박스 플랏 비교되는 대상
-            int _OnetopF;
-            int _OnetopB;
+            int _ulcerTotalF;
+            int _ulcerTotalB;
 
             //문자열 변수대입
             string patientName, birthDate;
@@ -125,15 +125,15 @@ namespace DradaRel.DBCtrl
                         // Convert.ToInt32 on a DBNull cell throws InvalidCastException. Any
                         // previous-month row with an empty score or stage field ends the whole
                         // method with an exception, not just that row.
-                        _listOnetop.Add(Convert.ToInt32(rowData[67]));
-                        _listSiteup.Add(Convert.ToInt32(rowData[68]));
-                        _listWalkup.Add(Convert.ToInt32(rowData[69]));
-                        _listWhatoutup.Add(Convert.ToInt32(rowData[70]));
+                        _listBodyPosition.Add(Convert.ToInt32(rowData[67]));
+                        _listGetUpSit.Add(Convert.ToInt32(rowData[68]));
+                        _listMoveSit.Add(Convert.ToInt32(rowData[69]));
+                        _listRoomOut.Add(Convert.ToInt32(rowData[70]));
 
-                        _listOnebottom.Add(Convert.ToInt32(rowData[156]));
-                        _listSitedown.Add(Convert.ToInt32(rowData[157]));
-                        _listWalkdown.Add(Convert.ToInt32(rowData[158]));
-                        _listWhatoutdown.Add(Convert.ToInt32(rowData[159]));
+                        _listUlcerStage1.Add(Convert.ToInt32(rowData[156]));
+                        _listUlcerStage2.Add(Convert.ToInt32(rowData[157]));
+                        _listUlcerStage3.Add(Convert.ToInt32(rowData[158]));
+                        _listUlcerStage4.Add(Convert.ToInt32(rowData[159]));
 
                         continue;
                     }
@@ -153,29 +153,29 @@ namespace DradaRel.DBCtrl
                                 // Both months need at least one of fields 67 to 70 at 3 or more. A
                                 // patient who meets this in only one month is skipped but still
                                 // stops the scan at the break below.
-                                if ((_listOnetop[rowWork] >= 3 || _listSiteup[rowWork] >= 3 || _listWalkup[rowWork] >= 3 || _listWhatoutup[rowWork] >= 3) &&(Convert.ToInt32(rowData[67]) >= 3 || Convert.ToInt32(rowData[68]) >= 3 || Convert.ToInt32(rowData[69]) >= 3 || Convert.ToInt32(rowData[70]) >= 3))//체위변경 일어나 앉기 옮겨 앉기 방밖으로 나오기 박스플랏 최소 3-3인 경우에 대해서만 차이 검출
+                                if ((_listBodyPosition[rowWork] >= 3 || _listGetUpSit[rowWork] >= 3 || _listMoveSit[rowWork] >= 3 || _listRoomOut[rowWork] >= 3) &&(Convert.ToInt32(rowData[67]) >= 3 || Convert.ToInt32(rowData[68]) >= 3 || Convert.ToInt32(rowData[69]) >= 3 || Convert.ToInt32(rowData[70]) >= 3))//체위변경 일어나 앉기 옮겨 앉기 방밖으로 나오기 박스플랏 최소 3-3인 경우에 대해서만 차이 검출
                                 {
                                     // Sums the stage 1 to 4 counts (fields 156 to 159) for the
-                                    // previous month. Field 138 sums the same fields for the
-                                    // current month in reverse order, which gives the same total.
-                                    _OnetopB = _listOnebottom[rowWork] + _listSitedown[rowWork] + _listWalkdown[rowWork] + _listWhatoutdown[rowWork];
+                                    // previous month. _ulcerTotalF below sums the same fields for
+                                    // the current month in reverse order, which gives the same total.
+                                    _ulcerTotalB = _listUlcerStage1[rowWork] + _listUlcerStage2[rowWork] + _listUlcerStage3[rowWork] + _listUlcerStage4[rowWork];
                                     // A patient with no ulcer count in the previous month is never
                                     // listed, whatever the current month shows.
-                                    if (_OnetopB > 0)
+                                    if (_ulcerTotalB > 0)
                                     {
-                                        _OnetopF = Convert.ToInt32(rowData[159]) + Convert.ToInt32(rowData[158]) + Convert.ToInt32(rowData[157]) + Convert.ToInt32(rowData[156]);
+                                        _ulcerTotalF = Convert.ToInt32(rowData[159]) + Convert.ToInt32(rowData[158]) + Convert.ToInt32(rowData[157]) + Convert.ToInt32(rowData[156]);
 
                                         // iExist is the highest stage with a nonzero count, or 0
                                         // when there are none. Counts (2,0,1,0) for stages 1 to 4
                                         // give iExist 3.
                                         int iExistB = 0;
-                                        if (_listWhatoutdown[rowWork] > 0)
+                                        if (_listUlcerStage4[rowWork] > 0)
                                             iExistB = 4;
-                                        else if (_listWalkdown[rowWork] > 0)
+                                        else if (_listUlcerStage3[rowWork] > 0)
                                             iExistB = 3;
-                                        else if (_listSitedown[rowWork] > 0)
+                                        else if (_listUlcerStage2[rowWork] > 0)
                                             iExistB = 2;
-                                        else if (_listOnebottom[rowWork] > 0)
+                                        else if (_listUlcerStage1[rowWork] > 0)
                                             iExistB = 1;
 
                                         int iExistF = 0;
@@ -196,9 +196,9 @@ namespace DradaRel.DBCtrl
                                         // gives total 1, highest 1, so this is better. If the
                                         // total fell but the highest stage rose, both flags are
                                         // set and the patient is left out.
-                                        if (_OnetopB > _OnetopF || iExistB > iExistF)
+                                        if (_ulcerTotalB > _ulcerTotalF || iExistB > iExistF)
                                             isBetter = true;
-                                        if (_OnetopB < _OnetopF || iExistB < iExistF)
+                                        if (_ulcerTotalB < _ulcerTotalF || iExistB < iExistF)
                                             isWorse = true;
 
                                         // Each listed patient gets fresh lists, so one patient's
@@ -237,15 +237,15 @@ namespace DradaRel.DBCtrl
                                             _listCurMonth.Add(rowData[158].ToString());
                                             _listCurMonth.Add(rowData[159].ToString());
 
-                                            _listPreMonth.Add(BodFunction(_listOnetop[rowWork].ToString()));
-                                            _listPreMonth.Add(BodFunction(_listSiteup[rowWork].ToString()));
-                                            _listPreMonth.Add(BodFunction(_listWalkup[rowWork].ToString()));
-                                            _listPreMonth.Add(BodFunction(_listWhatoutup[rowWork].ToString()));
+                                            _listPreMonth.Add(BodFunction(_listBodyPosition[rowWork].ToString()));
+                                            _listPreMonth.Add(BodFunction(_listGetUpSit[rowWork].ToString()));
+                                            _listPreMonth.Add(BodFunction(_listMoveSit[rowWork].ToString()));
+                                            _listPreMonth.Add(BodFunction(_listRoomOut[rowWork].ToString()));
 
-                                            _listPreMonth.Add(_listOnebottom[rowWork].ToString());
-                                            _listPreMonth.Add(_listSitedown[rowWork].ToString());
-                                            _listPreMonth.Add(_listWalkdown[rowWork].ToString());
-                                            _listPreMonth.Add(_listWhatoutdown[rowWork].ToString());
+                                            _listPreMonth.Add(_listUlcerStage1[rowWork].ToString());
+                                            _listPreMonth.Add(_listUlcerStage2[rowWork].ToString());
+                                            _listPreMonth.Add(_listUlcerStage3[rowWork].ToString());
+                                            _listPreMonth.Add(_listUlcerStage4[rowWork].ToString());
 
                                             DataRow insRow;
                                             insRow = workTable.NewRow();
@@ -322,20 +322,20 @@ namespace DradaRel.DBCtrl
                 backYear = Convert.ToInt32(_year).ToString("0###");
 
             List<string> _listBirth = new List<string>();
-            List<int> _listOnetop = new List<int>();
-            List<int> _listSiteup = new List<int>();
-            List<int> _listWalkup = new List<int>();
-            List<int> _listWhatoutup = new List<int>();
-            List<int> _listOnebottom = new List<int>();
-            List<int> _listSitedown = new List<int>();
-            List<int> _listWalkdown = new List<int>();
-            List<int> _listWhatoutdown = new List<int>();
+            List<int> _listBodyPosition = new List<int>();
+            List<int> _listGetUpSit = new List<int>();
+            List<int> _listMoveSit = new List<int>();
+            List<int> _listRoomOut = new List<int>();
+            List<int> _listUlcerStage1 = new List<int>();
+            List<int> _listUlcerStage2 = new List<int>();
+            List<int> _listUlcerStage3 = new List<int>();
+            List<int> _listUlcerStage4 = new List<int>();
             List<string> _listNo = new List<string>();//사회보장번호에 대한 표준
             List<string> _listInst = new List<string>();
 
             //박스 플랏 비교되는 대상
-            int _OnetopF;
-            int _OnetopB;
+            int _ulcerTotalF;
+            int _ulcerTotalB;
 
             string ONEGrade = "";
             string SiteGrade = "";
@@ -371,15 +371,15 @@ namespace DradaRel.DBCtrl
                         _listInst.Add(rowData[2].ToString());
                         _listBirth.Add(rowData[3].ToString());//표준사회보장번호를 위해
 
-                        _listOnetop.Add(Convert.ToInt32(rowData[67]));
-                        _listSiteup.Add(Convert.ToInt32(rowData[68]));
-                        _listWalkup.Add(Convert.ToInt32(rowData[69]));
-                        _listWhatoutup.Add(Convert.ToInt32(rowData[70]));
+                        _listBodyPosition.Add(Convert.ToInt32(rowData[67]));
+                        _listGetUpSit.Add(Convert.ToInt32(rowData[68]));
+                        _listMoveSit.Add(Convert.ToInt32(rowData[69]));
+                        _listRoomOut.Add(Convert.ToInt32(rowData[70]));
 
-                        _listOnebottom.Add(Convert.ToInt32(rowData[156]));
-                        _listSitedown.Add(Convert.ToInt32(rowData[157]));
-                        _listWalkdown.Add(Convert.ToInt32(rowData[158]));
-                        _listWhatoutdown.Add(Convert.ToInt32(rowData[159]));
+                        _listUlcerStage1.Add(Convert.ToInt32(rowData[156]));
+                        _listUlcerStage2.Add(Convert.ToInt32(rowData[157]));
+                        _listUlcerStage3.Add(Convert.ToInt32(rowData[158]));
+                        _listUlcerStage4.Add(Convert.ToInt32(rowData[159]));
 
                         continue;
                     }
@@ -393,7 +393,7 @@ namespace DradaRel.DBCtrl
                             //이전 기본평가표를 적용한 환자 제외
                             if ((m_이전환자평가표적용경우전달비교에서제외할것인지 == true && rowData[5].ToString() == "2") || (m_이전환자평가표적용경우전달비교에서제외할것인지 == false && rowData[5].ToString() != "1"))
                             {
-                                if ((_listOnetop[rowWork] >= 3 || _listSiteup[rowWork] >= 3 || _listWalkup[rowWork] >= 3 || _listWhatoutup[rowWork] >= 3) &&
+                                if ((_listBodyPosition[rowWork] >= 3 || _listGetUpSit[rowWork] >= 3 || _listMoveSit[rowWork] >= 3 || _listRoomOut[rowWork] >= 3) &&
                                             (Convert.ToInt32(rowData[67]) >= 3 || Convert.ToInt32(rowData[68]) >= 3 || Convert.ToInt32(rowData[69]) >= 3 || Convert.ToInt32(rowData[70]) >= 3))//체위변경 일어나 앉기 옮겨 앉기 방밖으로 나오기 박스플랏 최소 3-3인 경우에 대해서만 차이 검출
                                 {
                                     // Every matched patient who passes the threshold is added
@@ -403,18 +403,18 @@ namespace DradaRel.DBCtrl
                                     // supplies empty ones. Names are trimmed.
                                     _listHighName.Add(rowData[1].ToString().Trim());
 
-                                    _OnetopB = _listOnebottom[rowWork] + _listSitedown[rowWork] +
-                                                            _listWalkdown[rowWork] + _listWhatoutdown[rowWork];
+                                    _ulcerTotalB = _listUlcerStage1[rowWork] + _listUlcerStage2[rowWork] +
+                                                            _listUlcerStage3[rowWork] + _listUlcerStage4[rowWork];
                                     // Patients with no previous-month ulcers end here, named in
                                     // _listHighName but never in _listWorseHighName.
-                                    if (_OnetopB > 0)
+                                    if (_ulcerTotalB > 0)
                                     {
-                                        _OnetopF = Convert.ToInt32(rowData[159]) + Convert.ToInt32(rowData[158]) +
+                                        _ulcerTotalF = Convert.ToInt32(rowData[159]) + Convert.ToInt32(rowData[158]) +
                                                                 Convert.ToInt32(rowData[157]) + Convert.ToInt32(rowData[156]);
                                         // A rise in the total count is enough to count as worse.
                                         // The stage comparison is reached only when the total did
                                         // not rise.
-                                        if (_OnetopF > _OnetopB)
+                                        if (_ulcerTotalF > _ulcerTotalB)
                                         {
                                             _listWorseHighName.Add(rowData[1].ToString().Trim());
                                         }
@@ -425,13 +425,13 @@ namespace DradaRel.DBCtrl
                                             int iExistF = 0;
                                             int iExistB = 0;
 
-                                            if (_listWhatoutdown[rowWork] > 0)
+                                            if (_listUlcerStage4[rowWork] > 0)
                                                 iExistB = 4;
-                                            else if (_listWalkdown[rowWork] > 0)
+                                            else if (_listUlcerStage3[rowWork] > 0)
                                                 iExistB = 3;
-                                            else if (_listSitedown[rowWork] > 0)
+                                            else if (_listUlcerStage2[rowWork] > 0)
                                                 iExistB = 2;
-                                            else if (_listOnebottom[rowWork] > 0)
+                                            else if (_listUlcerStage1[rowWork] > 0)
                                                 iExistB = 1;
 
                                             if (Convert.ToInt32(rowData[159]) > 0)
@@ -492,14 +492,14 @@ namespace DradaRel.DBCtrl
                 backYear = Convert.ToInt32(_year).ToString("0###");
 
             List<string> _listBirth = new List<string>();
-            List<int> _listOnetop = new List<int>();
-            List<int> _listSiteup = new List<int>();
-            List<int> _listWalkup = new List<int>();
-            List<int> _listWhatoutup = new List<int>();
-            List<int> _listOnebottom = new List<int>();
-            List<int> _listSitedown = new List<int>();
-            List<int> _listWalkdown = new List<int>();
-            List<int> _listWhatoutdown = new List<int>();
+            List<int> _listBodyPosition = new List<int>();
+            List<int> _listGetUpSit = new List<int>();
+            List<int> _listMoveSit = new List<int>();
+            List<int> _listRoomOut = new List<int>();
+            List<int> _listUlcerStage1 = new List<int>();
+            List<int> _listUlcerStage2 = new List<int>();
+            List<int> _listUlcerStage3 = new List<int>();
+            List<int> _listUlcerStage4 = new List<int>();
             List<string> _listNo = new List<string>();//사회보장번호에 대한 표준
             List<string> _listInst = new List<string>();
 
@@ -507,8 +507,8 @@ namespace DradaRel.DBCtrl
             List<string> _listMonthB = new List<string>();//해당월 전월 상하 검출
 
             //박스 플랏 비교되는 대상
-            int _OnetopF;
-            int _OnetopB;
+            int _ulcerTotalF;
+            int _ulcerTotalB;
 
             //문자열 변수대입
             string patientName, birthDate;
@@ -563,15 +563,15 @@ namespace DradaRel.DBCtrl
                         _listInst.Add(rowData[2].ToString());
                         _listBirth.Add(rowData[3].ToString());//표준사회보장번호를 위해
 
-                        _listOnetop.Add(Convert.ToInt32(rowData[67]));
-                        _listSiteup.Add(Convert.ToInt32(rowData[68]));
-                        _listWalkup.Add(Convert.ToInt32(rowData[69]));
-                        _listWhatoutup.Add(Convert.ToInt32(rowData[70]));
+                        _listBodyPosition.Add(Convert.ToInt32(rowData[67]));
+                        _listGetUpSit.Add(Convert.ToInt32(rowData[68]));
+                        _listMoveSit.Add(Convert.ToInt32(rowData[69]));
+                        _listRoomOut.Add(Convert.ToInt32(rowData[70]));
 
-                        _listOnebottom.Add(Convert.ToInt32(rowData[156]));
-                        _listSitedown.Add(Convert.ToInt32(rowData[157]));
-                        _listWalkdown.Add(Convert.ToInt32(rowData[158]));
-                        _listWhatoutdown.Add(Convert.ToInt32(rowData[159]));
+                        _listUlcerStage1.Add(Convert.ToInt32(rowData[156]));
+                        _listUlcerStage2.Add(Convert.ToInt32(rowData[157]));
+                        _listUlcerStage3.Add(Convert.ToInt32(rowData[158]));
+                        _listUlcerStage4.Add(Convert.ToInt32(rowData[159]));
 
                         continue;
                     }
@@ -585,21 +585,21 @@ namespace DradaRel.DBCtrl
                             //이전 기본평가표를 적용한 환자 제외
                             if ((m_이전환자평가표적용경우전달비교에서제외할것인지 == true && rowData[5].ToString() == "2") || (m_이전환자평가표적용경우전달비교에서제외할것인지 == false && rowData[5].ToString() != "1"))
                             {
-                                if ((_listOnetop[rowWork] >= 3 || _listSiteup[rowWork] >= 3 || _listWalkup[rowWork] >= 3 || _listWhatoutup[rowWork] >= 3) &&
+                                if ((_listBodyPosition[rowWork] >= 3 || _listGetUpSit[rowWork] >= 3 || _listMoveSit[rowWork] >= 3 || _listRoomOut[rowWork] >= 3) &&
                                             (Convert.ToInt32(rowData[67]) >= 3 || Convert.ToInt32(rowData[68]) >= 3 || Convert.ToInt32(rowData[69]) >= 3 || Convert.ToInt32(rowData[70]) >= 3))//체위변경 일어나 앉기 옮겨 앉기 방밖으로 나오기 박스플랏 최소 3-3인 경우에 대해서만 차이 검출
                                 {
-                                    _OnetopB = _listOnebottom[rowWork] + _listSitedown[rowWork] +
-                                                            _listWalkdown[rowWork] + _listWhatoutdown[rowWork];
+                                    _ulcerTotalB = _listUlcerStage1[rowWork] + _listUlcerStage2[rowWork] +
+                                                            _listUlcerStage3[rowWork] + _listUlcerStage4[rowWork];
                                     // Same rule as the improved table: without a previous-month
                                     // ulcer the patient cannot be listed as worse, even if ulcers
                                     // appeared this month.
-                                    if (_OnetopB > 0)
+                                    if (_ulcerTotalB > 0)
                                     {
-                                        _OnetopF = Convert.ToInt32(rowData[159]) + Convert.ToInt32(rowData[158]) +
+                                        _ulcerTotalF = Convert.ToInt32(rowData[159]) + Convert.ToInt32(rowData[158]) +
                                                                 Convert.ToInt32(rowData[157]) + Convert.ToInt32(rowData[156]);
                                         // Worsened by total alone. The stage check in the else
                                         // branch is not needed for this patient.
-                                        if (_OnetopF > _OnetopB)
+                                        if (_ulcerTotalF > _ulcerTotalB)
                                         {
                                             List<string> _listCurMonth = new List<string>();
                                             List<string> _listPreMonth = new List<string>();
@@ -624,14 +624,14 @@ namespace DradaRel.DBCtrl
                                             _listCurMonth.Add(rowData[158].ToString());
                                             _listCurMonth.Add(rowData[159].ToString());
 
-                                            _listPreMonth.Add(BodFunction(_listOnetop[rowWork].ToString()));
-                                            _listPreMonth.Add(BodFunction(_listSiteup[rowWork].ToString()));
-                                            _listPreMonth.Add(BodFunction(_listWalkup[rowWork].ToString()));
-                                            _listPreMonth.Add(BodFunction(_listWhatoutup[rowWork].ToString()));
-                                            _listPreMonth.Add(_listOnebottom[rowWork].ToString());
-                                            _listPreMonth.Add(_listSitedown[rowWork].ToString());
-                                            _listPreMonth.Add(_listWalkdown[rowWork].ToString());
-                                            _listPreMonth.Add(_listWhatoutdown[rowWork].ToString());
+                                            _listPreMonth.Add(BodFunction(_listBodyPosition[rowWork].ToString()));
+                                            _listPreMonth.Add(BodFunction(_listGetUpSit[rowWork].ToString()));
+                                            _listPreMonth.Add(BodFunction(_listMoveSit[rowWork].ToString()));
+                                            _listPreMonth.Add(BodFunction(_listRoomOut[rowWork].ToString()));
+                                            _listPreMonth.Add(_listUlcerStage1[rowWork].ToString());
+                                            _listPreMonth.Add(_listUlcerStage2[rowWork].ToString());
+                                            _listPreMonth.Add(_listUlcerStage3[rowWork].ToString());
+                                            _listPreMonth.Add(_listUlcerStage4[rowWork].ToString());
 
                                             DataRow insRow;
                                             insRow = workTable.NewRow();
@@ -659,13 +659,13 @@ namespace DradaRel.DBCtrl
                                             int iExistF = 0;
                                             int iExistB = 0;
 
-                                            if (_listWhatoutdown[rowWork] > 0)
+                                            if (_listUlcerStage4[rowWork] > 0)
                                                 iExistB = 4;
-                                            else if (_listWalkdown[rowWork] > 0)
+                                            else if (_listUlcerStage3[rowWork] > 0)
                                                 iExistB = 3;
-                                            else if (_listSitedown[rowWork] > 0)
+                                            else if (_listUlcerStage2[rowWork] > 0)
                                                 iExistB = 2;
-                                            else if (_listOnebottom[rowWork] > 0)
+                                            else if (_listUlcerStage1[rowWork] > 0)
                                                 iExistB = 1;
 
                                             if (Convert.ToInt32(rowData[159]) > 0)
@@ -705,14 +705,14 @@ namespace DradaRel.DBCtrl
                                                 _listCurMonth.Add(rowData[158].ToString());
                                                 _listCurMonth.Add(rowData[159].ToString());
 
-                                                _listPreMonth.Add(BodFunction(_listOnetop[rowWork].ToString()));
-                                                _listPreMonth.Add(BodFunction(_listSiteup[rowWork].ToString()));
-                                                _listPreMonth.Add(BodFunction(_listWalkup[rowWork].ToString()));
-                                                _listPreMonth.Add(BodFunction(_listWhatoutup[rowWork].ToString()));
-                                                _listPreMonth.Add(_listOnebottom[rowWork].ToString());
-                                                _listPreMonth.Add(_listSitedown[rowWork].ToString());
-                                                _listPreMonth.Add(_listWalkdown[rowWork].ToString());
-                                                _listPreMonth.Add(_listWhatoutdown[rowWork].ToString());
+                                                _listPreMonth.Add(BodFunction(_listBodyPosition[rowWork].ToString()));
+                                                _listPreMonth.Add(BodFunction(_listGetUpSit[rowWork].ToString()));
+                                                _listPreMonth.Add(BodFunction(_listMoveSit[rowWork].ToString()));
+                                                _listPreMonth.Add(BodFunction(_listRoomOut[rowWork].ToString()));
+                                                _listPreMonth.Add(_listUlcerStage1[rowWork].ToString());
+                                                _listPreMonth.Add(_listUlcerStage2[rowWork].ToString());
+                                                _listPreMonth.Add(_listUlcerStage3[rowWork].ToString());
+                                                _listPreMonth.Add(_listUlcerStage4[rowWork].ToString());
 
                                                 DataRow insRow;
                                                 insRow = workTable.NewRow();

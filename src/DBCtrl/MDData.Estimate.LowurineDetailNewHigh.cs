@@ -31,13 +31,13 @@ namespace DradaRel.DBCtrl
             List<string> listBrushingCode = new List<string>();
             List<string> listBathingCode = new List<string>();
             List<string> listEatingCode = new List<string>();
-            List<string> listGetUpCode = new List<string>();
+            List<string> listBodyPositionCode = new List<string>();
             List<string> listGetUpSitCode = new List<string>();
             List<string> listMoveSitCode = new List<string>();
             List<string> listRoomOutCode = new List<string>();
             List<string> listToiletUseCode = new List<string>();
             List<string> listBladderControlCode = new List<string>();
-            List<string> listToiletOrCatheterInsertCode = new List<string>();
+            List<string> listCatheterInsertCode = new List<string>();
             List<string> listBladderOrCatheterManageCode = new List<string>();
 
             string beforeRegistrationNumber = "";
@@ -353,25 +353,25 @@ namespace DradaRel.DBCtrl
                     switch (Convert.ToInt32(ta[67])) //체위 변경하기
                     {
                         case 0:
-                            listGetUpCode.Add("완전 자립");
+                            listBodyPositionCode.Add("완전 자립");
                             break;
                         case 1:
-                            listGetUpCode.Add("감독 필요");
+                            listBodyPositionCode.Add("감독 필요");
                             break;
                         case 2:
-                            listGetUpCode.Add("약간의 도움");
+                            listBodyPositionCode.Add("약간의 도움");
                             break;
                         case 3:
-                            listGetUpCode.Add("상당한 도움");
+                            listBodyPositionCode.Add("상당한 도움");
                             break;
                         case 4:
-                            listGetUpCode.Add("전적인 도움");
+                            listBodyPositionCode.Add("전적인 도움");
                             break;
                         case 8:
-                            listGetUpCode.Add("행위 발생안함");
+                            listBodyPositionCode.Add("행위 발생안함");
                             break;
                         default:
-                            listGetUpCode.Add(ta[67].ToString());
+                            listBodyPositionCode.Add(ta[67].ToString());
                             break;
                     }
                     switch (Convert.ToInt32(ta[68])) //일어나 앉기
@@ -489,13 +489,13 @@ namespace DradaRel.DBCtrl
                     switch (Convert.ToInt32(ta[81])) //유치도뇨관삽입
                     {
                         case 0:
-                            listToiletOrCatheterInsertCode.Add("안함");
+                            listCatheterInsertCode.Add("안함");
                             break;
                         case 1:
-                            listToiletOrCatheterInsertCode.Add("삽입");
+                            listCatheterInsertCode.Add("삽입");
                             break;
                         default:
-                            listToiletOrCatheterInsertCode.Add(ta[81].ToString());
+                            listCatheterInsertCode.Add(ta[81].ToString());
                             break;
                     }
                     switch (Convert.ToInt32(ta[188])) //배뇨관련 루 관리
@@ -525,13 +525,13 @@ namespace DradaRel.DBCtrl
                     dr_insert["양치질하기"] = listBrushingCode[listBrushingCode.Count - 1];
                     dr_insert["목욕하기"] = listBathingCode[listBathingCode.Count - 1];
                     dr_insert["식사하기"] = listEatingCode[listEatingCode.Count - 1];
-                    dr_insert["체위변경하기"] = listGetUpCode[listGetUpCode.Count - 1];
+                    dr_insert["체위변경하기"] = listBodyPositionCode[listBodyPositionCode.Count - 1];
                     dr_insert["일어나앉기"] = listGetUpSitCode[listGetUpSitCode.Count - 1];
                     dr_insert["옮겨앉기"] = listMoveSitCode[listMoveSitCode.Count - 1];
                     dr_insert["방밖으로나오기"] = listRoomOutCode[listRoomOutCode.Count - 1];
                     dr_insert["화장실 사용하기"] = listToiletUseCode[listToiletUseCode.Count - 1];
                     dr_insert["소변조절"] = listBladderControlCode[listBladderControlCode.Count - 1];
-                    dr_insert["유치도뇨관삽입"] = listToiletOrCatheterInsertCode[listToiletOrCatheterInsertCode.Count - 1];
+                    dr_insert["유치도뇨관삽입"] = listCatheterInsertCode[listCatheterInsertCode.Count - 1];
                     dr_insert["배뇨관련 루 관리"] = listBladderOrCatheterManageCode[listBladderOrCatheterManageCode.Count - 1];
                     tb.Rows.Add(dr_insert);
                 }
@@ -906,10 +906,10 @@ namespace DradaRel.DBCtrl
                                     List<string> listpreMonth_temp = new List<string>();
                                     List<string> listcurMonth_temp = new List<string>();
 
-                                    string preName = ta[1].ToString().Trim();
+                                    string curName = ta[1].ToString().Trim();
                                     // The first six characters of ta[2] are used, and a shorter
                                     // value throws.
-                                    string preBirthDay = ta[2].ToString().Substring(0, 6);
+                                    string curBirthDay = ta[2].ToString().Substring(0, 6);
 
                                     // The labels carry no padding. _month "07" gives "7월" for the
                                     // current row and "6월" for the previous row, and _month "1"
@@ -1126,8 +1126,8 @@ namespace DradaRel.DBCtrl
                                     new_sum_high++;
 
                                     DataRow dr_insert = tb.NewRow();
-                                    dr_insert["이름"] = preName;
-                                    dr_insert["생년월일"] = preBirthDay;
+                                    dr_insert["이름"] = curName;
+                                    dr_insert["생년월일"] = curBirthDay;
                                     // The nine values fill columns 2 to 10, from 달 to 압박궤양4단계. A
                                     // switch that adds nothing would move every later value one
                                     // column to the left and leave 압박궤양4단계 empty, so a code
@@ -1144,8 +1144,8 @@ namespace DradaRel.DBCtrl
                                     // row second, so each new case appears as an adjacent pair in
                                     // that order.
                                     dr_insert = tb.NewRow();
-                                    dr_insert["이름"] = preName;
-                                    dr_insert["생년월일"] = preBirthDay;
+                                    dr_insert["이름"] = curName;
+                                    dr_insert["생년월일"] = curBirthDay;
                                     for (int iIndex = 0; iIndex < listcurMonth_temp.Count; iIndex++)
                                     {
                                         dr_insert[iIndex+2] = listcurMonth_temp[iIndex];

@@ -464,39 +464,39 @@ namespace DradaRel.DBCtrl
                                         // go on; with a previous total of 0, nothing is added to
                                         // either list. The top stage is the highest stage, from 4
                                         // down to 1, with a count above 0.
-                                        int iHighMonth = 0, lowHighMonth = 0;
-                                        int iHighBefore = 0, lowBeforehigh = 0;
+                                        int ulcerTotalMonth = 0, topStageMonth = 0;
+                                        int ulcerTotalBefore = 0, topStageBefore = 0;
                                         bool higherMonthB = false, higherBefore = false;
 
                                         //전월 욕창 단계별 수의 합
-                                        iHighBefore = arrCBDS1SCORE1[k] + arrCBDS1SCORE2[k] + arrCBDS1SCORE3[k] + arrCBDS1SCORE4[k];
+                                        ulcerTotalBefore = arrCBDS1SCORE1[k] + arrCBDS1SCORE2[k] + arrCBDS1SCORE3[k] + arrCBDS1SCORE4[k];
 
                                         //전월에 욕창이 있으면
-                                        if (iHighBefore > 0)
+                                        if (ulcerTotalBefore > 0)
                                         {
                                             //현재 욕창 단계별 수의 합
-                                            iHighMonth = Convert.ToInt32(values[159]) + Convert.ToInt32(values[158]) +
+                                            ulcerTotalMonth = Convert.ToInt32(values[159]) + Convert.ToInt32(values[158]) +
                                                         Convert.ToInt32(values[157]) + Convert.ToInt32(values[156]);
 
                                             //전월 최고 욕창 단계
                                             if (arrCBDS1SCORE4[k] > 0)
-                                                lowBeforehigh = 4;
+                                                topStageBefore = 4;
                                             else if (arrCBDS1SCORE3[k] > 0)
-                                                lowBeforehigh = 3;
+                                                topStageBefore = 3;
                                             else if (arrCBDS1SCORE2[k] > 0)
-                                                lowBeforehigh = 2;
+                                                topStageBefore = 2;
                                             else if (arrCBDS1SCORE1[k] > 0)
-                                                lowBeforehigh = 1;
+                                                topStageBefore = 1;
 
                                             //현재 최고 욕창 단계
                                             if (Convert.ToInt32(values[159]) > 0)
-                                                lowHighMonth = 4;
+                                                topStageMonth = 4;
                                             else if (Convert.ToInt32(values[158]) > 0)
-                                                lowHighMonth = 3;
+                                                topStageMonth = 3;
                                             else if (Convert.ToInt32(values[157]) > 0)
-                                                lowHighMonth = 2;
+                                                topStageMonth = 2;
                                             else if (Convert.ToInt32(values[156]) > 0)
-                                                lowHighMonth = 1;
+                                                topStageMonth = 1;
 
                                             higherMonthB = false;
                                             higherBefore = false;
@@ -507,9 +507,9 @@ namespace DradaRel.DBCtrl
                                             // same way. Both can be true at once: previous 0,1,0,0
                                             // (total 1, top stage 2) against current 2,0,0,0
                                             // (total 2, top stage 1).
-                                            if (iHighBefore > iHighMonth || lowBeforehigh > lowHighMonth)
+                                            if (ulcerTotalBefore > ulcerTotalMonth || topStageBefore > topStageMonth)
                                                 higherBefore = true;
-                                            if (iHighBefore < iHighMonth || lowBeforehigh < lowHighMonth)
+                                            if (ulcerTotalBefore < ulcerTotalMonth || topStageBefore < topStageMonth)
                                                 higherMonthB = true;
 
                                             // The test is true unless both flags are set. So
@@ -520,8 +520,8 @@ namespace DradaRel.DBCtrl
                                             // Only a strict improvement lands here: previous
                                             // 0,0,1,0 (top 3) against current 1,0,0,0 (top 1) sets
                                             // higherBefore alone. A current total of 0 leaves
-                                            // lowHighMonth at 0 and always counts as improved,
-                                            // because iHighBefore is above 0 on this path.
+                                            // topStageMonth at 0 and always counts as improved,
+                                            // because ulcerTotalBefore is above 0 on this path.
                                             if ((higherBefore == true) && (higherMonthB == false))
                                             {
                                                 arrBetterHigh.Add(values[1].ToString().Trim());

@@ -178,7 +178,7 @@ namespace DradaRel.DBCtrl
             string szYear = "";
             string szCurYear = Convert.ToInt32(_curYear).ToString("0###");
             string szWMonth_Comp = Convert.ToInt32(_curMonth).ToString("0#");
-            int iChk = 0;
+            int adlScore = 0;
             string szTier = "";
 
             DataView tempView = tb_SAMData.DefaultView;
@@ -206,24 +206,24 @@ namespace DradaRel.DBCtrl
                     {
                         #region "12일 최종 개정 공문 : 의료최고도 : ADL = 11점, 의료고도 : ADL = 18점, 의료중도 : ADL = 11~17"
 
-                        // iChk sums columns 66, 67, 69 and 71. Each adds its value plus one, and a
+                        // adlScore sums columns 66, 67, 69 and 71. Each adds its value plus one, and a
                         // code of 8 adds 5. For example 0, 2, 3 and 8 give 1 + 3 + 4 + 5 = 13.
                         // szTier names the tier already assigned. Each lower tier and the long-stay
                         // check run only while it is empty, so a patient lands in at most one tier
                         // list.
-                        iChk = 0;
+                        adlScore = 0;
                         szTier = "";
 
                         #region "초기화면"
                         //================================================================================
                         // 초기 의료최고도
                         #region "의료최고도"
-                        if (objArr[66].ToString() == "8") { iChk += 5; } else { iChk += Convert.ToInt32(objArr[66].ToString()) + 1; } //CDC
-                        if (objArr[67].ToString() == "8") { iChk += 5; } else { iChk += Convert.ToInt32(objArr[67].ToString()) + 1; } //CTC
-                        if (objArr[69].ToString() == "8") { iChk += 5; } else { iChk += Convert.ToInt32(objArr[69].ToString()) + 1; } //FTH
-                        if (objArr[71].ToString() == "8") { iChk += 5; } else { iChk += Convert.ToInt32(objArr[71].ToString()) + 1; } //SC
+                        if (objArr[66].ToString() == "8") { adlScore += 5; } else { adlScore += Convert.ToInt32(objArr[66].ToString()) + 1; } //CDC
+                        if (objArr[67].ToString() == "8") { adlScore += 5; } else { adlScore += Convert.ToInt32(objArr[67].ToString()) + 1; } //CTC
+                        if (objArr[69].ToString() == "8") { adlScore += 5; } else { adlScore += Convert.ToInt32(objArr[69].ToString()) + 1; } //FTH
+                        if (objArr[71].ToString() == "8") { adlScore += 5; } else { adlScore += Convert.ToInt32(objArr[71].ToString()) + 1; } //SC
 
-                        if (iChk >= 11 && (objArr[33].ToString() == "1" ||
+                        if (adlScore >= 11 && (objArr[33].ToString() == "1" ||
                                            objArr[201].ToString() == "1" ||
                                            objArr[198].ToString() == "1"))
                         {
@@ -238,18 +238,18 @@ namespace DradaRel.DBCtrl
                         if (szTier == "")
                         {
                             // iCnt counts the criteria met, and one is enough. Most score rules
-                            // here need iChk of 18 or more, but column 96 needs only 11 and the
+                            // here need adlScore of 18 or more, but column 96 needs only 11 and the
                             // respiratory rule only 9.
                             int iCnt = 0;
 
-                            if (Convert.ToInt32(objArr[98].ToString()) == 1 && iChk >= 18) { iCnt++; }
-                            if (Convert.ToInt32(objArr[101].ToString()) == 1 && iChk >= 18 &&
+                            if (Convert.ToInt32(objArr[98].ToString()) == 1 && adlScore >= 18) { iCnt++; }
+                            if (Convert.ToInt32(objArr[101].ToString()) == 1 && adlScore >= 18 &&
                                         (Convert.ToInt32(objArr[95].ToString()) == 1 ||
                                         Convert.ToInt32(objArr[96].ToString()) == 1 ||
                                         Convert.ToInt32(objArr[97].ToString()) == 1)) { iCnt++; }
-                            if (Convert.ToInt32(objArr[96].ToString()) == 1 && iChk >= 11) { iCnt++; }
-                            if (Convert.ToInt32(objArr[97].ToString()) == 1 && iChk >= 18) { iCnt++; }
-                            if (Convert.ToInt32(objArr[100].ToString()) == 1 && iChk >= 18) { iCnt++; }
+                            if (Convert.ToInt32(objArr[96].ToString()) == 1 && adlScore >= 11) { iCnt++; }
+                            if (Convert.ToInt32(objArr[97].ToString()) == 1 && adlScore >= 18) { iCnt++; }
+                            if (Convert.ToInt32(objArr[100].ToString()) == 1 && adlScore >= 18) { iCnt++; }
 
                             if ((Convert.ToInt32(objArr[102].ToString()) == 1 ||
                                 Convert.ToInt32(objArr[103].ToString()) == 1 ||
@@ -260,9 +260,9 @@ namespace DradaRel.DBCtrl
                                 Convert.ToInt32(objArr[109].ToString()) == 1 ||
                                 Convert.ToInt32(objArr[110].ToString()) == 1 ||
                                 Convert.ToInt32(objArr[111].ToString()) == 1)
-                                && iChk >= 18) { iCnt++; }
-                            if (Convert.ToInt32(objArr[112].ToString()) == 1 && iChk >= 18) { iCnt++; }
-                            if (Convert.ToInt32(objArr[104].ToString()) == 1 && iChk >= 18) { iCnt++; }
+                                && adlScore >= 18) { iCnt++; }
+                            if (Convert.ToInt32(objArr[112].ToString()) == 1 && adlScore >= 18) { iCnt++; }
+                            if (Convert.ToInt32(objArr[104].ToString()) == 1 && adlScore >= 18) { iCnt++; }
                             if ((Convert.ToInt32(objArr[172].ToString()) + //1     단순배뇨관삽입술
                                 Convert.ToInt32(objArr[173].ToString()) + //2     도뇨관삽입술(근수성 신경인성 질환으로 도뇨가 필요한자)
                                 Convert.ToInt32(objArr[174].ToString()) + //3     도뇨관삽입술(그외 질환에 의한 소변으로 도뇨가 필요한 자)
@@ -316,16 +316,16 @@ namespace DradaRel.DBCtrl
                                 Convert.ToInt32(objArr[170]) == 1 &&//3    검사소견 기준 - 점수를 만족 - 동맥혈가스검사의 동맥혈 SaO2 (%)/PaO2 (mmHg)는 위의 과거 병력에서 진단(상세기준)
                                 Convert.ToInt32(objArr[178]) == 1 && //9   질병 특이적 기준 - 예 - 만성 호흡부전이 있는 자
                                 Convert.ToInt32(objArr[179]) == 1 &&//10   질병 특이적 기준 - 예 - 평가원 고시 기준을 충족하고, 보건복지부가 인정하는 경우
-                               iChk >= 9) { iCnt++; }
+                               adlScore >= 9) { iCnt++; }
 
                             if (Convert.ToInt32(objArr[191].ToString()) == 1) { iCnt++; }//13  -질병 특이적 기준 -예- 외과(격리병상)
 
-                            // With iChk of 10 or less, columns 198 and 201 place the patient here.
+                            // With adlScore of 10 or less, columns 198 and 201 place the patient here.
                             // This covers patients the highest tier passed over only because their
                             // score was under 11.
                             if ((Convert.ToInt32(objArr[198]) == 1 ||//1     뇌병변/뇌수막의 1.2.3.4군 해당자
                                 Convert.ToInt32(objArr[201]) == 1) &&//2     뇌병변/뇌수막의 5.6.7.8군 해당자
-                                iChk <= 10) { iCnt++; }
+                                adlScore <= 10) { iCnt++; }
 
                             if (iCnt >= 1)
                             {
@@ -340,21 +340,21 @@ namespace DradaRel.DBCtrl
                         #region "의료중도"
                         if (szTier == "")
                         {
-                            // Every score rule in this tier is bounded to iChk 11 to 17.
+                            // Every score rule in this tier is bounded to adlScore 11 to 17.
                             int iCnt = 0;
 
                             if (Convert.ToInt32(objArr[98].ToString()) == 1 &&
-                                iChk >= 11 && iChk <= 17) { iCnt++; }
+                                adlScore >= 11 && adlScore <= 17) { iCnt++; }
                             if (Convert.ToInt32(objArr[101].ToString()) == 1 &&
-                                        iChk >= 11 && iChk <= 17 &&
+                                        adlScore >= 11 && adlScore <= 17 &&
                                         (Convert.ToInt32(objArr[95].ToString()) == 1 ||
                                         Convert.ToInt32(objArr[96].ToString()) == 1 ||
                                         Convert.ToInt32(objArr[97].ToString()) == 1)) { iCnt++; }
 
                             if (Convert.ToInt32(objArr[97].ToString()) == 1 &&
-                                iChk >= 11 && iChk <= 17) { iCnt++; }
+                                adlScore >= 11 && adlScore <= 17) { iCnt++; }
                             if (Convert.ToInt32(objArr[100].ToString()) == 1 &&
-                                iChk >= 11 && iChk <= 17) { iCnt++; }
+                                adlScore >= 11 && adlScore <= 17) { iCnt++; }
                             if ((Convert.ToInt32(objArr[102].ToString()) == 1 ||
                                 Convert.ToInt32(objArr[103].ToString()) == 1 ||
                                 Convert.ToInt32(objArr[105].ToString()) == 1 ||
@@ -364,12 +364,12 @@ namespace DradaRel.DBCtrl
                                 Convert.ToInt32(objArr[109].ToString()) == 1 ||
                                 Convert.ToInt32(objArr[110].ToString()) == 1 ||
                                 Convert.ToInt32(objArr[111].ToString()) == 1)
-                                && (iChk >= 11 && iChk <= 17)) { iCnt++; }
+                                && (adlScore >= 11 && adlScore <= 17)) { iCnt++; }
 
                             if (Convert.ToInt32(objArr[112].ToString()) == 1 &&
-                                iChk >= 11 && iChk <= 17) { iCnt++; }
+                                adlScore >= 11 && adlScore <= 17) { iCnt++; }
                             if (Convert.ToInt32(objArr[104]) == 1 &&
-                                iChk >= 11 && iChk <= 17) { iCnt++; }
+                                adlScore >= 11 && adlScore <= 17) { iCnt++; }
 
                             // Columns 172 to 175 are summed as in the higher tier, but the drug
                             // test reads columns 157 and 161 for at least 1, not columns 158,
